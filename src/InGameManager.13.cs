@@ -3,8 +3,6 @@ using System.Collections;
 using System.Runtime;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using ArabicSupport;
 
 public partial class InGameManager : MonoBehaviour
 {

@@ -1369,4 +1369,126 @@ public partial class InGameManager : MonoBehaviour {
 		proveriRupe = true;
 	}
 
+	/// <summary>
+	/// The whole-board counterpart of PronadjiLanceSmall, run once the board is still. Every row
+	/// and column run of potrebanBrZaLanac or more is queued. A row that shares a cell with a
+	/// column goes through CheckLOrT; a lone run of five or more makes a special at index 2 and a
+	/// run of four a striped piece at index 1. A cell already special goes off and passes the new
+	/// piece to the next cell, as in PronadjiLanceSmall.
+	/// </summary>
+	private void PronadjiLance() {
+		proveriLance = false;
+		// Marks left by the last pass (broken stones, converted pieces) are cleared first.
+		for(int i=0; i<brojKolona;i++)
+			for(int j=0; j<brojVrsta;j++)
+				if(glavnaMatrica[i,j] != null && !glavnaMatrica[i,j].markedForDestroy)
+					glavnaMatrica[i,j].vecProverena = false;
+		// Rows first (smer 0), then columns. Each run is collected once, from its first cell.
+		List<List<Vector2>> lanci = new List<List<Vector2>>();
+		int brojRedova = 0;
+		for(int smer=0; smer<2; smer++) {
+			for(int a=0; a<(smer == 0 ? brojVrsta : brojKolona); a++) {
+				for(int b=0; b<(smer == 0 ? brojKolona : brojVrsta); b++) {
+					int x = smer == 0 ? b : a;
+					int y = smer == 0 ? a : b;
+					if(glavnaMatrica[x,y] == null || glavnaMatrica[x,y].markedForDestroy)
+						continue;
+					List<Vector2> lanac = new List<Vector2>();
+					lanac.Add(new Vector2(x, y));
+					PronadjiLanacRecursive(smer == 0 ? x+1 : x, smer == 0 ? y : y+1, 0, 1, smer == 0, glavnaMatrica[x,y].tipLoptice, 0, lanac);
+					if(lanac.Count >= potrebanBrZaLanac)
+						lanci.Add(lanac);
+					b += lanac.Count - 1;
+				}
+			}
+			if(smer == 0)
+				brojRedova = lanci.Count;
+		}
+		bool[] iskoriscen = new bool[lanci.Count];
+		List<GemScript> pretvoreni = new List<GemScript>();
+		int numberInChain = 0;
+		for(int l=0; l<lanci.Count; l++) {
+			if(iskoriscen[l])
+				continue;
+			List<Vector2> celije = lanci[l];
+			// vrsta: 0 nothing, 1 special, 2 bomb, 3 horizontal stripe, 4 vertical stripe.
+			int mesto = -1, vrsta = 0, mestoPoena = celije.Count / 2;
+			for(int v=brojRedova; v<lanci.Count && l<brojRedova && vrsta == 0; v++) {
+				int recursionResult = iskoriscen[v] ? -42 : CheckLOrT(lanci[l], lanci[v]);
+				if(recursionResult != -42) {
+					iskoriscen[v] = true;
+					celije = new List<Vector2>(lanci[l]);
+					foreach(Vector2 p in lanci[v])
+						if(!celije.Contains(p))
+							celije.Add(p);
+					mestoPoena = mesto = recursionResult % 1000;
+					vrsta = recursionResult >= 1000 ? 1 : 2;
+				}
+			}
+			if(vrsta == 0 && celije.Count >= 5) {
+				mesto = 2;
+				vrsta = 1;
+			} else if(vrsta == 0 && celije.Count == 4) {
+				mesto = 1;
+				vrsta = l < brojRedova ? 3 : 4;
+			}
+			int itemsScore = 0;
+			Color colorrr = Color.white;
+			bool pretvori = false;
+			for(int k=0; k<celije.Count; k++) {
+				GemScript nekiGem = glavnaMatrica[(int)celije[k].x, (int)celije[k].y];
+				pretvori = pretvori || k == mesto;
+				if(nekiGem == null || nekiGem.markedForDestroy || nekiGem.vecProverena)
+					continue;
+				itemsScore += nekiGem.pointValue;
+				colorrr = nekiGem.tipLoptice.VratiBoju();
+				if(pretvori && vrsta != 0 && !nekiGem.tipLoptice.IsSpecial() && !nekiGem.tipLoptice.IsSpecialMinor()) {
+					if(vrsta == 1)
+						nekiGem.switchToSpecial();
+					else if(vrsta == 2)
+						nekiGem.switchToBomb();
+					else if(vrsta == 3)
+						nekiGem.switchToSpecialHorizontal();
+					else
+						nekiGem.switchToSpecialVertical();
+					vrsta = 0;
+					nekiGem.vecProverena = true;
+					pretvoreni.Add(nekiGem);
+					continue;
+				}
+				nekiGem.krecemSe = true;
+				nekiGem.redniBrojUlancu = numberInChain++;
+				nekiGem.lanacUspesan = true;
+				nekiGem.vecProverena = true;
+				brojLopticaKojeSeKrecu.Add(nekiGem);
+			}
+			if(itemsScore > 0)
+				AddPoints(celije[mestoPoena], itemsScore, colorrr, true, true);
+		}
+		// The new pieces stay on the board and must be free for the next pass.
+		foreach(GemScript nekiGem in pretvoreni)
+			nekiGem.vecProverena = false;
+		if(numberInChain > 0)
+			proveriRupe = true;
+	}
+
+	/// <summary>
+	/// L and T shapes: a row and a column of three or more that share a cell. Returns -42 when
+	/// they do not, 1000 plus the shared cell's index in horizontal when an arm has five or more
+	/// (a special), otherwise that index (a bomb, whose cell is kept in wherebomb).
+	/// </summary>
+	private int CheckLOrT(List<Vector2> horizontal, List<Vector2> vertical) {
+		if(horizontal.Count < 3 || vertical.Count < 3)
+			return -42;
+		for(int i=0; i<horizontal.Count; i++) {
+			if(vertical.Contains(horizontal[i])) {
+				if(horizontal.Count >= 5 || vertical.Count >= 5)
+					return 1000 + i;
+				wherebomb = horizontal[i];
+				return i;
+			}
+		}
+		return -42;
+	}
+
 }

@@ -5,11 +5,8 @@ using System.Xml.Linq;
 using System.Linq;
 using System.IO;
 using System.Globalization;
-using Facebook.MiniJSON;
 using UnityEngine;
-using Facebook;
 using System.Text;
-using Arabic = ArabicSupport;
 
 public partial class InGameManager : MonoBehaviour {
 	/// <summary>
@@ -18,7 +15,7 @@ public partial class InGameManager : MonoBehaviour {
 	/// displays are reset. This runs as a coroutine because it waits for exit animations before
 	/// rebuilding the board.
 	/// </summary>
-	IEnumerator levelSetup()
+	IEnumerator RestartBoard()
 	{
 		jumping = 0;
 		readyToFinish = false;

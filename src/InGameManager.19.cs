@@ -16,19 +16,9 @@ public partial class InGameManager : MonoBehaviour
 		public CollectTypeEnum tip;
 	}
 
-	private sealed partial class bg : IEnumerator, IEnumerator<object>, IDisposable
+	IEnumerator ShuffleBoard()
 	{
-		[DebuggerHidden]
-		public void Dispose()
-		{
-			this.tw = -1;
-		}
-
-		[DebuggerHidden]
-		public void Reset()
-		{
-			throw new NotSupportedException();
-		}
+		return new bh { ug = this };
 	}
 
 	/// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Ovo je klasa koja se brine o igri, kreiranju izgleda ploce, brojanju poena, pokretanju brojaca potega,

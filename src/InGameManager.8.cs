@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System;
 using System.Linq;
-using Uniject;
 
 public partial class InGameManager : MonoBehaviour {
 

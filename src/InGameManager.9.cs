@@ -5,9 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.Linq;
-using RAM;
-using Assets.Scripts.Utils;
-using DG.Tweening;
 
 public partial class InGameManager : MonoBehaviour
 {

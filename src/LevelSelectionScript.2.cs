@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using ES2Internal;
 
 public partial class LevelSelectionScript : MonoBehaviour {
 	void Awake(){
@@ -1258,6 +1257,44 @@ public partial class LevelSelectionScript : MonoBehaviour {
 			}
 			animiranjeOtkljucavanja=loadSvetUcitavanje;
 			StartCoroutine("OtkljucajZvezde");
+		}
+	}
+
+	/// <summary>
+	/// Reads the "world{n}star{l}" keys again as Awake does, then refreshes the star counters and,
+	/// inside a world, its level sprites. Also sent by name from ServerManager after a sync.
+	/// </summary>
+	void LoadStars(){
+		int[][] svetovi={starsWorld1=new int[20],starsWorld2=new int[20],starsWorld3=new int[20],starsWorld4=new int[20],starsWorld5=new int[20],starsWorld6=new int[20],starsWorld7=new int[20],starsWorld8=new int[20],starsWorld9=new int[20],starsWorld10=new int[20]};
+		int[] ukupno=new int[10];
+		for(int w=1;w<=10;w++){
+			if(PlayerPrefs.HasKey("world"+w+"Unlocked")&&!(PlayerPrefs.HasKey("world"+w+"star1"))){
+				PlayerPrefs.SetInt("world"+w+"star1",0);
+				PlayerPrefs.Save();
+			}
+			for(int i=0;i<20;i++){
+				if(PlayerPrefs.HasKey("world"+w+"star"+(i+1))){
+					svetovi[w-1][i]=PlayerPrefs.GetInt("world"+w+"star"+(i+1));
+					ukupno[w-1]+=svetovi[w-1][i];
+				}
+				else{
+					svetovi[w-1][i]=-1;
+				}
+			}
+			GameObject.Find("skupljeneZvezde"+w).TextMesh().text=ukupno[w-1]+(PlayerPrefs.GetInt("world"+w+"UnlockedMoreStars")!=3?"/20":"/60");
+			GameObject.Find("skupljeneZvezde"+w).transform.GetChild(0).TextMesh().text=ukupno[w-1]+(PlayerPrefs.GetInt("world"+w+"UnlockedMoreStars")!=3?"/20":"/60");
+		}
+		totalStars1=ukupno[0];totalStars2=ukupno[1];totalStars3=ukupno[2];totalStars4=ukupno[3];totalStars5=ukupno[4];
+		totalStars6=ukupno[5];totalStars7=ukupno[6];totalStars8=ukupno[7];totalStars9=ukupno[8];totalStars10=ukupno[9];
+		totalStars=totalStars1+totalStars2+totalStars3+totalStars4+totalStars5+totalStars6+totalStars7+totalStars8+totalStars9+totalStars10;
+		GameObject.Find("zvezdceUkupnoL").TextMesh().text=totalStars+"/600";
+		GameObject.Find("zvezdceUkupnoL").TextMesh().AdjustFontSize(false,LanguageManager.chosenLanguage=="_jp"?false:true);
+		if(InsideWorld){
+			for(int i=0;i<20;i++){
+				int zvezde=svetovi[numberOfWorld-1][i];
+				GameObject.Find("nivo"+(i+1)).SpriteRenderer().sprite=starsSprites[zvezde+1+(zvezde==1&&PlayerPrefs.HasKey("world"+numberOfWorld+"UnlockedMoreStars")?3:0)];
+				((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=zvezde>=0;
+			}
 		}
 	}
 }

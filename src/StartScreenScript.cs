@@ -750,7 +750,7 @@ public class StartScreenScript : MonoBehaviour
         StartCoroutine("goToAlpha", d7);
 
         StartCoroutine("goToAlphaBlack");
-        while (cekanje != 7)
+        while (cekanje < 7)
         {
             yield return null;
             yield return null;

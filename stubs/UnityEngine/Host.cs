@@ -288,7 +288,7 @@ namespace UnityEngine
 		}
 		internal static void Error(Exception e)
 		{
-			string at = (e.StackTrace ?? "").Split('\n').Select(s => s.Trim()).FirstOrDefault(s => s.Length > 0) ?? "";
+			string at = string.Join(" ", (e.StackTrace ?? "").Split('\n').Select(s => s.Trim()).Where(s => s.Length > 0).Take(2));
 			Print(e.GetType().Name + ": " + e.Message + " " + at);
 		}
 		internal static void Send(GameObject go, string method, object value, bool hasValue)
@@ -437,9 +437,12 @@ namespace UnityEngine
 		public static void Run(float seconds) { for (float t = 0; t < seconds - 1e-4f && !quit; t += Time.step) Frame(); }
 		public static void RunQueued() { while (input.Count > 0 && !quit) Frame(); }
 
+		// NAME may be a path from an object down to one of its children: "DailyScreen/Day2/collectDaily".
 		public static bool Tap(string name)
 		{
-			GameObject go = GameObject.Find(name);
+			string[] path = name.Split(new[] { '/' }, 2);
+			GameObject go = GameObject.Find(path[0]);
+			if (go != null && path.Length > 1) { Transform t = go.transform.FindChild(path[1]); go = t == null || !t.gameObject.activeInHierarchy ? null : t.gameObject; }
 			if (go == null) return false;
 			Vector3 p = go.transform.position;
 			Press(p, p, go);
