@@ -1405,7 +1405,6 @@ public partial class InGameManager : MonoBehaviour {
 				brojRedova = lanci.Count;
 		}
 		bool[] iskoriscen = new bool[lanci.Count];
-		List<GemScript> pretvoreni = new List<GemScript>();
 		int numberInChain = 0;
 		for(int l=0; l<lanci.Count; l++) {
 			if(iskoriscen[l])
@@ -1451,9 +1450,9 @@ public partial class InGameManager : MonoBehaviour {
 						nekiGem.switchToSpecialHorizontal();
 					else
 						nekiGem.switchToSpecialVertical();
+					// The new piece stays out of the rest of this pass, as the switch itself marks it.
 					vrsta = 0;
 					nekiGem.vecProverena = true;
-					pretvoreni.Add(nekiGem);
 					continue;
 				}
 				nekiGem.krecemSe = true;
@@ -1465,9 +1464,6 @@ public partial class InGameManager : MonoBehaviour {
 			if(itemsScore > 0)
 				AddPoints(celije[mestoPoena], itemsScore, colorrr, true, true);
 		}
-		// The new pieces stay on the board and must be free for the next pass.
-		foreach(GemScript nekiGem in pretvoreni)
-			nekiGem.vecProverena = false;
 		if(numberInChain > 0)
 			proveriRupe = true;
 	}
