@@ -12,6 +12,8 @@ public static class Scenes
 			StartScreenScript start = Host.Create("Main Camera", typeof(Camera), typeof(StartScreenScript)).GetComponent<StartScreenScript>();
 			start.introUno = Curtain("introUno");
 			start.soundManager = Host.Prefab("SoundManager", typeof(SoundManager));
+			start.fbLoginDugme = Host.Create("ButtonFBLogin");
+			Host.Child(Host.Create("Options holder"), "Options");
 			Host.Create("webplayerCamera", typeof(webplayerCamera));
 		});
 		Host.Scene("MAPA scena", () =>

@@ -205,7 +205,6 @@ public class ServerManager : MonoBehaviour
 				else {
 					Debug.Log("StartInfo11");
 					StartCoroutine ("StartInfo");
-					AddCoins (0);
 					PlayerPrefs.DeleteKey ("LastDailyRewards-1");
 					PlayerPrefs.SetString ("LastDailyRewards" + userID, NotificationManager.serverNow.ToString());
 
