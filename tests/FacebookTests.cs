@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -9,6 +8,7 @@ public class FacebookTests : IDisposable
 {
 	const string Id = "1000"; // the sign-in stand-in's user when GAME_FB_USER is not set
 	readonly Server server = Server.Start();
+	readonly string gameServer = Environment.GetEnvironmentVariable("GAME_SERVER"), proxy = Environment.GetEnvironmentVariable("http_proxy");
 
 	public FacebookTests()
 	{
@@ -20,6 +20,8 @@ public class FacebookTests : IDisposable
 	{
 		FB.Logout();
 		server.Dispose();
+		Environment.SetEnvironmentVariable("GAME_SERVER", gameServer);
+		Environment.SetEnvironmentVariable("http_proxy", proxy);
 	}
 
 	// A start of the program: the sign-in session of the last one is gone, PlayerPrefs are kept in prefsFile
