@@ -552,7 +552,7 @@ public partial class InGameManager : MonoBehaviour
 		malecakBroji.transform.GetChild (0).GetComponent<ParticleSystem>().Emit (1);
 		malecakBroji.transform.GetChild (1).GetChild (0).gameObject.Animator().Play ("Malecki sutira");
 		Invoke ("DodajUTeglu", 1.35f);
-		while (anim.localScale == Vector3.zero) {
+		while (anim.localScale != Vector3.zero) {
 			anim.localScale -= Vector3.one * 0.1f;
 			yield return new WaitForEndOfFrame ();
 		}
