@@ -9,9 +9,17 @@ public static class Scenes
 		foreach (string name in new[] { "LanguageManager", "LifeManager", "AnalyticsManager", "SoundManager", "Intro 1" }) Host.madeByCode.Add(name);
 		Host.Scene("Intro", () =>
 		{
+			// The language picker's flags (layer 11), each named by its language code.
+			foreach (string code in new[] { "_en", "_ru", "_jp", "_kr", "_cn", "_alien" })
+			{
+				GameObject flag = Host.Create(code, typeof(SpriteRenderer));
+				flag.layer = 11;
+				flag.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "flag" + code };
+			}
 			StartScreenScript start = Host.Create("Main Camera", typeof(Camera), typeof(StartScreenScript)).GetComponent<StartScreenScript>();
 			start.introUno = Curtain("introUno");
 			start.soundManager = Host.Prefab("SoundManager", typeof(SoundManager));
+			Host.Child(Host.Create("Options holder"), "Options");
 			Host.Create("webplayerCamera", typeof(webplayerCamera));
 		});
 		Host.Scene("MAPA scena", () =>

@@ -1140,7 +1140,7 @@ public class StartScreenScript : MonoBehaviour
                     GameObject.Find("zivot kupovina").GetComponent<Animation>().Play("Srce shop izlazi");
                     kupovinaSrca = false;
                 }
-                if (NotificationManager.dailyOut)
+                else if (NotificationManager.dailyOut)
                 {
                     GameObject.Find("DailyScreen").Animator().Play("Inapp izlazi 0");
                     NotificationManager.dailyOut = false;
@@ -1264,6 +1264,7 @@ public class StartScreenScript : MonoBehaviour
                                 GameObject.Find("zivot kupovina").GetComponent<Animation>()["Srce shop izlazi"].speed = -1.0f;
                                 GameObject.Find("zivot kupovina").GetComponent<Animation>()["Srce shop izlazi"].normalizedTime = 1.0f;
                                 GameObject.Find("zivot kupovina").GetComponent<Animation>().Play("Srce shop izlazi");
+                                kupovinaSrca = false;
                             }
                         }
                     }
@@ -1446,6 +1447,7 @@ public class StartScreenScript : MonoBehaviour
                     if (b.name == "collectDaily")
                     {
                         GameObject.Find("DailyScreen").Animator().Play("Inapp izlazi 0");
+                        NotificationManager.dailyOut = false;
                         if (SoundManager.soundOn)
                         {
                             GameObject.Find("soundDailyOut").GetComponent<AudioSource>().Play();
