@@ -18,6 +18,14 @@ public static class Scenes
 		{
 			LevelSelectionScript map = Host.Create("Main Camera", typeof(Camera), typeof(LevelSelectionScript)).GetComponent<LevelSelectionScript>();
 			map.introUno = Curtain("introUno");
+			Host.Child(Host.Create("Mapa leteci tanjir2"), "Mapa leteci tanjirBobby");
+			// Worlds 2-10 start tinted grey (locked); only a white world opens.
+			for (int n = 2; n <= 10; n++)
+			{
+				GameObject world = Host.Create("Mapa Svetovi_" + n, typeof(SpriteRenderer));
+				world.GetComponent<SpriteRenderer>().color = new Color(0.3f, 0.3f, 0.3f);
+				Host.Child(world, "Mapa zakljucana planeta");
+			}
 		});
 		Host.Scene("GameScene", () =>
 		{

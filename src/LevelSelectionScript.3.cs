@@ -196,7 +196,7 @@ public partial class LevelSelectionScript : MonoBehaviour
         Debug.Log(toProveri1);
         Debug.Log(animOtk);
       
-        yield return null;
+        yield return StartCoroutine("AnimirajOtkljucanSvet", animOtk);
     }
 
     private IEnumerator LoadingAnimacijaIzlaz()

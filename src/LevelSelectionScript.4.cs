@@ -1397,6 +1397,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 				GameObject.Find ("Texture Mapa pozadina monitor").GetComponent<Animation>().Play("Monitor odlazi");
 					
 					
+				selectedWorld.GetComponent<Collider>().enabled=true;
 				selectedWorld.GetComponent<Animation>().Stop();
 				selectedWorld.GetComponent<Animation>()["Svet se vraca"].speed = 1;
 					selectedWorld.GetComponent<Animation>()["Svet se vraca"].normalizedTime = 0.0f;

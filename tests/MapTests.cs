@@ -1,0 +1,163 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The level map ("MAPA scena"): browsing, worlds, level info, unlocking, stars and back.
+public class MapTests
+{
+	// Loads the map after seeding PlayerPrefs as "key=value" (ints), arriving from the given scene.
+	static LevelSelectionScript Map(string from, params string[] prefs)
+	{
+		Play.Fresh(null);
+		// The start screen makes the language manager that the map's labels read.
+		UnityEngine.Object.Instantiate(Resources.Load("LanguageManager") as GameObject);
+		foreach (string p in prefs) PlayerPrefs.SetInt(p.Split('=')[0], int.Parse(p.Split('=')[1]));
+		StartScreenScript.previousLevel = from;
+		Host.Start("MAPA scena");
+		Host.Run(3);
+		return GameObject.Find("Main Camera").GetComponent<LevelSelectionScript>();
+	}
+
+	static string Text(string name) { return GameObject.Find(name).TextMesh().text; }
+	static float WorldsX() { return GameObject.Find("Svetovi").transform.position.x; }
+	static bool Opened(string world) { return Host.Show(world).Contains("animation=\"Svet kliknut\""); }
+
+	[Fact]
+	public void M1_ArrowsAndDragsSnapToTheNextWorld()
+	{
+		Map("Intro");
+		Host.Tap("ButtonRight");
+		Host.Run(2);
+		Assert.Equal(-6, WorldsX(), 3);
+		Assert.Equal("selectedIndicator", GameObject.Find("LevelIndicator1").SpriteRenderer().sprite.name);
+		Assert.Equal("notSelectedIndicator", GameObject.Find("LevelIndicator0").SpriteRenderer().sprite.name);
+		Host.Tap("ButtonLeft");
+		Host.Run(2);
+		Assert.Equal(0, WorldsX(), 3);
+		Host.Drag(0, 0, -300, 0);
+		Host.Run(2);
+		Assert.Equal(-6, WorldsX(), 3);
+		Host.Drag(0, 0, 300, 0);
+		Host.Run(2);
+		Assert.Equal(0, WorldsX(), 3);
+	}
+
+	[Fact]
+	public void M2_AnOpenWorldShowsItsLevelsStarsAndBackClosesIt()
+	{
+		Map("Intro", "world1star1=3", "world1star2=1", "world1star3=0");
+		Host.Tap("Mapa Svetovi_1");
+		Host.Run(1);
+		Assert.True(Opened("Mapa Svetovi_1"));
+		string[] sprites = { "starsSprites4", "starsSprites2", "starsSprites1", "starsSprites0" };
+		for (int i = 0; i < 4; i++) Assert.Equal(sprites[i], GameObject.Find("nivo" + (i + 1)).SpriteRenderer().sprite.name);
+		Assert.Equal("20", GameObject.Find("nivo20").transform.FindChild("textnivo").TextMesh().text);
+		Host.Tap("ButtonBack");
+		Host.Run(1);
+		Assert.Contains("Svet se vraca", Host.Show("Mapa Svetovi_1"));
+		Host.Tap("Mapa Svetovi_1");
+		Host.Run(1);
+		Assert.True(Opened("Mapa Svetovi_1"));
+		Host.Key("Escape");
+		Host.Run(1);
+		Assert.Contains("Svet se vraca", Host.Show("Mapa Svetovi_1"));
+	}
+
+	[Fact]
+	public void M3_AReachedLevelShowsItsInfoAndWithNoLivesTheNoLivesPanel()
+	{
+		Map("Intro", "world1star8=0", "HighScoreW1L8=1234");
+		Host.Tap("Mapa Svetovi_1");
+		Host.Tap("nivo8");
+		Host.Run(1);
+		Assert.Contains("IzlaziInfo", Host.Show("Interfejs Mapa_0"));
+		Assert.Equal("8", Text("Level"));
+		Assert.Equal("Score 200 points\nin 60 seconds", Text("Goal"));
+		Assert.Equal("1234", Text("HighScore"));
+		Host.Tap("ButtonCancel");
+		Host.Run(1);
+		Assert.Contains("OdlaziInfo", Host.Show("Interfejs Mapa_0"));
+		LifeManager.lifeLeft = 0;
+		Host.Tap("nivo8");
+		Host.Run(1);
+		Assert.Contains("IzlaziInfo", Host.Show("nolife"));
+		Assert.Contains("OdlaziInfo", Host.Show("Interfejs Mapa_0"));
+	}
+
+	[Fact]
+	public void M5_EnoughStarsUnlockTheNextWorldAndTheMapTakesTapsAgain()
+	{
+		string[] stars = new string[7];
+		for (int i = 0; i < 7; i++) stars[i] = "world1star" + (i + 1) + "=" + (i < 6 ? 3 : 2);
+		LevelSelectionScript map = Map("GameScene", stars);
+		Assert.Equal(1, PlayerPrefs.GetInt("world2UnlockedAnim"));
+		Assert.Equal(-1, map.animiranjeOtkljucavanja);
+		Assert.Equal(Color.white, GameObject.Find("Mapa Svetovi_2").SpriteRenderer().color);
+		Host.Tap("Mapa Svetovi_2");
+		Host.Run(1);
+		Assert.True(Opened("Mapa Svetovi_2"));
+		Assert.Equal("starsSprites1", GameObject.Find("nivo1").SpriteRenderer().sprite.name);
+	}
+
+	[Fact]
+	public void M5_FiveHundredCoinsUnlockAWorldAndTooFewOpenTheStore()
+	{
+		LevelSelectionScript map = Map("Intro");
+		Host.Tap("otkljucaj2");
+		Host.Run(1);
+		Assert.Contains("Inapp izlazi", Host.Show("inAppScreen"));
+		Assert.False(PlayerPrefs.HasKey("world2Unlocked"));
+		Host.Key("Escape");
+		CoinManager.coins = 800;
+		Host.Tap("otkljucaj2");
+		Host.Run(3);
+		Assert.Equal(300, CoinManager.coins);
+		Assert.Equal(3, PlayerPrefs.GetInt("world2Unlocked"));
+		Assert.Equal(-1, map.animiranjeOtkljucavanja);
+		Host.Tap("Mapa Svetovi_2");
+		Host.Run(1);
+		Assert.True(Opened("Mapa Svetovi_2"));
+	}
+
+	[Fact]
+	public void M6_CountersShowTheStarsAndARefreshRereadsThem()
+	{
+		Map("Intro", "world1star1=3", "world1star2=2", "world1star3=1", "world1star4=0", "SvetOtkljucan2=2", "world2star1=2");
+		Assert.Equal("8/600", Text("zvezdceUkupnoL"));
+		Assert.Equal("6/20", Text("skupljeneZvezde1"));
+		Assert.Equal("6/20", GameObject.Find("skupljeneZvezde1").transform.GetChild(0).TextMesh().text);
+		Assert.Equal("2/20", Text("skupljeneZvezde2"));
+		Host.Tap("Mapa Svetovi_1");
+		// A server sync rewrites the keys and sends LoadStars to the map's camera.
+		PlayerPrefs.SetInt("world1star4", 3);
+		Camera.main.SendMessage("LoadStars");
+		Assert.Equal("11/600", Text("zvezdceUkupnoL"));
+		Assert.Equal("9/20", Text("skupljeneZvezde1"));
+		Assert.Equal("starsSprites4", GameObject.Find("nivo4").SpriteRenderer().sprite.name);
+	}
+
+	[Fact]
+	public void M7_BackOnTheMapLoadsTheStartScreen()
+	{
+		Map("Intro");
+		Host.Key("Escape");
+		Host.Run(2);
+		Assert.Equal("Intro", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void AWorldLeftByTappingAnotherOpensAgainAndALockedWorldStaysShut()
+	{
+		Map("Intro", "SvetOtkljucan2=2");
+		Host.Tap("Mapa Svetovi_3");
+		Host.Run(1);
+		Assert.False(Opened("Mapa Svetovi_3"));
+		Host.Tap("Mapa Svetovi_1");
+		Host.Tap("Mapa Svetovi_2");
+		Host.Run(1);
+		Assert.Contains("Svet se vraca", Host.Show("Mapa Svetovi_1"));
+		Host.Tap("Mapa Svetovi_1");
+		Host.Run(1);
+		Assert.True(Opened("Mapa Svetovi_1"));
+	}
+}
