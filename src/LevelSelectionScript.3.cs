@@ -82,7 +82,7 @@ public partial class LevelSelectionScript : MonoBehaviour
             PlayerPrefs.SetInt("world6star1", 0);
             PlayerPrefs.SetInt("world6Unlocked", 2);
             PlayerPrefs.Save();
-            animiranjeOtkljucavanja = 4;
+            animiranjeOtkljucavanja = 6;
             yield return StartCoroutine("OtkljucajSvet", animiranjeOtkljucavanja);
         }
 
@@ -91,7 +91,7 @@ public partial class LevelSelectionScript : MonoBehaviour
             PlayerPrefs.SetInt("world7star1", 0);
             PlayerPrefs.SetInt("world7Unlocked", 2);
             PlayerPrefs.Save();
-            animiranjeOtkljucavanja = 5;
+            animiranjeOtkljucavanja = 7;
             yield return StartCoroutine("OtkljucajSvet", animiranjeOtkljucavanja);
         }
 
@@ -100,7 +100,7 @@ public partial class LevelSelectionScript : MonoBehaviour
             PlayerPrefs.SetInt("world8star1", 0);
             PlayerPrefs.SetInt("world8Unlocked", 2);
             PlayerPrefs.Save();
-            animiranjeOtkljucavanja = 6;
+            animiranjeOtkljucavanja = 8;
             yield return StartCoroutine("OtkljucajSvet", animiranjeOtkljucavanja);
         }
 
@@ -109,7 +109,7 @@ public partial class LevelSelectionScript : MonoBehaviour
             PlayerPrefs.SetInt("world9star1", 0);
             PlayerPrefs.SetInt("world9Unlocked", 2);
             PlayerPrefs.Save();
-            animiranjeOtkljucavanja = 7;
+            animiranjeOtkljucavanja = 9;
             yield return StartCoroutine("OtkljucajSvet", animiranjeOtkljucavanja);
         }
 
@@ -118,7 +118,7 @@ public partial class LevelSelectionScript : MonoBehaviour
             PlayerPrefs.SetInt("world10star1", 0);
             PlayerPrefs.SetInt("world10Unlocked", 2);
             PlayerPrefs.Save();
-            animiranjeOtkljucavanja = 8;
+            animiranjeOtkljucavanja = 10;
             yield return StartCoroutine("OtkljucajSvet", animiranjeOtkljucavanja);
         }
         // Reloads the stars after the unlocks above have written their keys.

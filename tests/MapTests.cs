@@ -5,14 +5,18 @@ using Xunit;
 // The level map ("MAPA scena"): browsing, worlds, level info, unlocking, stars and back.
 public class MapTests
 {
-	// Loads the map after seeding PlayerPrefs as "key=value" (ints), arriving from the given scene.
-	static LevelSelectionScript Map(string from, params string[] prefs)
+	// Loads the map from the start screen after seeding PlayerPrefs as "key=value" (ints).
+	static LevelSelectionScript Map(params string[] prefs) { return Load("Intro", -1, prefs); }
+	// Loads the map as on leaving a level of the given world.
+	static LevelSelectionScript Back(int world, params string[] prefs) { return Load("GameScene", world, prefs); }
+	static LevelSelectionScript Load(string from, int world, string[] prefs)
 	{
 		Play.Fresh(null);
 		// The start screen makes the language manager that the map's labels read.
 		UnityEngine.Object.Instantiate(Resources.Load("LanguageManager") as GameObject);
 		foreach (string p in prefs) PlayerPrefs.SetInt(p.Split('=')[0], int.Parse(p.Split('=')[1]));
 		StartScreenScript.previousLevel = from;
+		LevelSelectionScript.loadSvetUcitavanje = world;
 		Host.Start("MAPA scena");
 		Host.Run(3);
 		return GameObject.Find("Main Camera").GetComponent<LevelSelectionScript>();
@@ -25,7 +29,7 @@ public class MapTests
 	[Fact]
 	public void M1_ArrowsAndDragsSnapToTheNextWorld()
 	{
-		Map("Intro");
+		Map();
 		Host.Tap("ButtonRight");
 		Host.Run(2);
 		Assert.Equal(-6, WorldsX(), 3);
@@ -45,7 +49,7 @@ public class MapTests
 	[Fact]
 	public void M2_AnOpenWorldShowsItsLevelsStarsAndBackClosesIt()
 	{
-		Map("Intro", "world1star1=3", "world1star2=1", "world1star3=0");
+		Map("world1star1=3", "world1star2=1", "world1star3=0");
 		Host.Tap("Mapa Svetovi_1");
 		Host.Run(1);
 		Assert.True(Opened("Mapa Svetovi_1"));
@@ -66,7 +70,7 @@ public class MapTests
 	[Fact]
 	public void M3_AReachedLevelShowsItsInfoAndWithNoLivesTheNoLivesPanel()
 	{
-		Map("Intro", "world1star8=0", "HighScoreW1L8=1234");
+		Map("world1star8=0", "HighScoreW1L8=1234");
 		Host.Tap("Mapa Svetovi_1");
 		Host.Tap("nivo8");
 		Host.Run(1);
@@ -89,7 +93,7 @@ public class MapTests
 	{
 		string[] stars = new string[7];
 		for (int i = 0; i < 7; i++) stars[i] = "world1star" + (i + 1) + "=" + (i < 6 ? 3 : 2);
-		LevelSelectionScript map = Map("GameScene", stars);
+		LevelSelectionScript map = Back(1, stars);
 		Assert.Equal(1, PlayerPrefs.GetInt("world2UnlockedAnim"));
 		Assert.Equal(-1, map.animiranjeOtkljucavanja);
 		Assert.Equal(Color.white, GameObject.Find("Mapa Svetovi_2").SpriteRenderer().color);
@@ -102,7 +106,7 @@ public class MapTests
 	[Fact]
 	public void M5_FiveHundredCoinsUnlockAWorldAndTooFewOpenTheStore()
 	{
-		LevelSelectionScript map = Map("Intro");
+		LevelSelectionScript map = Map();
 		Host.Tap("otkljucaj2");
 		Host.Run(1);
 		Assert.Contains("Inapp izlazi", Host.Show("inAppScreen"));
@@ -122,7 +126,7 @@ public class MapTests
 	[Fact]
 	public void M6_CountersShowTheStarsAndARefreshRereadsThem()
 	{
-		Map("Intro", "world1star1=3", "world1star2=2", "world1star3=1", "world1star4=0", "SvetOtkljucan2=2", "world2star1=2");
+		Map("world1star1=3", "world1star2=2", "world1star3=1", "world1star4=0", "SvetOtkljucan2=2", "world2star1=2");
 		Assert.Equal("8/600", Text("zvezdceUkupnoL"));
 		Assert.Equal("6/20", Text("skupljeneZvezde1"));
 		Assert.Equal("6/20", GameObject.Find("skupljeneZvezde1").transform.GetChild(0).TextMesh().text);
@@ -139,7 +143,7 @@ public class MapTests
 	[Fact]
 	public void M7_BackOnTheMapLoadsTheStartScreen()
 	{
-		Map("Intro");
+		Map();
 		Host.Key("Escape");
 		Host.Run(2);
 		Assert.Equal("Intro", Application.loadedLevelName);
@@ -148,7 +152,7 @@ public class MapTests
 	[Fact]
 	public void AWorldLeftByTappingAnotherOpensAgainAndALockedWorldStaysShut()
 	{
-		Map("Intro", "SvetOtkljucan2=2");
+		Map("SvetOtkljucan2=2");
 		Host.Tap("Mapa Svetovi_3");
 		Host.Run(1);
 		Assert.False(Opened("Mapa Svetovi_3"));
@@ -159,5 +163,21 @@ public class MapTests
 		Host.Tap("Mapa Svetovi_1");
 		Host.Run(1);
 		Assert.True(Opened("Mapa Svetovi_1"));
+	}
+
+	[Fact]
+	public void WinningAWorldsLastLevelUnlocksTheWorldTheStarsReachAndAnimatesIt()
+	{
+		System.Collections.Generic.List<string> prefs = new System.Collections.Generic.List<string> { "world5UnlockedMoreStars=2" };
+		for (int w = 1; w <= 5; w++)
+		{
+			for (int l = 1; l <= 20; l++) prefs.Add("world" + w + "star" + l + "=2");
+			if (w > 1) prefs.AddRange(new[] { "world" + w + "Unlocked=2", "world" + w + "UnlockedAnim=1" });
+		}
+		LevelSelectionScript map = Back(5, prefs.ToArray());
+		Host.Run(5);
+		Assert.Equal(1, PlayerPrefs.GetInt("world6UnlockedAnim"));
+		Assert.Equal(Color.white, GameObject.Find("Mapa Svetovi_6").SpriteRenderer().color);
+		Assert.Equal(-1, map.animiranjeOtkljucavanja);
 	}
 }
