@@ -7,6 +7,8 @@ public static class Scenes
 	public static void Register()
 	{
 		foreach (string name in new[] { "LanguageManager", "LifeManager", "AnalyticsManager", "SoundManager", "Intro 1" }) Host.madeByCode.Add(name);
+		// The map's "Levels" purchase hides the panels of these buttons only if the scene has them; it has none.
+		for (int i = 1; i <= 10; i++) Host.madeByCode.Add(i == 1 ? "UnlockLevels" : "UnlockLevels" + i);
 		Host.Scene("Intro", () =>
 		{
 			StartScreenScript start = Host.Create("Main Camera", typeof(Camera), typeof(StartScreenScript)).GetComponent<StartScreenScript>();

@@ -1,6 +1,9 @@
 // Stand-in for the publisher's native SDK ("Zenvirix"): the CMS that runs remotely configured actions per placement
 // (interstitials, reward videos, the exit flow) and the native binding for Flurry events and store purchases.
-// No ad is shown and none pays; every call is logged. The "Exit" placement ends the program. Purchases answer unpaid.
+// No ad is shown and none pays; every call is logged. The "Exit" placement ends the program. Purchases answer unpaid,
+// except that a test may mark a product paid with SetPaid: the next purchase of it (or a restore) delivers it once,
+// as the native side does, by sending "AnimInApp" with the product id to the scene's camera.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class ZenvirixCMS
@@ -31,8 +34,22 @@ public static class ZenvirixBinding
 		Debug.Log(line);
 	}
 
+	static readonly List<string> paid = new List<string>();
+
+	public static void SetPaid(string productId)
+	{
+		paid.Add(productId);
+	}
+
 	public static void sendInApp(string action, string product)
 	{
-		Debug.Log("ZenvirixBinding: in-app " + action + " " + product + ": not paid");
+		List<string> delivered = new List<string>();
+		if (product == "Restore") { delivered.AddRange(paid); paid.Clear(); }
+		else if (paid.Remove(product)) delivered.Add(product);
+		Debug.Log("ZenvirixBinding: in-app " + action + " " + product + (delivered.Count > 0 ? ": paid " + string.Join(", ", delivered) : ": not paid"));
+		foreach (string p in delivered)
+		{
+			Camera.main.gameObject.SendMessage("AnimInApp", p);
+		}
 	}
 }
