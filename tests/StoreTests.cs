@@ -8,6 +8,8 @@ using Xunit;
 public class StoreTests : IDisposable
 {
 	readonly GameServer.Server server = GameServer.Server.Start();
+	readonly string gameServer = Environment.GetEnvironmentVariable("GAME_SERVER"), proxy = Environment.GetEnvironmentVariable("http_proxy");
+	readonly IWebProxy webProxy = WebRequest.DefaultWebProxy;
 
 	public StoreTests()
 	{
@@ -17,7 +19,13 @@ public class StoreTests : IDisposable
 		WebRequest.DefaultWebProxy = new WebProxy(server.Url);
 	}
 
-	public void Dispose() { server.Dispose(); }
+	public void Dispose()
+	{
+		server.Dispose();
+		Environment.SetEnvironmentVariable("GAME_SERVER", gameServer);
+		Environment.SetEnvironmentVariable("http_proxy", proxy);
+		WebRequest.DefaultWebProxy = webProxy;
+	}
 
 	// Starts at the start screen, as the game does, and goes on to the scene; the board plays world 1 level 8 (no tutorial).
 	static void Open(string scene, int lives = 5)
