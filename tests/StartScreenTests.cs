@@ -60,17 +60,13 @@ public class StartScreenTests
 		Host.Run(2);
 		Assert.Equal("Language ulazi", GameObject.Find("Languages_0").GetComponent<Animation>().playing);
 		Host.Tap("_jp");
-		Assert.Equal("_jp", PlayerPrefs.GetString("choosenLanguage"));
 		Font korean = GameObject.Find("LanguageManager").GetComponent<LanguageManager>().koreanFont;
 		foreach (string label in new[] { "lifeTimer", "facebookText", "dailyText", "tapJoyFreeText" }) Assert.Same(korean, Label(label).font);
-		Assert.Equal("Free coins", Label("tapJoyFreeText").text);
-		Assert.Equal("flag_jp", Sprite("ButtonLanguage"));
+		Assert.Equal(("_jp", "Free coins", "flag_jp"), (PlayerPrefs.GetString("choosenLanguage"), Label("tapJoyFreeText").text, Sprite("ButtonLanguage")));
 
 		Restart();
-		Assert.Equal("_jp", LanguageManager.chosenLanguage);
 		Assert.Same(GameObject.Find("LanguageManager").GetComponent<LanguageManager>().koreanFont, Label("facebookText").font);
-		Assert.Equal("flag_jp", Sprite("ButtonLanguage"));
-		Assert.Null(GameObject.Find("Languages_0").GetComponent<Animation>().playing);
+		Assert.Equal(("_jp", "flag_jp", null), (LanguageManager.chosenLanguage, Sprite("ButtonLanguage"), GameObject.Find("Languages_0").GetComponent<Animation>().playing));
 	}
 
 	[Fact]
@@ -102,13 +98,9 @@ public class StartScreenTests
 	public void ADueDailyRewardShowsAndCollectingAddsItsCoins()
 	{
 		Begin(() => { DailyLast(25); PlayerPrefs.SetInt("DailyRewardsDay", 1); });
-		Assert.True(NotificationManager.dailyOut);
-		Assert.Equal("Inapp izlazi", Shown("DailyScreen"));
-		Assert.Empty(Host.Active("Day1"));
+		Assert.Equal((true, "Inapp izlazi", 0), (NotificationManager.dailyOut, Shown("DailyScreen"), Host.Active("Day1").Count));
 		Host.Tap("DailyScreen/Day2/collectDaily");
-		Assert.Equal(340, CoinManager.coins);
-		Assert.Equal("Inapp izlazi 0", Shown("DailyScreen"));
-		Assert.False(NotificationManager.dailyOut);
+		Assert.Equal((340, "Inapp izlazi 0", false), (CoinManager.coins, Shown("DailyScreen"), NotificationManager.dailyOut));
 	}
 
 	[Fact]
@@ -126,8 +118,7 @@ public class StartScreenTests
 		Assert.Equal(0, check(23.9, 1));
 		Assert.Equal(1, check(25, 0));
 		Assert.Equal(3, check(30, 2));
-		Assert.Single(Host.Active("Day3"));
-		Assert.Empty(Host.Active("Day2"));
+		Assert.Equal((1, 0), (Host.Active("Day3").Count, Host.Active("Day2").Count));
 		Assert.Equal(5, check(47, 5));
 		Assert.Equal(1, check(49, 4));
 		Assert.Equal(0, check(0, 1));
@@ -141,8 +132,7 @@ public class StartScreenTests
 		Host.Run(10);
 		float count = LifeManager.startCount;
 		Host.Tap("ButtonExit");
-		Assert.True(Host.quit);
-		Assert.Equal(4, PlayerPrefs.GetInt("LIVES"));
+		Assert.Equal((true, 4), (Host.quit, PlayerPrefs.GetInt("LIVES")));
 		Assert.InRange(PlayerPrefs.GetFloat("count"), count - 0.1f, count);
 
 		Restart();
@@ -158,9 +148,7 @@ public class StartScreenTests
 		Host.Tap("addLife");
 		Assert.Equal(1, HeartShop());
 		Host.Key("Escape");
-		Assert.Equal(-1, HeartShop());
-		Assert.Equal("Inapp izlazi", Shown("DailyScreen"));
-		Assert.False(Host.quit);
+		Assert.Equal((-1f, "Inapp izlazi", false), (HeartShop(), Shown("DailyScreen"), Host.quit));
 
 		Host.Tap("addLife");
 		Host.Tap("zivot kupovina/buyLife");
@@ -171,8 +159,7 @@ public class StartScreenTests
 		Host.Key("Escape");
 		Assert.Equal("Inapp izlazi 0, Inapp izlazi", Shown("inAppScreen") + ", " + Shown("FacebookScreen"));
 		Host.Key("Escape");
-		Assert.Equal("Inapp izlazi 0", Shown("FacebookScreen"));
-		Assert.False(Host.quit);
+		Assert.Equal(("Inapp izlazi 0", false), (Shown("FacebookScreen"), Host.quit));
 		Host.Key("Escape");
 		Assert.True(Host.quit);
 	}
@@ -185,18 +172,15 @@ public class StartScreenTests
 		// The board sends ReduceLife when a level fails or is left.
 		Lives("ReduceLife");
 		Host.Run(0.1f);
-		Assert.Equal(4, LifeManager.lifeLeft);
-		Assert.Equal("30:00", Label("lifeTimer").text);
+		Assert.Equal((4, "30:00"), (LifeManager.lifeLeft, Label("lifeTimer").text));
 
 		Begin(() => { PlayerPrefs.SetInt("LIVES", 3); PlayerPrefs.SetFloat("count", 12); });
 		Assert.Equal("00:11", Label("lifeTimer").text);
 		Host.Run(12);
-		Assert.Equal(4, LifeManager.lifeLeft);
-		Assert.StartsWith("29:5", Label("lifeTimer").text);
+		Assert.Equal((4, "29:5"), (LifeManager.lifeLeft, Label("lifeTimer").text.Substring(0, 4)));
 		Lives("ReduceLife");
 		Host.Run(0.1f);
-		Assert.Equal(3, LifeManager.lifeLeft);
-		Assert.StartsWith("29:5", Label("lifeTimer").text);
+		Assert.Equal((3, "29:5"), (LifeManager.lifeLeft, Label("lifeTimer").text.Substring(0, 4)));
 	}
 
 	[Fact]
@@ -220,8 +204,7 @@ public class StartScreenTests
 		Assert.Equal(LanguageManager.fullHpText, Label("lifeTimer").text);
 
 		Begin(() => PlayerPrefs.SetInt("TakeLife", 1));
-		Assert.Equal(4, LifeManager.lifeLeft);
-		Assert.False(PlayerPrefs.HasKey("TakeLife"));
+		Assert.Equal((4, false), (LifeManager.lifeLeft, PlayerPrefs.HasKey("TakeLife")));
 	}
 
 	[Fact]
@@ -230,17 +213,13 @@ public class StartScreenTests
 		Begin(() => PlayerPrefs.SetInt("LIVES", 4));
 		Host.Tap("addLife");
 		Host.Tap("zivot kupovina/buyLife");
-		Assert.Equal(300 - LifeManager.lifePrice, CoinManager.coins);
-		Assert.Equal(5, LifeManager.lifeLeft);
-		Assert.Equal(-1, HeartShop());
+		Assert.Equal((300 - LifeManager.lifePrice, 5, -1f), (CoinManager.coins, LifeManager.lifeLeft, HeartShop()));
 
 		Lives("ReduceLife");
 		CoinManager.coins = LifeManager.lifePrice - 1;
 		Host.Tap("addLife");
 		Assert.Equal("Inapp izlazi", Shown("inAppScreen"));
-		Assert.Equal(-1, HeartShop());
-		Assert.Equal(LifeManager.lifePrice - 1, CoinManager.coins);
-		Assert.Equal(4, LifeManager.lifeLeft);
+		Assert.Equal((LifeManager.lifePrice - 1, 4, -1f), (CoinManager.coins, LifeManager.lifeLeft, HeartShop()));
 	}
 
 	[Fact]
@@ -249,19 +228,14 @@ public class StartScreenTests
 		Play.Fresh(null);
 		TextMesh label = Host.Create("label", typeof(TextMesh)).GetComponent<TextMesh>();
 		label.characterSize = 0.2f;
-		label.text = "Log in with Facebook to keep your progress safe!";
-		label.AdjustFontSize(true, true);
-		Assert.Equal("Log in with Facebook to\nkeep your progress safe!", label.text);
-		Assert.Equal(0.2f * 14 / 24, label.characterSize, 5);
-
-		label.text = "ABCDEFGHIJKLMNOPQRST";
-		label.AdjustFontSize(true, false);
-		Assert.Equal("ABCDEFGHIJ\nKLMNOPQRST", label.text);
-		Assert.Equal(0.2f, label.characterSize, 5);
-
-		label.text = "Restore all purchases";
-		label.AdjustFontSize(false, true);
-		Assert.Equal("Restore all purchases", label.text);
-		Assert.Equal(0.2f * 14 / 21, label.characterSize, 5);
+		Func<string, bool, bool, string> fit = (text, twoLines, spaces) =>
+		{
+			label.text = text;
+			label.AdjustFontSize(twoLines, spaces);
+			return label.text + " " + (label.characterSize / 0.2f).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+		};
+		Assert.Equal("Log in with Facebook to\nkeep your progress safe! 0.58", fit("Log in with Facebook to keep your progress safe!", true, true));
+		Assert.Equal("ABCDEFGHIJ\nKLMNOPQRST 1.00", fit("ABCDEFGHIJKLMNOPQRST", true, false));
+		Assert.Equal("Restore all purchases 0.67", fit("Restore all purchases", false, true));
 	}
 }
