@@ -59,6 +59,7 @@ public class GemScript : MonoBehaviour
 	bool bombaIstekla = false;
 	bool pratiKrajPoteza = false;
 	bool skacem = false;
+	GameObject oznaka;
 
 	// The manager has no singleton; it sits on the main camera of "GameScene".
 	InGameManager M
@@ -547,6 +548,7 @@ public class GemScript : MonoBehaviour
 		bombCounter--;
 		if (bombCounter == 0)
 			bombaIstekla = true;
+		OsveziIzgled();
 	}
 
 	// End of a settled turn: chameleons change colour, rockets rise, jumpers jump.
@@ -690,14 +692,7 @@ public class GemScript : MonoBehaviour
 			if (tip == GemTypeEnum.Rocket)
 				m.rocketOnScreen++;
 			if (tip == GemTypeEnum.Jumper)
-			{
-				if (m.jumperPrefab != null)
-				{
-					GameObject skakac = Instantiate(m.jumperPrefab, transform.position, Quaternion.identity) as GameObject;
-					skakac.transform.parent = transform.childCount > 0 ? transform.GetChild(0) : transform;
-				}
 				m.SendMessage("JumperTutorial");
-			}
 		}
 		if (tip == GemTypeEnum.Chameleon || tip == GemTypeEnum.Rocket || tip == GemTypeEnum.Jumper)
 			PratiKrajPoteza();
@@ -709,12 +704,34 @@ public class GemScript : MonoBehaviour
 		InGameManager m = M;
 		if (sprtRenderer == null || tipLoptice == null || m == null)
 			return;
+		Oznaci(m);
 		if (tipLoptice.GemType == GemTypeEnum.Jelly)
 			sprtRenderer.sprite = m.jelly;
 		else if (tipLoptice.GemType == GemTypeEnum.Jelly2)
 			sprtRenderer.sprite = m.jelly2;
 		else if (m.Sprites != null && tipLoptice.GemColor < GemColorEnum.Black && (int)tipLoptice.GemColor < m.Sprites.Length)
 			sprtRenderer.sprite = m.Sprites[(int)tipLoptice.GemColor];
+	}
+
+	// The mark that shows a rocket, a countdown bomb and its counter, a chameleon, an alien or a jumper, on the sprite.
+	void Oznaci(InGameManager m)
+	{
+		GemTypeEnum tip = tipLoptice.GemType;
+		bool bomba = tip == GemTypeEnum.KillerBomb || tip == GemTypeEnum.FrozenKillerBomb;
+		GameObject prefab = tip == GemTypeEnum.Rocket ? m.rocketPrefab : bomba ? m.killerBomb : tip == GemTypeEnum.Chameleon ? m.chameleonMarkPrefab
+			: tip == GemTypeEnum.DropDown ? m.dropDownAlien : tip == GemTypeEnum.Jumper ? m.jumperPrefab : null;
+		if (oznaka != null && (prefab == null || oznaka.name != prefab.name + "(Clone)"))
+		{
+			Destroy(oznaka);
+			oznaka = null;
+		}
+		if (oznaka == null && prefab != null)
+		{
+			oznaka = Instantiate(prefab, transform.position, Quaternion.identity) as GameObject;
+			oznaka.transform.parent = sprtRenderer.transform;
+		}
+		if (oznaka != null && bomba)
+			oznaka.GetComponent<TextMesh>().text = bombCounter.ToString();
 	}
 
 	// A piece turned special inside a chain is kept out of the rest of that pass.
@@ -820,6 +837,7 @@ public class GemScript : MonoBehaviour
 	{
 		tipLoptice.GemType = GemTypeEnum.Chameleon;
 		PratiKrajPoteza();
+		OsveziIzgled();
 	}
 
 	// Peels one layer; the last one pops the stone.

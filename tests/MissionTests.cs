@@ -131,7 +131,7 @@ public class MissionTests
 	[Fact]
 	public void CollectIsWonWhenTheAskedPiecesAreCollected()
 	{
-		Open(12); // 6 and 6 of two colours
+		Open(12); // 10 and 10 of two colours
 		var goal = Game.collectCandy.Select(k => k.boja).ToArray();
 		Assert.Equal(2, goal.Distinct().Count());
 		Swipe(15, c => Colour(c, goal[0]) + Colour(c, goal[1]));
