@@ -26,6 +26,8 @@ public static class Scenes
 			Host.Child(game.lopticaObjekat, "Sprite", typeof(SpriteRenderer), typeof(Animation));
 			game.ScoreText = Host.Prefab("ScoreText", typeof(TextMesh), typeof(ScoreTextScript));
 			game.intro2 = Curtain("Intro2");
+			// The win screen's ButtonNextStar is reached both by name and as that (blank) panel's child.
+			Host.Child(GameObject.Find("Interfejs Gameplay_Kraj win"), "ButtonNextStar");
 		});
 	}
 

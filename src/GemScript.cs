@@ -13,6 +13,11 @@ public class GemScript : MonoBehaviour
 
 	public Gem tipLoptice;
 	public SpriteRenderer sprtRenderer;
+	// Looks of the special pieces, one a colour (the plain ones are InGameManager.Sprites).
+	public Sprite[] horizontalneSprites;
+	public Sprite[] vertikalneSprites;
+	public Sprite[] bombeSprites;
+	public Sprite superSprite;
 
 	public bool krecemSe = false;
 	public bool cuSeKrecem = false;
@@ -713,8 +718,15 @@ public class GemScript : MonoBehaviour
 			sprtRenderer.sprite = m.jelly;
 		else if (tipLoptice.GemType == GemTypeEnum.Jelly2)
 			sprtRenderer.sprite = m.jelly2;
-		else if (m.Sprites != null && tipLoptice.GemColor < GemColorEnum.Black && (int)tipLoptice.GemColor < m.Sprites.Length)
-			sprtRenderer.sprite = m.Sprites[(int)tipLoptice.GemColor];
+		else if (tipLoptice.GemType == GemTypeEnum.SpecialSuper && superSprite != null)
+			sprtRenderer.sprite = superSprite;
+		else
+		{
+			GemTypeEnum t = tipLoptice.GemType;
+			Sprite[] niz = t == GemTypeEnum.SpecialHorizontal ? horizontalneSprites : t == GemTypeEnum.SpecialVertical ? vertikalneSprites : t == GemTypeEnum.Bomb ? bombeSprites : m.Sprites;
+			if (niz != null && tipLoptice.GemColor < GemColorEnum.Black && (int)tipLoptice.GemColor < niz.Length)
+				sprtRenderer.sprite = niz[(int)tipLoptice.GemColor];
+		}
 	}
 
 	// A piece turned special inside a chain is kept out of the rest of that pass.

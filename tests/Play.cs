@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -10,19 +12,25 @@ using Xunit;
 // program start, and the start program's scene table.
 static class Play
 {
+	static Dictionary<FieldInfo, object> initial;
+
 	public static void Fresh(string scene = "Intro")
 	{
 		Host.Reset();
 		Host.echo = false;
 		PlayerPrefs.Use(Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt"));
 		UnityEngine.Random.InitState(7);
-		foreach (Type t in typeof(TeleporterClass).Assembly.GetTypes())
+		// A type initializer runs once per process, so the statics' first values are kept and put back each time.
+		if (initial == null)
 		{
-			if (t.ContainsGenericParameters) continue;
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+			initial = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(TeleporterClass).Assembly.GetTypes())
+				if (!t.ContainsGenericParameters)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (!f.IsLiteral && !f.IsInitOnly) initial[f] = f.GetValue(null);
 		}
+		foreach (KeyValuePair<FieldInfo, object> v in initial)
+			v.Key.SetValue(null, v.Value is Array ? ((Array)v.Value).Clone() : v.Value is ICollection ? Activator.CreateInstance(v.Value.GetType(), v.Value) : v.Value);
 		Scenes.Register();
 		if (scene != null) Host.Start(scene);
 	}
