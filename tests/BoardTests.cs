@@ -12,7 +12,8 @@ public class BoardTests
 {
 	const int P = (int)GemColorEnum.Pink;
 
-	static InGameManager Level(int level, int stored = 0, bool moreStars = false)
+	// A level of world 1; with out of reach, a target score that nothing in the test passes.
+	static InGameManager Level(int level, int stored = 0, bool moreStars = false, bool outOfReach = false)
 	{
 		Play.Fresh(null);
 		PlayerPrefs.SetInt("world1star" + level, stored);
@@ -21,6 +22,7 @@ public class BoardTests
 		InGameManager.LoadLevel = level;
 		Host.Start("GameScene");
 		Host.Run(1);
+		if (outOfReach) Host.Set(Game(), "levelScoreCap", 1e6f);
 		return Game();
 	}
 	static InGameManager Game() { return GameObject.Find("Main Camera").GetComponent<InGameManager>(); }
@@ -32,8 +34,21 @@ public class BoardTests
 	static void Swap(int x1, int y1, int x2, int y2) { Host.Tap(x1, y1); Host.Tap(x2, y2); }
 	static void Settle(InGameManager m)
 	{
-		for (int i = 0; i < 600 && !(InGameManager.potezDozvoljen && InGameManager.brojLopticaKojeSeKrecu.Count == 0 && !m.proveriRupe && !m.proveriLance); i++) Host.Run(0.05f);
+		for (int i = 0; i < 600 && !InGameManager.endOfGame && !(InGameManager.potezDozvoljen && InGameManager.brojLopticaKojeSeKrecu.Count == 0 && !m.proveriRupe && !m.proveriLance); i++) Host.Run(0.05f);
 		Host.Run(0.1f);
+	}
+	// A line of three of the painted colour, made by a vertical swap into the bottom row.
+	static void PlayALine(InGameManager m)
+	{
+		Paint(m, "0", 0, 0, 1, 0, 2, 1);
+		Swap(2, 1, 2, 0);
+		Settle(m);
+	}
+	static void Win(InGameManager m)
+	{
+		for (int i = 0; i < 15 && !InGameManager.endOfGame; i++) PlayALine(m);
+		Assert.True(m.win);
+		Host.Run(40);
 	}
 	static List<GemScript> Gems(InGameManager m) { return m.glavnaMatrica.Cast<GemScript>().Where(g => g != null).ToList(); }
 	static List<GemScript> Pink(InGameManager m, GemTypeEnum type) { return Gems(m).Where(g => g.tipLoptice.GemColor == GemColorEnum.Pink && g.tipLoptice.GemType == type).ToList(); }
@@ -79,7 +94,7 @@ public class BoardTests
 	[Fact]
 	public void ASwapThatMakesALineScoresRefillsAndSpendsAMoveAndOneThatMakesNoneGoesBack()
 	{
-		InGameManager m = Level(7, 2, true);
+		InGameManager m = Level(7, outOfReach: true);
 		Paint(m, "0", 0, 0, 1, 0, 2, 1);
 		MethodInfo checkLanac = typeof(InGameManager).GetMethod("checkLanac", BindingFlags.Instance | BindingFlags.NonPublic);
 		int x = 3;
@@ -102,5 +117,191 @@ public class BoardTests
 		Assert.Equal("score=" + InGameManager.score, "score=" + GameObject.Find("scoreText").GetComponent<TextMesh>().text);
 		Assert.DoesNotContain(Gems(m), g => g.tipLoptice.GemColor == GemColorEnum.Pink);
 		AssertSettledBoard(m);
+	}
+
+	[Fact]
+	public void FourInALineMakeAStripedPieceAnLOrATABombAndFiveAColourBomb()
+	{
+		foreach (Tuple<int[], int[], GemTypeEnum> shape in new[] {
+			Tuple.Create(new[] { 0, 0, 1, 0, 3, 0, 2, 1 }, new[] { 2, 1, 2, 0 }, GemTypeEnum.SpecialVertical),
+			Tuple.Create(new[] { 0, 0, 1, 0, 2, 1, 2, 2, 3, 0 }, new[] { 3, 0, 2, 0 }, GemTypeEnum.Bomb),
+			Tuple.Create(new[] { 1, 1, 3, 1, 2, 2, 2, 3, 2, 0 }, new[] { 2, 0, 2, 1 }, GemTypeEnum.Bomb),
+			Tuple.Create(new[] { 0, 0, 1, 0, 3, 0, 4, 0, 2, 1 }, new[] { 2, 1, 2, 0 }, GemTypeEnum.SpecialSuper) })
+		{
+			InGameManager m = Level(7, outOfReach: true);
+			Paint(m, "0", shape.Item1);
+			Swap(shape.Item2[0], shape.Item2[1], shape.Item2[2], shape.Item2[3]);
+			Settle(m);
+			Assert.Equal(shape.Item3 + " 1", string.Join(",", Gems(m).Where(g => g.tipLoptice.GemColor == GemColorEnum.Pink).Select(g => g.tipLoptice.GemType)) + " " + Pink(m, shape.Item3).Count);
+			AssertSettledBoard(m);
+		}
+	}
+
+	// Each case: the cells painted plain, the special painted, the swap, and the cells whose gems (taken after
+	// the swap) the blast must clear.
+	[Fact]
+	public void EachSpecialPieceBlastsAsItsKindDoesAloneAndCombined()
+	{
+		int[] row0 = Enumerable.Range(0, 8).SelectMany(x => new[] { x, 0 }).ToArray();
+		int[] cross = Enumerable.Range(0, 8).SelectMany(i => new[] { i, 2, i, 3, i, 4, 3, i, 4, i }).ToArray();
+		int[] all = Enumerable.Range(0, 64).SelectMany(i => new[] { i % 8, i / 8 }).ToArray();
+		foreach (Tuple<string, int[], int[], int[]> blast in new[] {
+			Tuple.Create("H", new[] { 3, 0 }, new[] { 3, 0, 2, 0 }, row0),
+			Tuple.Create("B", new[] { 3, 0 }, new[] { 3, 0, 2, 0 }, new[] { 0, 0, 1, 0, 2, 0, 3, 0, 1, 1, 2, 1, 3, 1 }),
+			Tuple.Create("S", new[] { 0, 0 }, new[] { 0, 0, 1, 0 }, (int[])null),
+			Tuple.Create("HB", new[] { 3, 3, 4, 3 }, new[] { 3, 3, 4, 3 }, cross),
+			Tuple.Create("SS", new[] { 0, 0, 1, 0 }, new[] { 0, 0, 1, 0 }, all) })
+		{
+			InGameManager m = Level(7, outOfReach: true);
+			if (blast.Item1.Length == 1 && blast.Item1 != "S") Paint(m, "0", 0, 0, 1, 0);
+			for (int i = 0; i < blast.Item2.Length; i += 2) Paint(m, blast.Item1.Substring(Math.Min(i / 2, blast.Item1.Length - 1), 1), blast.Item2[i], blast.Item2[i + 1]);
+			int[] s = blast.Item3;
+			GemColorEnum partner = m.glavnaMatrica[s[2], s[3]].tipLoptice.GemColor;
+			Swap(s[0], s[1], s[2], s[3]);
+			List<GemScript> hit = blast.Item4 == null ? Gems(m).Where(g => g.tipLoptice.GemColor == partner).ToList()
+				: Enumerable.Range(0, blast.Item4.Length / 2).Select(i => m.glavnaMatrica[blast.Item4[2 * i], blast.Item4[2 * i + 1]]).ToList();
+			Settle(m);
+			Assert.All(hit, g => Assert.True(g == null, blast.Item1 + " left a gem"));
+			AssertSettledBoard(m);
+		}
+	}
+
+	[Fact]
+	public void APointsLevelIsWonByScoreAndLostByMovesAndByTime()
+	{
+		InGameManager m = Level(7);
+		for (int i = 0; i < 15 && !InGameManager.endOfGame; i++) PlayALine(m);
+		Assert.True(m.win);
+		Assert.True(InGameManager.score > 200 && InGameManager.movesSoFar > 0);
+		Assert.Equal(1, PlayerPrefs.GetInt("world1star7"));
+
+		m = Level(7, outOfReach: true);
+		for (int i = 0; i < 15; i++) PlayALine(m);
+		Assert.True(InGameManager.endOfGame && !m.win);
+		Assert.Equal(0, InGameManager.movesSoFar);
+		Assert.Contains("text=\"Out of moves!\"", Host.Show("outOfMovesText"));
+
+		m = Level(8);
+		Host.Tap(0, 0);
+		Host.Run(59);
+		Assert.False(InGameManager.endOfGame);
+		Host.Run(4);
+		Assert.True(InGameManager.endOfGame && !m.win);
+		Assert.Contains("text=\"Out of time!\"", Host.Show("outOfMovesText"));
+		Assert.Equal(0, PlayerPrefs.GetInt("world1star8"));
+	}
+
+	[Fact]
+	public void AWinSavesStarsAndHighScoreAndButtonNextLoadsTheNextLevel()
+	{
+		InGameManager m = Level(7);
+		Win(m);
+		Assert.Equal(1, PlayerPrefs.GetInt("world1star7"));
+		Assert.True(PlayerPrefs.HasKey("world1star8") && PlayerPrefs.GetInt("world1star8") == 0);
+		Assert.Equal(InGameManager.score, PlayerPrefs.GetInt("HighScoreW1L7"));
+		Assert.Contains("text=\"" + InGameManager.score + "\"", Host.Show("HighScorePass"));
+		Host.Tap("ButtonNext");
+		Host.Run(3);
+		Assert.Equal("GameScene", Application.loadedLevelName);
+		Assert.Equal(8, InGameManager.LoadLevel);
+		Assert.Equal(GameTypes.PointsTime, Game().tipNivoa[0]);
+		Assert.Equal(64, Host.Active("Loptica(Clone)").Count);
+	}
+
+	[Fact]
+	public void ButtonNextStarReplaysForTheNextStarAndButtonMenuReturnsToTheMap()
+	{
+		InGameManager m = Level(7, 1, true);
+		Win(m);
+		Assert.Equal(2, PlayerPrefs.GetInt("world1star7"));
+		Host.Tap("ButtonNextStar");
+		Host.Run(3);
+		m = Game();
+		Assert.Equal(7, InGameManager.LoadLevel);
+		Assert.Equal(3, InGameManager.startStars);
+		Assert.Equal(0, InGameManager.score);
+		Win(m);
+		Assert.Equal(3, PlayerPrefs.GetInt("world1star7"));
+		Host.Tap("ButtonMenu");
+		Host.Run(5);
+		Assert.Equal("MAPA scena", Application.loadedLevelName);
+	}
+
+	// Lines left on a still board: a row of three pops, a lone column of four leaves a striped piece, a row of
+	// five a colour bomb and a row meeting a column a bomb.
+	[Fact]
+	public void TheBoardSearchPopsEveryLineLeftAndMakesItsSpecials()
+	{
+		InGameManager m = Level(7, outOfReach: true);
+		Paint(m, "0", 0, 7, 1, 7, 2, 7, 7, 0, 7, 1, 7, 2, 7, 3, 0, 0, 1, 0, 2, 0, 3, 0, 4, 0, 0, 4, 1, 4, 2, 4, 2, 3, 2, 5);
+		m.proveriLance = true;
+		Settle(m);
+		Assert.Single(Pink(m, GemTypeEnum.SpecialVertical));
+		Assert.Single(Pink(m, GemTypeEnum.SpecialSuper));
+		Assert.Single(Pink(m, GemTypeEnum.Bomb));
+		Assert.Equal(3, Gems(m).Count(g => g.tipLoptice.GemColor == GemColorEnum.Pink));
+		Assert.True(InGameManager.score > 0);
+		AssertSettledBoard(m);
+	}
+
+	[Fact]
+	public void CheckLOrTFindsTheCellWhereARowMeetsAColumn()
+	{
+		InGameManager m = Level(7);
+		MethodInfo check = typeof(InGameManager).GetMethod("CheckLOrT", BindingFlags.Instance | BindingFlags.NonPublic);
+		Func<string, string, int> shape = (h, v) => (int)check.Invoke(m, new object[] { Cells(h), Cells(v) });
+		Assert.Equal(2, shape("0 0,1 0,2 0", "2 0,2 1,2 2"));
+		Assert.Equal(1, shape("1 1,2 1,3 1", "2 1,2 2,2 3"));
+		Assert.Equal(0, shape("2 3,3 3,4 3", "2 1,2 2,2 3"));
+		Assert.Equal(1003, shape("0 2,1 2,2 2,3 2,4 2", "3 2,3 3,3 4"));
+		Assert.Equal(1000, shape("0 0,1 0,2 0", "0 0,0 1,0 2,0 3,0 4"));
+		Assert.Equal(-42, shape("0 0,1 0,2 0", "3 0,3 1,3 2"));
+		Assert.Equal(-42, shape("0 0,1 0", "1 0,1 1,1 2"));
+		Assert.Equal(-42, shape("0 0,1 0,2 0", ""));
+	}
+	static List<Vector2> Cells(string list)
+	{
+		return list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Split(' ')).Select(c => new Vector2(int.Parse(c[0]), int.Parse(c[1]))).ToList();
+	}
+
+	// A column of three pops in the middle of the board: the gems above fall three rows, the ones below stay
+	// and new gems fill the top of that column.
+	[Fact]
+	public void GemsAboveAPoppedLineFallAndTheColumnIsRefilledFromTheTop()
+	{
+		InGameManager m = Level(7, outOfReach: true);
+		Paint(m, "0", 3, 2, 3, 3, 3, 4);
+		GemScript[] column = Enumerable.Range(0, 8).Select(y => m.glavnaMatrica[3, y]).ToArray();
+		m.proveriLance = true;
+		Settle(m);
+		Assert.Same(column[0], m.glavnaMatrica[3, 0]);
+		Assert.Same(column[1], m.glavnaMatrica[3, 1]);
+		for (int y = 2; y < 5; y++) Assert.Same(column[y + 3], m.glavnaMatrica[3, y]);
+		for (int y = 5; y < 8; y++) Assert.DoesNotContain(m.glavnaMatrica[3, y], column);
+		AssertSettledBoard(m);
+	}
+
+	// world1star7: 0 unlocked, then the stars won; each win adds at most one, and the target is the next star
+	// only once the world's extra stars are open (after its level 20), wrapping to one after three.
+	[Fact]
+	public void StarsGoUpOneAWinAndTheNextTargetFollowsThem()
+	{
+		int[] target = new int[4];
+		InGameManager m = Level(20);
+		InGameManager.score = 201;
+		Host.Run(1);
+		Assert.Equal(1, PlayerPrefs.GetInt("world1star20"));
+		Assert.Equal(1, PlayerPrefs.GetInt("world1UnlockedMoreStars"));
+		Assert.False(PlayerPrefs.HasKey("world1star21"));
+		foreach (int stored in new[] { 1, 2, 3 })
+		{
+			m = Level(7, stored, stored > 1);
+			target[stored] = InGameManager.startStars;
+			InGameManager.score = 601;
+			Host.Run(1);
+			Assert.True(m.win);
+			Assert.Equal(stored == 1 ? 1 : Math.Min(stored + 1, 3), PlayerPrefs.GetInt("world1star7"));
+		}
+		Assert.Equal(new[] { 0, 1, 3, 1 }, target);
 	}
 }
