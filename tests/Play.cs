@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -20,17 +19,17 @@ static class Play
 		Host.echo = false;
 		PlayerPrefs.Use(Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt"));
 		UnityEngine.Random.InitState(7);
-		// A type initializer runs once per process, so the statics' first values are kept and put back each time.
-		if (initial == null)
+		// A type initializer does not run twice, so the statics' first values are kept and put back each time.
+		bool first = initial == null;
+		if (first) initial = new Dictionary<FieldInfo, object>();
+		foreach (Type t in typeof(TeleporterClass).Assembly.GetTypes())
 		{
-			initial = new Dictionary<FieldInfo, object>();
-			foreach (Type t in typeof(TeleporterClass).Assembly.GetTypes())
-				if (!t.ContainsGenericParameters)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsLiteral && !f.IsInitOnly) initial[f] = f.GetValue(null);
+			if (t.ContainsGenericParameters) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (f.IsLiteral || f.IsInitOnly) continue;
+				else if (first) initial[f] = f.GetValue(null);
+				else f.SetValue(null, initial[f]);
 		}
-		foreach (KeyValuePair<FieldInfo, object> v in initial)
-			v.Key.SetValue(null, v.Value is Array ? ((Array)v.Value).Clone() : v.Value is ICollection ? Activator.CreateInstance(v.Value.GetType(), v.Value) : v.Value);
 		Scenes.Register();
 		if (scene != null) Host.Start(scene);
 	}
