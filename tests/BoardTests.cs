@@ -44,11 +44,20 @@ public class BoardTests
 		Swap(2, 1, 2, 0);
 		Settle(m);
 	}
-	static void Win(InGameManager m)
+	// Two colour bombs swapped together clear the board; the moves left at the win are returned, and then the
+	// win screen plays.
+	static int Win(InGameManager m)
 	{
-		for (int i = 0; i < 15 && !InGameManager.endOfGame; i++) PlayALine(m);
+		for (int i = 0; i < 15 && !InGameManager.endOfGame; i++)
+		{
+			Paint(m, "S", 0, 0, 1, 0);
+			Swap(0, 0, 1, 0);
+			Settle(m);
+		}
 		Assert.True(m.win);
+		int left = InGameManager.movesSoFar;
 		Host.Run(40);
+		return left;
 	}
 	static List<GemScript> Gems(InGameManager m) { return m.glavnaMatrica.Cast<GemScript>().Where(g => g != null).ToList(); }
 	static List<GemScript> Pink(InGameManager m, GemTypeEnum type) { return Gems(m).Where(g => g.tipLoptice.GemColor == GemColorEnum.Pink && g.tipLoptice.GemType == type).ToList(); }
@@ -170,9 +179,10 @@ public class BoardTests
 	public void APointsLevelIsWonByScoreAndLostByMovesAndByTime()
 	{
 		InGameManager m = Level(7);
-		for (int i = 0; i < 15 && !InGameManager.endOfGame; i++) PlayALine(m);
-		Assert.True(m.win);
-		Assert.True(InGameManager.score > 200 && InGameManager.movesSoFar > 0);
+		PlayALine(m);
+		Assert.False(InGameManager.endOfGame);
+		Assert.True(Win(m) > 0);
+		Assert.True(InGameManager.score > 1000);
 		Assert.Equal(1, PlayerPrefs.GetInt("world1star7"));
 
 		m = Level(7, outOfReach: true);
@@ -297,7 +307,7 @@ public class BoardTests
 		{
 			m = Level(7, stored, stored > 1);
 			target[stored] = InGameManager.startStars;
-			InGameManager.score = 601;
+			InGameManager.score = 3001;
 			Host.Run(1);
 			Assert.True(m.win);
 			Assert.Equal(stored == 1 ? 1 : Math.Min(stored + 1, 3), PlayerPrefs.GetInt("world1star7"));
