@@ -478,10 +478,10 @@ public partial class InGameManager : MonoBehaviour {
 			yield return null;
 			yield return null;
 		}
-		// Only points-in-time levels can be won when time runs out, and only with score at or
-		// above levelScoreCap; every other timed level fails.
+		// Only points-in-time levels can be won when time runs out, and only with score above
+		// levelScoreCap; every other timed level fails.
 		if (LevelTypeContains (GameTypes.PointsTime)) {
-			if (score >= levelScoreCap) {
+			if (score > levelScoreCap) {
 				
 				ProveriPobedu ();
 			} else {

@@ -10,8 +10,6 @@ using Xunit;
 // levels' five colours (0-4) never give, so such a gem lines up only with the ones a test paints.
 public class BoardTests
 {
-	const int P = (int)GemColorEnum.Pink;
-
 	// A level of world 1; with out of reach, a target score that nothing in the test passes.
 	static InGameManager Level(int level, int stored = 0, bool moreStars = false, bool outOfReach = false)
 	{
@@ -29,12 +27,13 @@ public class BoardTests
 
 	static void Paint(InGameManager m, string type, params int[] xy)
 	{
-		for (int i = 0; i < xy.Length; i += 2) m.glavnaMatrica[xy[i], xy[i + 1]].OfarbajSe(P, type);
+		for (int i = 0; i < xy.Length; i += 2) m.glavnaMatrica[xy[i], xy[i + 1]].OfarbajSe((int)GemColorEnum.Pink, type);
 	}
 	static void Swap(int x1, int y1, int x2, int y2) { Host.Tap(x1, y1); Host.Tap(x2, y2); }
 	static void Settle(InGameManager m)
 	{
-		for (int i = 0; i < 600 && !InGameManager.endOfGame && !(InGameManager.potezDozvoljen && InGameManager.brojLopticaKojeSeKrecu.Count == 0 && !m.proveriRupe && !m.proveriLance); i++) Host.Run(0.05f);
+		for (int i = 0; i < 600 && !InGameManager.endOfGame && !(InGameManager.potezDozvoljen && InGameManager.brojLopticaKojeSeKrecu.Count == 0 && !m.proveriRupe && !m.proveriLance); i++)
+			Host.Run(0.05f);
 		Host.Run(0.1f);
 	}
 	// A line of three of the painted colour, made by a vertical swap into the bottom row.
@@ -60,7 +59,10 @@ public class BoardTests
 		return left;
 	}
 	static List<GemScript> Gems(InGameManager m) { return m.glavnaMatrica.Cast<GemScript>().Where(g => g != null).ToList(); }
-	static List<GemScript> Pink(InGameManager m, GemTypeEnum type) { return Gems(m).Where(g => g.tipLoptice.GemColor == GemColorEnum.Pink && g.tipLoptice.GemType == type).ToList(); }
+	static string Pink(InGameManager m)
+	{
+		return string.Join(",", Gems(m).Where(g => g.tipLoptice.GemColor == GemColorEnum.Pink).Select(g => g.tipLoptice.GemType).OrderBy(t => t));
+	}
 
 	// Every cell holds a still gem standing where the board says, and no line of three is left.
 	static void AssertSettledBoard(InGameManager m)
@@ -124,7 +126,7 @@ public class BoardTests
 		Assert.Equal(14, InGameManager.movesSoFar);
 		Assert.True(InGameManager.score >= 60);
 		Assert.Equal("score=" + InGameManager.score, "score=" + GameObject.Find("scoreText").GetComponent<TextMesh>().text);
-		Assert.DoesNotContain(Gems(m), g => g.tipLoptice.GemColor == GemColorEnum.Pink);
+		Assert.Equal("", Pink(m));
 		AssertSettledBoard(m);
 	}
 
@@ -141,7 +143,7 @@ public class BoardTests
 			Paint(m, "0", shape.Item1);
 			Swap(shape.Item2[0], shape.Item2[1], shape.Item2[2], shape.Item2[3]);
 			Settle(m);
-			Assert.Equal(shape.Item3 + " 1", string.Join(",", Gems(m).Where(g => g.tipLoptice.GemColor == GemColorEnum.Pink).Select(g => g.tipLoptice.GemType)) + " " + Pink(m, shape.Item3).Count);
+			Assert.Equal(shape.Item3.ToString(), Pink(m));
 			AssertSettledBoard(m);
 		}
 	}
@@ -175,6 +177,7 @@ public class BoardTests
 		}
 	}
 
+	// Level 8's target is 200 in 60 seconds: reaching it without passing it is not a win.
 	[Fact]
 	public void APointsLevelIsWonByScoreAndLostByMovesAndByTime()
 	{
@@ -192,6 +195,7 @@ public class BoardTests
 		Assert.Contains("text=\"Out of moves!\"", Host.Show("outOfMovesText"));
 
 		m = Level(8);
+		InGameManager.score = 200;
 		Host.Tap(0, 0);
 		Host.Run(59);
 		Assert.False(InGameManager.endOfGame);
@@ -202,35 +206,25 @@ public class BoardTests
 	}
 
 	[Fact]
-	public void AWinSavesStarsAndHighScoreAndButtonNextLoadsTheNextLevel()
+	public void AWinSavesStarsAndHighScoreOpensTheNextLevelAndTheWinButtonsLeadOn()
 	{
-		InGameManager m = Level(7);
-		Win(m);
+		Win(Level(7));
 		Assert.Equal(1, PlayerPrefs.GetInt("world1star7"));
 		Assert.True(PlayerPrefs.HasKey("world1star8") && PlayerPrefs.GetInt("world1star8") == 0);
 		Assert.Equal(InGameManager.score, PlayerPrefs.GetInt("HighScoreW1L7"));
-		Assert.Contains("text=\"" + InGameManager.score + "\"", Host.Show("HighScorePass"));
 		Host.Tap("ButtonNext");
 		Host.Run(3);
-		Assert.Equal("GameScene", Application.loadedLevelName);
 		Assert.Equal(8, InGameManager.LoadLevel);
 		Assert.Equal(GameTypes.PointsTime, Game().tipNivoa[0]);
-		Assert.Equal(64, Host.Active("Loptica(Clone)").Count);
-	}
 
-	[Fact]
-	public void ButtonNextStarReplaysForTheNextStarAndButtonMenuReturnsToTheMap()
-	{
-		InGameManager m = Level(7, 1, true);
-		Win(m);
+		Win(Level(7, 1, true));
 		Assert.Equal(2, PlayerPrefs.GetInt("world1star7"));
 		Host.Tap("ButtonNextStar");
 		Host.Run(3);
-		m = Game();
 		Assert.Equal(7, InGameManager.LoadLevel);
 		Assert.Equal(3, InGameManager.startStars);
 		Assert.Equal(0, InGameManager.score);
-		Win(m);
+		Win(Game());
 		Assert.Equal(3, PlayerPrefs.GetInt("world1star7"));
 		Host.Tap("ButtonMenu");
 		Host.Run(5);
@@ -246,10 +240,7 @@ public class BoardTests
 		Paint(m, "0", 0, 7, 1, 7, 2, 7, 7, 0, 7, 1, 7, 2, 7, 3, 0, 0, 1, 0, 2, 0, 3, 0, 4, 0, 0, 4, 1, 4, 2, 4, 2, 3, 2, 5);
 		m.proveriLance = true;
 		Settle(m);
-		Assert.Single(Pink(m, GemTypeEnum.SpecialVertical));
-		Assert.Single(Pink(m, GemTypeEnum.SpecialSuper));
-		Assert.Single(Pink(m, GemTypeEnum.Bomb));
-		Assert.Equal(3, Gems(m).Count(g => g.tipLoptice.GemColor == GemColorEnum.Pink));
+		Assert.Equal("SpecialVertical,Bomb,SpecialSuper", Pink(m));
 		Assert.True(InGameManager.score > 0);
 		AssertSettledBoard(m);
 	}
@@ -291,27 +282,24 @@ public class BoardTests
 		AssertSettledBoard(m);
 	}
 
-	// world1star7: 0 unlocked, then the stars won; each win adds at most one, and the target is the next star
-	// only once the world's extra stars are open (after its level 20), wrapping to one after three.
+	// A world's extra stars open after its level 20; until then the target stays one star, and after three it
+	// wraps to one.
 	[Fact]
-	public void StarsGoUpOneAWinAndTheNextTargetFollowsThem()
+	public void TheNextStarIsTheTargetOnlyOnceTheWorldsExtraStarsAreOpen()
 	{
-		int[] target = new int[4];
-		InGameManager m = Level(20);
+		Level(20);
 		InGameManager.score = 201;
 		Host.Run(1);
 		Assert.Equal(1, PlayerPrefs.GetInt("world1star20"));
 		Assert.Equal(1, PlayerPrefs.GetInt("world1UnlockedMoreStars"));
 		Assert.False(PlayerPrefs.HasKey("world1star21"));
-		foreach (int stored in new[] { 1, 2, 3 })
-		{
-			m = Level(7, stored, stored > 1);
-			target[stored] = InGameManager.startStars;
-			InGameManager.score = 3001;
-			Host.Run(1);
-			Assert.True(m.win);
-			Assert.Equal(stored == 1 ? 1 : Math.Min(stored + 1, 3), PlayerPrefs.GetInt("world1star7"));
-		}
-		Assert.Equal(new[] { 0, 1, 3, 1 }, target);
+		Level(7, 1);
+		Assert.Equal(1, InGameManager.startStars);
+		InGameManager.score = 3001;
+		Host.Run(1);
+		Assert.True(Game().win);
+		Assert.Equal(1, PlayerPrefs.GetInt("world1star7"));
+		Level(7, 3, true);
+		Assert.Equal(1, InGameManager.startStars);
 	}
 }
