@@ -11,6 +11,13 @@ public static class Scenes
 		for (int i = 1; i <= 10; i++) Host.madeByCode.Add(i == 1 ? "UnlockLevels" : "UnlockLevels" + i);
 		Host.Scene("Intro", () =>
 		{
+			// The language picker's flags (layer 11), each named by its language code.
+			foreach (string code in new[] { "_en", "_ru", "_jp", "_kr", "_cn", "_alien" })
+			{
+				GameObject flag = Host.Create(code, typeof(SpriteRenderer));
+				flag.layer = 11;
+				flag.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "flag" + code };
+			}
 			StartScreenScript start = Host.Create("Main Camera", typeof(Camera), typeof(StartScreenScript)).GetComponent<StartScreenScript>();
 			start.introUno = Curtain("introUno");
 			start.soundManager = Host.Prefab("SoundManager", typeof(SoundManager));
