@@ -19,7 +19,7 @@ namespace UnityEngine
 		public int renderQueue;
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		public Material() { }
-		public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; mainTextureScale = source.mainTextureScale; renderQueue = source.renderQueue; }
+		internal Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; mainTextureScale = source.mainTextureScale; renderQueue = source.renderQueue; }
 		public void SetFloat(string name, float value) { floats[name] = value; }
 	}
 
@@ -70,7 +70,7 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 force;
+		internal Vector3 force;
 		public void AddForce(Vector3 force, ForceMode mode) { this.force = this.force + force; }
 		public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
 	}
@@ -79,7 +79,7 @@ namespace UnityEngine
 	{
 		AudioClip audioClip;
 		public AudioClip clip { get { return audioClip ?? (audioClip = new AudioClip { name = name }); } set { audioClip = value; } }
-		public bool isPlaying;
+		internal bool isPlaying;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { }
@@ -88,7 +88,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float startSpeed = 5;
-		public int emitted;
+		internal int emitted;
 		public void Play() { }
 		public void Emit(int count) { emitted += count; }
 	}
@@ -142,7 +142,7 @@ namespace UnityEngine
 		public bool Play() { return Play(playing ?? name); }
 		public AnimationState PlayQueued(string animation) { Play(animation); return this[animation]; }
 		public AnimationState PlayQueued(string animation, QueueMode queue) { return PlayQueued(animation); }
-		public void Stop() { playEnd = 0; }
+		public void Stop() { playEnd = 0; playing = null; }
 		public bool isPlaying { get { return Time.time < playEnd; } }
 		internal void Copied() { states = states.ToDictionary(p => p.Key, p => new AnimationState { clipName = p.Key, speed = p.Value.speed, normalizedTime = p.Value.normalizedTime }); }
 	}
@@ -167,7 +167,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~(1 << 2);
+		internal const int DefaultRaycastLayers = ~(1 << 2);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{

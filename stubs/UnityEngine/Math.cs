@@ -111,7 +111,7 @@ namespace UnityEngine
 				return rng;
 			}
 		}
-		public static void InitState(int seed) { rng = new System.Random(seed); }
+		internal static void InitState(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : Rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)Rng.NextDouble() * (max - min); }
 	}

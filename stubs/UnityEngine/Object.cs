@@ -64,7 +64,6 @@ namespace UnityEngine
 		internal Dictionary<string, KeyValuePair<float, string>> clipEvents;
 		public int layer;
 
-		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool inScene)
 		{
 			this.inScene = inScene;
@@ -80,7 +79,7 @@ namespace UnityEngine
 		}
 		public Transform transform { get { return (Transform)components[0]; } }
 		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy
+		internal bool activeInHierarchy
 		{
 			get
 			{
@@ -124,14 +123,13 @@ namespace UnityEngine
 		}
 
 		// The engine's part: components are added by the scene table, prefabs and on demand.
-		public Component AddComponent(Type type)
+		internal Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			Add(c);
 			if (inScene) Host.Added(c);
 			return c;
 		}
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		internal void Add(Component c) { c.go = this; components.Add(c); }
 
 		public void SetActive(bool value)
@@ -183,7 +181,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in Host.routines) if (c.owner == this && c.name == methodName) c.done = true;
 		}
-		public void StopAllCoroutines() { foreach (Coroutine c in Host.routines) if (c.owner == this) c.done = true; }
 		public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Pending { owner = this, method = methodName, time = Time.time + time }); }
 		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(p => p.owner == this && p.method == methodName); }
 	}
@@ -241,7 +238,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform Find(string name) { return FindChild(name); }
 		public Transform GetChild(int index)
 		{
 			while (index >= children.Count && go.placeholder) Host.PlaceholderChild(this, name + " child " + children.Count);
