@@ -459,7 +459,7 @@ public partial class InGameManager : MonoBehaviour
                 _idle = Mathf.Infinity;
                 idleStart = Time.time;
             }
-            else if (idleStart + 4 < Time.time)
+            else if (_idle == Mathf.Infinity && idleStart + 4 < Time.time)
             {
 
                 CheckForRandomMove();
