@@ -7,8 +7,17 @@ public static class Scenes
 	public static void Register()
 	{
 		foreach (string name in new[] { "LanguageManager", "LifeManager", "AnalyticsManager", "SoundManager", "Intro 1" }) Host.madeByCode.Add(name);
+		// The map's "Levels" purchase hides the panels of these buttons only if the scene has them; it has none.
+		for (int i = 1; i <= 10; i++) Host.madeByCode.Add(i == 1 ? "UnlockLevels" : "UnlockLevels" + i);
 		Host.Scene("Intro", () =>
 		{
+			// The language picker's flags (layer 11), each named by its language code.
+			foreach (string code in new[] { "_en", "_ru", "_jp", "_kr", "_cn", "_alien" })
+			{
+				GameObject flag = Host.Create(code, typeof(SpriteRenderer));
+				flag.layer = 11;
+				flag.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "flag" + code };
+			}
 			StartScreenScript start = Host.Create("Main Camera", typeof(Camera), typeof(StartScreenScript)).GetComponent<StartScreenScript>();
 			start.introUno = Curtain("introUno");
 			start.soundManager = Host.Prefab("SoundManager", typeof(SoundManager));
@@ -20,6 +29,14 @@ public static class Scenes
 		{
 			LevelSelectionScript map = Host.Create("Main Camera", typeof(Camera), typeof(LevelSelectionScript)).GetComponent<LevelSelectionScript>();
 			map.introUno = Curtain("introUno");
+			Host.Child(Host.Create("Mapa leteci tanjir2"), "Mapa leteci tanjirBobby");
+			// Worlds 2-10 start tinted grey (locked); only a white world opens.
+			for (int n = 2; n <= 10; n++)
+			{
+				GameObject world = Host.Create("Mapa Svetovi_" + n, typeof(SpriteRenderer));
+				world.GetComponent<SpriteRenderer>().color = new Color(0.3f, 0.3f, 0.3f);
+				Host.Child(world, "Mapa zakljucana planeta");
+			}
 		});
 		Host.Scene("GameScene", () =>
 		{
