@@ -245,7 +245,7 @@ public class BoosterTests
 	static void WinAndReplay()
 	{
 		InGameManager g = Game();
-		InGameManager.score = 1000;
+		InGameManager.score = 100000;
 		Assert.True(Within(20, () => Get<bool>(g, "animiranjeDoKraja")));
 		Host.Tap("Interfejs Gameplay_Kraj win/ButtonNextStar"); Host.Run(3);
 	}
