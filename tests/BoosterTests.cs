@@ -132,6 +132,7 @@ public class BoosterTests
 		Assert.Equal(0, InGameManager.score);
 		Assert.Equal(15, InGameManager.movesSoFar);
 		Assert.DoesNotContain(Gems(g), x => before.Contains(x));
+		Assert.False(g.restarting);
 
 		Host.Tap("ButtonPause");
 		Host.Tap("Interfejs Gameplay_pauza/ButtonMenu"); Host.Run(4);
