@@ -288,7 +288,7 @@ public class BoardTests
 	public void TheNextStarIsTheTargetOnlyOnceTheWorldsExtraStarsAreOpen()
 	{
 		Level(20);
-		InGameManager.score = 201;
+		InGameManager.score = 2501;
 		Host.Run(1);
 		Assert.Equal(1, PlayerPrefs.GetInt("world1star20"));
 		Assert.Equal(1, PlayerPrefs.GetInt("world1UnlockedMoreStars"));
