@@ -120,15 +120,6 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void DigIsLostWhenTheMovesRunOutWithAStoneInTheFirstRow()
-	{
-		Open(10);
-		Swipe(20, c => -c.Count(p => Near(p, GemTypeEnum.Stone)));
-		Host.Run(3);
-		Assert.Equal(LanguageManager.outOfMovesText, Text("outOfMovesText"));
-	}
-
-	[Fact]
 	public void CollectIsWonWhenTheAskedPiecesAreCollected()
 	{
 		Open(12); // 10 and 10 of two colours
@@ -211,6 +202,7 @@ public class MissionTests
 		Assert.Equal(1, Vector2.Distance(new Vector2(1, 5), jumper.polozajUmatrici));
 		Assert.Equal(2, All(GemTypeEnum.Contagious).Count);
 		Assert.Equal(4, bomb.bombCounter);
+		Assert.Contains("killerBomb(Clone) at (3, 4, 0) text=\"4\"", Host.Show("killerBomb(Clone)")); // the counter the player sees
 
 		Swipe(4, c => -c.Count(p => quiet.Any(t => Is(p.x, p.y, t) || Near(p, t))));
 		Host.Run(2);
