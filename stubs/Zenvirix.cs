@@ -1,4 +1,4 @@
-// Stand-in for the publisher's native SDK ("Zenvirix"): the CMS that runs remotely configured actions per placement
+// Stand-in for the publisher's native SDK: the CMS that runs remotely configured actions per placement
 // (interstitials, reward videos, the exit flow) and the native binding for Flurry events and store purchases.
 // No ad is shown and none pays; every call is logged. The "Exit" placement ends the program. Purchases answer unpaid,
 // except that a test may mark a product paid with SetPaid: the next purchase of it (or a restore) delivers it once,
