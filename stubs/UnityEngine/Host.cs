@@ -261,7 +261,16 @@ namespace UnityEngine
 		}
 
 		// ---- messages, coroutines ----
+		// Looked up once a type, name and form: Update, Start and every message come here each frame.
+		static readonly Dictionary<Tuple<Type, string, bool>, MethodInfo> methods = new Dictionary<Tuple<Type, string, bool>, MethodInfo>();
 		internal static MethodInfo FindMethod(Type type, string name, bool hasValue)
+		{
+			Tuple<Type, string, bool> key = Tuple.Create(type, name, hasValue);
+			MethodInfo found;
+			if (!methods.TryGetValue(key, out found)) methods[key] = found = LookUpMethod(type, name, hasValue);
+			return found;
+		}
+		static MethodInfo LookUpMethod(Type type, string name, bool hasValue)
 		{
 			MethodInfo none = null, one = null;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
