@@ -110,15 +110,10 @@ public class LifeManager : MonoBehaviour
 	{
 		if (lifeLeft < maxLives)
 		{
-			startCount -= Time.deltaTime;
-			if (startCount <= 0)
+			int before = lifeLeft;
+			Refill(Time.deltaTime);
+			if (lifeLeft != before)
 			{
-				lifeLeft++;
-				startCount += lifeInterval;
-				if (lifeLeft >= maxLives)
-				{
-					startCount = lifeInterval;
-				}
 				SaveSnapshot();
 			}
 		}
