@@ -9,17 +9,21 @@ public class ScoreTextScript : MonoBehaviour
 	public float brzina = 1.5f;
 	public float trajanje = 1f;
 
-	float pocetak = -1f;
+	float pocetak;
+	Transform koren;
+
+	void Start()
+	{
+		pocetak = Time.time;
+		koren = transform;
+		while (koren.parent != null)
+			koren = koren.parent;
+	}
 
 	void Update()
 	{
-		Transform koren = transform;
-		while (koren.parent != null)
-			koren = koren.parent;
 		if (!koren.name.EndsWith("(Clone)"))
 			return;
-		if (pocetak < 0f)
-			pocetak = Time.time;
 		transform.Translate(0f, brzina * Time.deltaTime, 0f);
 		if (Time.time - pocetak >= trajanje)
 			Destroy(koren.gameObject);
