@@ -426,6 +426,12 @@ public class GemScript : MonoBehaviour
 		UdjiUListu();
 	}
 
+	// A piece that a blast of this one may still take: on the board, at rest and not yet in this pass.
+	bool Slobodan(GemScript g)
+	{
+		return g != null && g != this && !g.markedForDestroy && !g.vecProverena && !g.krecemSe && !g.dontDestroyThisTurn && g.tipLoptice != null;
+	}
+
 	// A bomb clears the 3x3 square around it, by the rules of the bomb+bomb blast.
 	void BombaEksplodira(Vector2 p)
 	{
@@ -437,7 +443,7 @@ public class GemScript : MonoBehaviour
 				if (i < 0 || j < 0 || i >= m.brojKolona || j >= m.brojVrsta)
 					continue;
 				GemScript g = m.glavnaMatrica[i, j];
-				if (g == null || g == this || g.markedForDestroy || g.vecProverena || g.krecemSe || g.dontDestroyThisTurn || g.tipLoptice == null)
+				if (!Slobodan(g))
 					continue;
 				if (g.tipLoptice.GemType == GemTypeEnum.DropDown || g.tipLoptice.IsDead())
 					continue;
@@ -473,7 +479,7 @@ public class GemScript : MonoBehaviour
 			for (int j = 0; j < m.brojVrsta; j++)
 			{
 				GemScript g = m.glavnaMatrica[i, j];
-				if (g == null || g == this || g.markedForDestroy || g.vecProverena || g.krecemSe || g.dontDestroyThisTurn || g.tipLoptice == null)
+				if (!Slobodan(g))
 					continue;
 				if (g.tipLoptice.GemColor != boja || g.tipLoptice.GemType == GemTypeEnum.Jumper)
 					continue;
@@ -680,12 +686,10 @@ public class GemScript : MonoBehaviour
 
 	void Ofarbaj(int boja, GemTypeEnum tip)
 	{
-		GemColorEnum c = (GemColorEnum)boja;
+		tipLoptice = new Gem((GemColorEnum)boja, tip);
 		// Obstacles never line up, so they take a colour that matches nothing.
-		if (tip == GemTypeEnum.Stone || tip == GemTypeEnum.Stone2 || tip == GemTypeEnum.Stone3 || tip == GemTypeEnum.Dead || tip == GemTypeEnum.DeadMoveThrough
-			|| tip == GemTypeEnum.DropDown || tip == GemTypeEnum.Contagious || tip == GemTypeEnum.MagicBreaker)
-			c = GemColorEnum.Black;
-		tipLoptice = new Gem(c, tip);
+		if (tipLoptice.IsStone() || tipLoptice.IsDead() || tip == GemTypeEnum.DropDown || tip == GemTypeEnum.Contagious || tip == GemTypeEnum.MagicBreaker)
+			tipLoptice.GemColor = GemColorEnum.Black;
 		pointValue = 20;
 		bombCounter = tip == GemTypeEnum.Bomb ? 1 : 0;
 
