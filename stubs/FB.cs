@@ -18,7 +18,6 @@ public static class FB
 	static bool loggedIn;
 	static string[] user;
 
-	public static bool IsInitialized { get; private set; }
 	public static bool IsLoggedIn { get { return loggedIn; } }
 	public static string UserId { get { return loggedIn ? User[0] : ""; } }
 
@@ -38,7 +37,6 @@ public static class FB
 
 	public static void Init(Action onInitComplete)
 	{
-		IsInitialized = true;
 		Debug.Log("FB: Init");
 		if (onInitComplete != null) onInitComplete();
 	}
