@@ -102,22 +102,13 @@ namespace UnityEngine
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return Host.OnDemand(type) ? Host.MadeOnDemand(AddComponent(type)) : null;
 		}
+		// Depth first through the object and its active children, as Unity looks.
 		public T GetComponentInChildren<T>()
 		{
-			foreach (Component c in components) if (c is T && !c.destroyed) return (T)(object)c;
-			for (int i = 0; i < transform.children.Count; i++)
+			foreach (Transform t in transform.SelfAndDescendants())
 			{
-				GameObject child = transform.children[i].gameObject;
-				if (!child.active) continue;
-				foreach (Component c in child.components) if (c is T && !c.destroyed) return (T)(object)c;
-			}
-			for (int i = 0; i < transform.children.Count; i++)
-			{
-				GameObject child = transform.children[i].gameObject;
-				if (!child.active) continue;
-				bool has = false;
-				foreach (Transform t in child.transform.Descendants()) foreach (Component c in t.gameObject.components) if (c is T) has = true;
-				if (has) return child.GetComponentInChildren<T>();
+				if (t != transform && !t.gameObject.activeInHierarchy) continue;
+				foreach (Component c in t.gameObject.components) if (c is T && !c.destroyed) return (T)(object)c;
 			}
 			return Host.OnDemand(typeof(T)) ? (T)(object)Host.MadeOnDemand(AddComponent(typeof(T))) : default(T);
 		}
