@@ -1274,17 +1274,15 @@ public partial class InGameManager : MonoBehaviour
                         timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
-                        idx++; // Koordinate
                     }
                     if (tipNivoa[v] == GameTypes.BringDownTime)
                     {
                         bringDownNumberToSpawn += bringDownNumber = int.Parse(linije[idx++]); // Broj koliko za bring down
+                        idx++; // Na koju se pokrece jelly
                         secondsSoFar = int.Parse(linije[idx++]);
                         startBringDown = bringDownNumber;
                         startSeconds = secondsSoFar;
-                        idx++; // Na koju se pokrece jelly
                         idx++; // Poteza
-                        idx++; // Koordinate
                         timeSoFar.GetComponent<Renderer>().enabled = false;
                         timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
@@ -1337,7 +1335,6 @@ public partial class InGameManager : MonoBehaviour
                                     }
                             } while (alreadyHave);
                         }
-                        idx++; // Bodovi
                         idx++; // Digg level
                         movesSoFar = int.Parse(linije[idx++]);
                         startMoves = movesSoFar;
@@ -1383,7 +1380,6 @@ public partial class InGameManager : MonoBehaviour
                                     }
                             } while (alreadyHave);
                         }
-                        idx++; // Bodovi
                         idx++; // Digg level
                         timeSoFar.GetComponent<Renderer>().enabled = false;
                         timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
@@ -1485,7 +1481,6 @@ public partial class InGameManager : MonoBehaviour
                                 }
                             } while (alreadyHave);
                         }
-                        idx++; // Bodovi
                         idx++; // Digg level
                         secondsSoFar = int.Parse(linije[idx++]);
                         maxBalanceGap = int.Parse(linije[idx++]);
@@ -1629,7 +1624,6 @@ public partial class InGameManager : MonoBehaviour
                                 }
                             } while (alreadyHave);
                         }
-                        idx++; // Bodovi
                         idx++; // Digg level
                         movesSoFar = int.Parse(linije[idx++]);
                         maxBalanceGap = int.Parse(linije[idx++]);
@@ -1697,7 +1691,6 @@ public partial class InGameManager : MonoBehaviour
                             collectCandy[i1].tip = CollectTypeEnum.Rocket;
                             collectCandy[i1].number = int.Parse(capsule[i1]);
                         }
-                        idx++; // Bodovi
                         idx++; // Digg level
                         movesSoFar = int.Parse(linije[idx++]);
                         startMoves = movesSoFar;
@@ -1733,14 +1726,10 @@ public partial class InGameManager : MonoBehaviour
                         collectCandy = new CandyForCollecting[capsule.Length];
                         for (int i = 0; i < capsule.Length; i++)
                         {
-                            // This branch tags rocket goals as All, not Rocket, which changes how
-                            // the goal icons are looked up.
-                            collectCandy[i].tip = CollectTypeEnum.All;
+                            collectCandy[i].tip = CollectTypeEnum.Rocket;
                             // prima 20;B i parsira 
                             collectCandy[i].number = int.Parse(capsule[i]);
                         }
-                        // The two-star timed rocket branch skips no extra lines before its seconds
-                        // line, so its file layout differs from the one-star one.
                         timeSoFar.GetComponent<Renderer>().enabled = false;
                         timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
@@ -1764,6 +1753,7 @@ public partial class InGameManager : MonoBehaviour
                             if (i == 1 && (i + 1) < collectCandy.Length)
                                 timeSoFar.text += "\n"; // upise drugi red
                         }
+                        idx++; // Digg level
                         secondsSoFar = int.Parse(linije[idx++]);
                         startSeconds = secondsSoFar;
                     }
@@ -1772,7 +1762,6 @@ public partial class InGameManager : MonoBehaviour
                         idx++; // Na koju se pokrece jelly
                         movesSoFar = int.Parse(linije[idx++]);
                         startMoves = movesSoFar;
-                        idx++; // Bodovi
                         idx++; // Digg level
                         timeSoFar.GetComponent<Renderer>().enabled = false;
                         timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
@@ -1786,7 +1775,6 @@ public partial class InGameManager : MonoBehaviour
                         idx++; // Na koju se pokrece jelly
                         secondsSoFar = int.Parse(linije[idx++]);
                         startSeconds = secondsSoFar;
-                        idx++; // Bodovi
                         idx++; // Digg level
                         timeSoFar.GetComponent<Renderer>().enabled = false;
                         timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
@@ -1977,7 +1965,6 @@ public partial class InGameManager : MonoBehaviour
                             movesSoFar = int.Parse(linije[idx++]);
                             startMoves = movesSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
-                            idx++; // Vreme
                             timeSoFar.GetComponent<Renderer>().enabled = false;
                             timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
@@ -1991,7 +1978,6 @@ public partial class InGameManager : MonoBehaviour
                             secondsSoFar = int.Parse(linije[idx++]);
                             startBringDown = bringDownNumber;
                             startSeconds = secondsSoFar;
-                            idx++; // Poteza
                             timeSoFar.GetComponent<Renderer>().enabled = false;
                             timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
@@ -2010,7 +1996,6 @@ public partial class InGameManager : MonoBehaviour
                                 notNumbersText.Append(":").Append(minut);
 
                             timeSoFar.text = notNumbersText + "";// upis broja sekundi
-                            idx++; // Koordinate
                         }
                         if (tipNivoa[v] == GameTypes.CollectTurns)
                         {
@@ -2043,8 +2028,6 @@ public partial class InGameManager : MonoBehaviour
                                         }
                                 } while (alreadyHave);
                             }
-                            idx++; // Bodovi
-                            idx++; // Digg level
                             movesSoFar = int.Parse(linije[idx++]);
                             startMoves = movesSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
@@ -2090,8 +2073,6 @@ public partial class InGameManager : MonoBehaviour
                                         }
                                 } while (alreadyHave);
                             }
-                            idx++; // Bodovi
-                            idx++; // Digg level
                             timeSoFar.GetComponent<Renderer>().enabled = false;
                             timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
@@ -2193,8 +2174,6 @@ public partial class InGameManager : MonoBehaviour
                                     }
                                 } while (alreadyHave);
                             }
-                            idx++; // Bodovi
-                            idx++; // Digg level
                             secondsSoFar = int.Parse(linije[idx++]);
                             maxBalanceGap = int.Parse(linije[idx++]);
                             startSeconds = secondsSoFar;
@@ -2338,8 +2317,6 @@ public partial class InGameManager : MonoBehaviour
                                     }
                                 } while (alreadyHave);
                             }
-                            idx++; // Bodovi
-                            idx++; // Digg level
                             movesSoFar = int.Parse(linije[idx++]);
                             maxBalanceGap = int.Parse(linije[idx++]);
                             startMoves = movesSoFar;
@@ -2407,8 +2384,6 @@ public partial class InGameManager : MonoBehaviour
                                 collectCandy[i1].tip = CollectTypeEnum.Rocket;
                                 collectCandy[i1].number = int.Parse(capsule[i1]);
                             }
-                            idx++; // Bodovi
-                            idx++; // Digg level
                             movesSoFar = int.Parse(linije[idx++]);
                             startMoves = movesSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
@@ -2444,7 +2419,7 @@ public partial class InGameManager : MonoBehaviour
                             collectCandy = new CandyForCollecting[capsule.Length];
                             for (int i = 0; i < capsule.Length; i++)
                             {
-                                collectCandy[i].tip = CollectTypeEnum.All;
+                                collectCandy[i].tip = CollectTypeEnum.Rocket;
                                 // prima 20;B i parsira 
                                 collectCandy[i].number = int.Parse(capsule[i]);
                             }
@@ -2486,8 +2461,6 @@ public partial class InGameManager : MonoBehaviour
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
-                            idx++; // Bodovi
-                            idx++; // Digg level
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                         }
                         if (tipNivoa[v] == GameTypes.JellyTime)
@@ -2501,8 +2474,6 @@ public partial class InGameManager : MonoBehaviour
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
-                            idx++; // Bodovi
-                            idx++; // Digg level
                         }
                         if (tipNivoa[v] == GameTypes.BringDownTurns || tipNivoa[v] == GameTypes.BringDownTime)
                         {

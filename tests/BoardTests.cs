@@ -231,6 +231,26 @@ public class BoardTests
 		Assert.Equal("MAPA scena", Application.loadedLevelName);
 	}
 
+	// A world beyond the first plays its own levels: world 2's level 2, won, opens its level 3, which ButtonNext loads.
+	[Fact]
+	public void ALevelOfWorldTwoWonOpensItsNextLevel()
+	{
+		Play.Fresh(null);
+		PlayerPrefs.SetInt("world2star2", 0);
+		InGameManager.LoadWorld = 2;
+		InGameManager.LoadLevel = 2;
+		Host.Start("GameScene");
+		Host.Run(1);
+		Win(Game());
+		Assert.Equal(1, PlayerPrefs.GetInt("world2star2"));
+		Assert.True(PlayerPrefs.HasKey("world2star3"));
+		Assert.Equal("22", GameObject.Find("LEVELPass").TextMesh().text);
+		Host.Tap("ButtonNext");
+		Host.Run(3);
+		Assert.Equal(3, InGameManager.LoadLevel);
+		Assert.Equal(81, Host.Active("Loptica(Clone)").Count);
+	}
+
 	// Lines left on a still board: a row of three pops, a lone column of four leaves a striped piece, a row of
 	// five a colour bomb and a row meeting a column a bomb.
 	[Fact]

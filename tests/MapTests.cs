@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -85,6 +86,37 @@ public class MapTests
 		Host.Run(1);
 		Assert.Contains("IzlaziInfo", Host.Show("nolife"));
 		Assert.Contains("OdlaziInfo", Host.Show("Interfejs Mapa_0"));
+	}
+
+	// A mission level started from its level info at each star tier plays that tier's line of its table: the moves
+	// or seconds, and the goal (jelly cells, pieces to collect, rockets to stop, aliens to bring down).
+	[Theory]
+	[InlineData(6, "15 14 12", "6 6 6")]
+	[InlineData(9, "60 50 45", "5 5 5")]
+	[InlineData(12, "15 15 15", "20 24 28")]
+	[InlineData(13, "60 60 60", "9 12 15")]
+	[InlineData(14, "15 15 15", "12 16 20")]
+	[InlineData(15, "60 60 60", "12 16 20")]
+	[InlineData(16, "15 15 15", "2 3 4")]
+	[InlineData(17, "60 60 60", "2 3 4")]
+	[InlineData(18, "20 18 16", "2 2 2")]
+	[InlineData(19, "60 50 45", "2 2 2")]
+	public void M4_AMissionLevelStartsOnTheGoalOfItsStarTier(int level, string limits, string goals)
+	{
+		for (int tier = 1; tier <= 3; tier++)
+		{
+			Map("world1UnlockedMoreStars=1", "world1star" + level + "=" + (tier - 1));
+			Host.Tap("Mapa Svetovi_1");
+			Host.Tap("nivo" + level);
+			Host.Tap("ButtonPlay");
+			Host.Run(4);
+			InGameManager game = GameObject.Find("Main Camera").GetComponent<InGameManager>();
+			var pieces = (game.collectCandy ?? new InGameManager.CandyForCollecting[0]).Concat(game.collectCandy2 ?? new InGameManager.CandyForCollecting[0]).ToArray();
+			int goal = game.jellyMatrica != null ? game.jellyMatrica.Cast<GemScript>().Count(j => j != null) : pieces.Length > 0 ? pieces.Sum(k => k.number) : game.bringDownNumber;
+			Assert.Equal(limits.Split(' ')[tier - 1] + " " + goals.Split(' ')[tier - 1], (game.IsTurnMission() ? InGameManager.movesSoFar : InGameManager.secondsSoFar) + " " + goal);
+			if (game.tipNivoa[0] == GameTypes.RocketTurns || game.tipNivoa[0] == GameTypes.RocketTime) Assert.All(pieces, k => Assert.Equal(CollectTypeEnum.Rocket, k.tip));
+			Assert.DoesNotContain(Host.log, l => l.Contains("Exception"));
+		}
 	}
 
 	[Fact]
