@@ -6,7 +6,7 @@ public class LanguageManager : MonoBehaviour
 {
 	// The language code is the name of the flag picked on the start screen. Each language's texts are the table
 	// Resources/Languages/<code without "_">.txt, one "field=text" a line ("\n" in a text is a line break).
-	// Only the default language has a table here: any other language shows the default texts in its own font.
+	// Each flag's language has its table; "_alien" has none and shows the default texts in its own font.
 	const string defaultLanguage = "_en";
 	public static string chosenLanguage = defaultLanguage;
 

@@ -62,7 +62,7 @@ public class StartScreenTests
 		Host.Tap("_jp");
 		Font korean = GameObject.Find("LanguageManager").GetComponent<LanguageManager>().koreanFont;
 		foreach (string label in new[] { "lifeTimer", "facebookText", "dailyText", "tapJoyFreeText" }) Assert.Same(korean, Label(label).font);
-		Assert.Equal(("_jp", "Free coins", "flag_jp"), (PlayerPrefs.GetString("choosenLanguage"), Label("tapJoyFreeText").text, Sprite("ButtonLanguage")));
+		Assert.Equal(("_jp", "無料コイン", "flag_jp"), (PlayerPrefs.GetString("choosenLanguage"), Label("tapJoyFreeText").text, Sprite("ButtonLanguage")));
 
 		Restart();
 		Assert.Same(GameObject.Find("LanguageManager").GetComponent<LanguageManager>().koreanFont, Label("facebookText").font);
