@@ -1,5 +1,5 @@
 // The start program: it plays the engine's part. It loads scene 0 ("Intro") and reads commands, one a line:
-//   tap NAME | tap X Y | drag X1 Y1 X2 Y2 | key NAME | wait S | show NAME | quit
+//   tap NAME | tap X Y | drag X1 Y1 X2 Y2 | key NAME | wait S | show NAME | pause | resume | quit
 // and prints the game's log lines as they come.
 using System;
 using System.Globalization;
@@ -30,8 +30,10 @@ static class Program
 				case "key": if (!Host.Key(rest)) Console.WriteLine("no key " + rest); break;
 				case "wait": Host.Run(w.Length > 1 && !float.IsNaN(n[1]) ? n[1] : 0); break;
 				case "show": Console.Write(Host.Show(rest)); break;
+				case "pause": Host.Pause(true); break;
+				case "resume": Host.Pause(false); break;
 				case "quit": Host.quit = true; break;
-				default: Console.WriteLine("commands: tap NAME | tap X Y | drag X1 Y1 X2 Y2 | key NAME | wait S | show NAME | quit"); break;
+				default: Console.WriteLine("commands: tap NAME | tap X Y | drag X1 Y1 X2 Y2 | key NAME | wait S | show NAME | pause | resume | quit"); break;
 			}
 		}
 		PlayerPrefs.Save();

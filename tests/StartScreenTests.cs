@@ -184,7 +184,7 @@ public class StartScreenTests
 	}
 
 	[Fact]
-	public void AtStartLivesRefillForTheTimeAwayAndALevelLeftPausedCostsALife()
+	public void AtStartLivesRefillForTheTimeAway()
 	{
 		Func<double, int> startAway = minutes =>
 		{
@@ -202,8 +202,18 @@ public class StartScreenTests
 		Assert.InRange(LifeManager.startCount, 25 * 60 - 5, 25 * 60);
 		Assert.Equal(5, startAway(300));
 		Assert.Equal(LanguageManager.fullHpText, Label("lifeTimer").text);
+	}
 
-		Begin(() => PlayerPrefs.SetInt("TakeLife", 1));
+	[Fact]
+	public void ALevelLeftWhileTheAppIsInTheBackgroundCostsALifeAtTheNextStart()
+	{
+		Begin();
+		InGameManager.LoadWorld = 1;
+		InGameManager.LoadLevel = 1;
+		Application.LoadLevel("GameScene");
+		Host.Run(1);
+		Host.Pause(true);
+		Restart();
 		Assert.Equal((4, false), (LifeManager.lifeLeft, PlayerPrefs.HasKey("TakeLife")));
 	}
 

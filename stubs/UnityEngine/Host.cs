@@ -459,6 +459,15 @@ namespace UnityEngine
 		}
 		public static void Tap(float x, float y) { Press(new Vector3(x, y), new Vector3(x, y), null); }
 		public static void Drag(float x1, float y1, float x2, float y2) { Press(new Vector3(x1, y1), new Vector3(x2, y2), null); }
+		// The app sent to the background (true) and back (false): every active script that has OnApplicationPause gets it.
+		public static void Pause(bool paused)
+		{
+			foreach (MonoBehaviour mb in behaviours.ToList())
+			{
+				MethodInfo m = mb.destroyed || !mb.gameObject.activeInHierarchy ? null : FindMethod(mb.GetType(), "OnApplicationPause", true);
+				if (m != null) Call(mb, m, paused);
+			}
+		}
 		static void Press(Vector3 from, Vector3 to, GameObject target)
 		{
 			input.Enqueue(new InputFrame { pos = from, down = true, held = true, target = target });
