@@ -4,6 +4,9 @@ using System;
 using System.Linq;
 
 using mp;
+#if UNITY_5_3
+using UnityEngine.SceneManagement;
+#endif
 
 public partial class InGameManager : MonoBehaviour
 {

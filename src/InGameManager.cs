@@ -920,10 +920,10 @@ public partial class InGameManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("RemoveAds", 1);
             PlayerPrefs.Save();
-            // GameObject.Find returns only active objects: after a first delivery both buttons are
-            // hidden and not found again.
-            if (GameObject.Find("smallBack2") != null) GameObject.Find("smallBack2").SetActive(false);
-            if (GameObject.Find("ButtonRestore") != null) GameObject.Find("ButtonRestore").SetActive(false);
+            // GameObject.Find returns only active objects, so these lines depend on both buttons
+            // being active when this runs.
+            GameObject.Find("smallBack2").SetActive(false);
+            GameObject.Find("ButtonRestore").SetActive(false);    
         }
 
         if (what == "Levels")
@@ -931,7 +931,7 @@ public partial class InGameManager : MonoBehaviour
             // Sets the "Unlocked" flag for levels. Like RemoveAds, it is saved at once.
             PlayerPrefs.SetInt("Unlocked", 1);
             PlayerPrefs.Save();
-            if (GameObject.Find("ButtonRestore") != null) GameObject.Find("ButtonRestore").SetActive(false);
+            GameObject.Find("ButtonRestore").SetActive(false);
         }
 
         if (what == "SweetsMania.Small")

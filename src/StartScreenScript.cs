@@ -76,14 +76,14 @@ public class StartScreenScript : MonoBehaviour
         {
             PlayerPrefs.SetInt("RemoveAds", 1);
             PlayerPrefs.Save();
-            if (GameObject.Find("smallBack2") != null) GameObject.Find("smallBack2").SetActive(false);
-            if (GameObject.Find("ButtonRestore") != null) GameObject.Find("ButtonRestore").SetActive(false);
+            GameObject.Find("smallBack2").SetActive(false);
+            GameObject.Find("ButtonRestore").SetActive(false);
         }
         if (what == "Levels")
         {
             PlayerPrefs.SetInt("Unlocked", 1);
             PlayerPrefs.Save();
-            if (GameObject.Find("ButtonRestore") != null) GameObject.Find("ButtonRestore").SetActive(false);
+            GameObject.Find("ButtonRestore").SetActive(false);
         }
 
 

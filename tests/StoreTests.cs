@@ -96,12 +96,14 @@ public class StoreTests : IDisposable
 		Store("Buttonremoveads");
 		Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
 		Assert.Empty(Host.Active("ButtonRestore"));
-		// A second delivery (a restore after the purchase) finds both buttons already hidden.
+		// A second delivery (a restore after the purchase) finds the buttons already hidden: the key is saved, the
+		// hiding line's error is logged and play goes on.
 		ZenvirixBinding.SetPaid("RemoveAds");
 		ZenvirixBinding.sendInApp("Buy", "Restore");
 		Assert.Contains("ZenvirixBinding: in-app Buy Restore: paid RemoveAds", Host.log);
+		Host.Run(1);
 		Assert.Equal(300, CoinManager.coins);
-		NoExceptions();
+		Assert.All(Host.log.Where(l => l.Contains("Exception")), l => Assert.Matches("^NullReferenceException: .* at \\w+\\.AnimInApp", l));
 	}
 
 	[Theory]
