@@ -72,16 +72,7 @@ public class GemScript : MonoBehaviour
 		get
 		{
 			if (menadzer == null)
-			{
-				if (Camera.main != null)
-					menadzer = Camera.main.GetComponent<InGameManager>();
-				if (menadzer == null)
-				{
-					GameObject kamera = GameObject.Find("Main Camera");
-					if (kamera != null)
-						menadzer = kamera.GetComponent<InGameManager>();
-				}
-			}
+				menadzer = Camera.main.GetComponent<InGameManager>();
 			return menadzer;
 		}
 	}
@@ -120,7 +111,7 @@ public class GemScript : MonoBehaviour
 				Kreci();
 			return;
 		}
-		if (tipLoptice != null && M != null && Lista != null)
+		if (tipLoptice != null)
 			Miruj();
 	}
 
@@ -184,7 +175,7 @@ public class GemScript : MonoBehaviour
 		IzadjiIzListe();
 
 		InGameManager m = M;
-		if (m == null || m.glavnaMatrica == null)
+		if (m.glavnaMatrica == null)
 			return;
 		if (skacem)
 		{
@@ -274,8 +265,7 @@ public class GemScript : MonoBehaviour
 
 	Vector3 IzvanTable()
 	{
-		InGameManager m = M;
-		return new Vector3(m != null ? (m.brojKolona - 1) / 2f : 4f, -1.65f, transform.position.z);
+		return new Vector3((M.brojKolona - 1) / 2f, -1.65f, transform.position.z);
 	}
 
 	// Shuffle: leave the board; MoveBack brings the piece to the cell the manager gave it.
@@ -327,8 +317,6 @@ public class GemScript : MonoBehaviour
 	void PocniPucanje()
 	{
 		InGameManager m = M;
-		if (m == null)
-			return;
 		GemTypeEnum tip = tipLoptice.GemType;
 		// Pieces that survive the pop: the two bombs of bomb+bomb (they go off again once the
 		// board is still), frozen pieces (only thawed) and dead cells.
@@ -405,14 +393,11 @@ public class GemScript : MonoBehaviour
 		krajPucanja = 0f;
 		IzadjiIzListe();
 		InGameManager m = M;
-		if (m != null)
-		{
-			if (m.glavnaMatrica != null && UTabli(polozajUmatrici) && m.glavnaMatrica[(int)polozajUmatrici.x, (int)polozajUmatrici.y] == this)
-				m.glavnaMatrica[(int)polozajUmatrici.x, (int)polozajUmatrici.y] = null;
-			// CollectStuff may destroy the piece itself, so it comes last.
-			if (m.collectCandy != null && JeNivo(m, GameTypes.CollectTurns, GameTypes.CollectTime, GameTypes.RocketTurns, GameTypes.RocketTime, GameTypes.BalanceTurns, GameTypes.BalanceTime))
-				m.CollectStuff(this);
-		}
+		if (m.glavnaMatrica != null && UTabli(polozajUmatrici) && m.glavnaMatrica[(int)polozajUmatrici.x, (int)polozajUmatrici.y] == this)
+			m.glavnaMatrica[(int)polozajUmatrici.x, (int)polozajUmatrici.y] = null;
+		// CollectStuff may destroy the piece itself, so it comes last.
+		if (m.collectCandy != null && JeNivo(m, GameTypes.CollectTurns, GameTypes.CollectTime, GameTypes.RocketTurns, GameTypes.RocketTime, GameTypes.BalanceTurns, GameTypes.BalanceTime))
+			m.CollectStuff(this);
 		Destroy(gameObject);
 	}
 
@@ -549,11 +534,6 @@ public class GemScript : MonoBehaviour
 	// Countdown bombs count the player's accepted swaps.
 	void NaPotez(object sender, EventArgs e)
 	{
-		if (this == null)
-		{
-			InGameManager.EndOfMove -= NaPotez;
-			return;
-		}
 		if (markedForDestroy || tipLoptice == null || tipLoptice.GemType != GemTypeEnum.KillerBomb || bombCounter <= 0)
 			return;
 		bombCounter--;
@@ -565,13 +545,8 @@ public class GemScript : MonoBehaviour
 	// End of a settled turn: chameleons change colour, rockets rise, jumpers jump.
 	void NaKrajPoteza(object sender, EventArgs e)
 	{
-		if (this == null)
-		{
-			InGameManager.EndOfMoveRocket -= NaKrajPoteza;
-			return;
-		}
 		InGameManager m = M;
-		if (m == null || markedForDestroy || krecemSe || letim || tipLoptice == null || !UTabli(polozajUmatrici))
+		if (markedForDestroy || krecemSe || letim || tipLoptice == null || !UTabli(polozajUmatrici))
 			return;
 		int x = (int)polozajUmatrici.x;
 		int y = (int)polozajUmatrici.y;
@@ -694,15 +669,12 @@ public class GemScript : MonoBehaviour
 		bombCounter = tip == GemTypeEnum.Bomb ? 1 : 0;
 
 		InGameManager m = M;
-		if (m != null)
-		{
-			if (tip == GemTypeEnum.DropDown)
-				m.bringDownOnScreen++;
-			if (tip == GemTypeEnum.Rocket)
-				m.rocketOnScreen++;
-			if (tip == GemTypeEnum.Jumper)
-				m.SendMessage("JumperTutorial");
-		}
+		if (tip == GemTypeEnum.DropDown)
+			m.bringDownOnScreen++;
+		if (tip == GemTypeEnum.Rocket)
+			m.rocketOnScreen++;
+		if (tip == GemTypeEnum.Jumper)
+			m.SendMessage("JumperTutorial");
 		if (tip == GemTypeEnum.Chameleon || tip == GemTypeEnum.Rocket || tip == GemTypeEnum.Jumper)
 			PratiKrajPoteza();
 		OsveziIzgled();
@@ -711,7 +683,7 @@ public class GemScript : MonoBehaviour
 	void OsveziIzgled()
 	{
 		InGameManager m = M;
-		if (sprtRenderer == null || tipLoptice == null || m == null)
+		if (sprtRenderer == null || tipLoptice == null)
 			return;
 		Oznaci(m);
 		if (tipLoptice.GemType == GemTypeEnum.Jelly)
@@ -763,13 +735,12 @@ public class GemScript : MonoBehaviour
 		Zastita();
 		tipLoptice.GemType = tip;
 		OsveziIzgled();
-		if (M != null)
-			Zvuk(zvuk);
+		Zvuk(zvuk);
 	}
 
 	public void switchToSpecial()
 	{
-		Pretvori(GemTypeEnum.SpecialSuper, M != null ? M.soundMakeSuper : null);
+		Pretvori(GemTypeEnum.SpecialSuper, M.soundMakeSuper);
 	}
 
 	// The "make special" booster.
@@ -777,24 +748,23 @@ public class GemScript : MonoBehaviour
 	{
 		tipLoptice.GemType = GemTypeEnum.SpecialSuper;
 		OsveziIzgled();
-		if (M != null)
-			Zvuk(M.soundMakeSuper);
+		Zvuk(M.soundMakeSuper);
 	}
 
 	public void switchToBomb()
 	{
-		Pretvori(GemTypeEnum.Bomb, M != null ? M.soundMakeBomb : null);
+		Pretvori(GemTypeEnum.Bomb, M.soundMakeBomb);
 		bombCounter = 1;
 	}
 
 	public void switchToSpecialHorizontal()
 	{
-		Pretvori(GemTypeEnum.SpecialHorizontal, M != null ? M.soundMakeStriped : null);
+		Pretvori(GemTypeEnum.SpecialHorizontal, M.soundMakeStriped);
 	}
 
 	public void switchToSpecialVertical()
 	{
-		Pretvori(GemTypeEnum.SpecialVertical, M != null ? M.soundMakeStriped : null);
+		Pretvori(GemTypeEnum.SpecialVertical, M.soundMakeStriped);
 	}
 
 	// Colour bomb + striped: the piece is striped and the manager pops it at once.
@@ -815,15 +785,13 @@ public class GemScript : MonoBehaviour
 		tipLoptice.GemType = GemTypeEnum.Contagious;
 		tipLoptice.GemColor = GemColorEnum.Black;
 		OsveziIzgled();
-		if (M != null)
-			Zvuk(M.soundMakeInfected);
+		Zvuk(M.soundMakeInfected);
 	}
 
 	public void SwitchToRocket()
 	{
 		tipLoptice.GemType = GemTypeEnum.Rocket;
-		if (M != null)
-			M.rocketOnScreen++;
+		M.rocketOnScreen++;
 		PratiKrajPoteza();
 		OsveziIzgled();
 	}
@@ -837,8 +805,7 @@ public class GemScript : MonoBehaviour
 		if (!bombaOdbrojava)
 		{
 			bombaOdbrojava = true;
-			if (M != null)
-				M.bombOnScreen++;
+			M.bombOnScreen++;
 			InGameManager.EndOfMove += NaPotez;
 		}
 		OsveziIzgled();
@@ -862,15 +829,12 @@ public class GemScript : MonoBehaviour
 		InGameManager m = M;
 		vecProverena = true;
 		Zastita();
-		if (m != null)
+		if (m.pozicijeZaKamenPartikle != null)
 		{
-			if (m.pozicijeZaKamenPartikle != null)
-			{
-				m.pozicijeZaKamenPartikle.Add(transform.position);
-				m.AnimatorControlerZaKamen();
-			}
-			Zvuk(m.soundDestroyStone);
+			m.pozicijeZaKamenPartikle.Add(transform.position);
+			m.AnimatorControlerZaKamen();
 		}
+		Zvuk(m.soundDestroyStone);
 		if (tipLoptice.GemType == GemTypeEnum.Stone3)
 			tipLoptice.GemType = GemTypeEnum.Stone2;
 		else if (tipLoptice.GemType == GemTypeEnum.Stone2)
@@ -878,8 +842,7 @@ public class GemScript : MonoBehaviour
 		else
 		{
 			Razbij(0);
-			if (m != null)
-				m.proveriRupe = true;
+			m.proveriRupe = true;
 		}
 		OsveziIzgled();
 	}
@@ -901,8 +864,7 @@ public class GemScript : MonoBehaviour
 		vecProverena = true;
 		Zastita();
 		OsveziIzgled();
-		if (M != null)
-			Zvuk(M.soundDestroyFrozen);
+		Zvuk(M.soundDestroyFrozen);
 	}
 
 	public void SelektujSe(bool a)
@@ -991,7 +953,7 @@ public class GemScript : MonoBehaviour
 	bool MozeIzbor()
 	{
 		InGameManager m = M;
-		return m != null && InGameManager.potezDozvoljen && !InGameManager.paused && !InGameManager.endOfGame && !m.restarting && !m.shuffling
+		return InGameManager.potezDozvoljen && !InGameManager.paused && !InGameManager.endOfGame && !m.restarting && !m.shuffling
 			&& tipLoptice != null && !krecemSe && !markedForDestroy && !letim && m.glavnaMatrica != null && UTabli(polozajUmatrici)
 			&& m.glavnaMatrica[(int)polozajUmatrici.x, (int)polozajUmatrici.y] == this;
 	}
@@ -1034,7 +996,7 @@ public class GemScript : MonoBehaviour
 	bool UTabli(Vector2 p)
 	{
 		InGameManager m = M;
-		return m != null && p.x >= 0f && p.y >= 0f && p.x < m.brojKolona && p.y < m.brojVrsta;
+		return p.x >= 0f && p.y >= 0f && p.x < m.brojKolona && p.y < m.brojVrsta;
 	}
 
 	bool JeZele()

@@ -415,7 +415,18 @@ namespace UnityEngine
 			Sweep();
 			if (pendingLevel != null) LoadNow(pendingLevel);
 		}
-		static void Kill(GameObject go) { foreach (Transform t in go.transform.SelfAndDescendants()) { t.gameObject.destroyed = true; foreach (Component c in t.gameObject.components) c.destroyed = true; } }
+		// Each script of the object and its children that has awoken gets OnDestroy first, as in Unity.
+		static void Kill(GameObject go)
+		{
+			List<Transform> tree = go.transform.SelfAndDescendants().ToList();
+			foreach (Transform t in tree)
+				foreach (Component c in t.gameObject.components.ToList())
+				{
+					MethodInfo m = c is MonoBehaviour && ((MonoBehaviour)c).awoken && !c.destroyed ? FindMethod(c.GetType(), "OnDestroy", false) : null;
+					if (m != null) Call(c, m, null);
+				}
+			foreach (Transform t in tree) { t.gameObject.destroyed = true; foreach (Component c in t.gameObject.components) c.destroyed = true; }
+		}
 		static void Sweep()
 		{
 			objects.RemoveAll(o => o.destroyed);
