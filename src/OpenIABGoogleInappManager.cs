@@ -16,11 +16,6 @@ public class OpenIABGoogleInappManager
 			case 23000: sku = "sweetgiga"; break;
 			case 46500: sku = "sweettera"; break;
 		}
-		if (sku == null)
-		{
-			Debug.Log("No product for " + coins + " coins");
-			return;
-		}
 		if (OpenIAB.Billing.Purchase(sku))
 		{
 			Camera.main.gameObject.SendMessage("AnimInApp", sku);

@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static float deltaTime { get { return step; } }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, S, D }
+	public enum KeyCode { None, Escape, S, D }
 
 	public static class Input
 	{
