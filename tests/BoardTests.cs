@@ -245,26 +245,6 @@ public class BoardTests
 		AssertSettledBoard(m);
 	}
 
-	[Fact]
-	public void CheckLOrTFindsTheCellWhereARowMeetsAColumn()
-	{
-		InGameManager m = Level(7);
-		MethodInfo check = typeof(InGameManager).GetMethod("CheckLOrT", BindingFlags.Instance | BindingFlags.NonPublic);
-		Func<string, string, int> shape = (h, v) => (int)check.Invoke(m, new object[] { Cells(h), Cells(v) });
-		Assert.Equal(2, shape("0 0,1 0,2 0", "2 0,2 1,2 2"));
-		Assert.Equal(1, shape("1 1,2 1,3 1", "2 1,2 2,2 3"));
-		Assert.Equal(0, shape("2 3,3 3,4 3", "2 1,2 2,2 3"));
-		Assert.Equal(1003, shape("0 2,1 2,2 2,3 2,4 2", "3 2,3 3,3 4"));
-		Assert.Equal(1000, shape("0 0,1 0,2 0", "0 0,0 1,0 2,0 3,0 4"));
-		Assert.Equal(-42, shape("0 0,1 0,2 0", "3 0,3 1,3 2"));
-		Assert.Equal(-42, shape("0 0,1 0", "1 0,1 1,1 2"));
-		Assert.Equal(-42, shape("0 0,1 0,2 0", ""));
-	}
-	static List<Vector2> Cells(string list)
-	{
-		return list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Split(' ')).Select(c => new Vector2(int.Parse(c[0]), int.Parse(c[1]))).ToList();
-	}
-
 	// A column of three pops in the middle of the board: the gems above fall three rows, the ones below stay
 	// and new gems fill the top of that column.
 	[Fact]

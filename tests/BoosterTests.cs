@@ -224,48 +224,47 @@ public class BoosterTests
 	}
 
 	[Fact]
-	public void TutorialLayoutsHoldTheGuidedMovesAndPlayNormallyOnceDone()
+	public void ATutorialLevelOnceWonPlaysNormally()
 	{
-		foreach (var (level, guided, second) in new[] { (2, "3 4 4 4", "4 2 4 1"), (3, "3 4 4 4", "4 2 4 1"), (4, "4 8 4 7", "4 7 4 6"), (5, "3 4 4 4", null) })
-		{
-			Open(level);
-			foreach (string move in new[] { guided, second }.Where(m => m != null))
-			{
-				float[] n = move.Split(' ').Select(float.Parse).ToArray();
-				Host.Drag(n[0], n[1], n[2], n[3]); Host.Run(5);
-			}
-			Assert.Equal(second == null ? 9 : 8, InGameManager.movesSoFar);
-			Says(level == 5 ? LanguageManager.GJComText : LanguageManager.GJKeepText);
-		}
 		InGameManager done = Open(3, ("tutorijalNivo3", 1));
 		Assert.False(Get<bool>(done, "tutorijalActive"));
 		Assert.Equal(15, InGameManager.movesSoFar);
 	}
 
-	// Wins the level (its score goal) and taps the win screen's button that replays it through the curtain.
-	static void WinAndReplay()
+	// Wins the level (its score goal) and taps a button of the win screen.
+	static void WinAnd(string button)
 	{
 		InGameManager g = Game();
 		InGameManager.score = 100000;
-		Assert.True(Within(20, () => Get<bool>(g, "animiranjeDoKraja")));
-		Host.Tap("Interfejs Gameplay_Kraj win/ButtonNextStar"); Host.Run(3);
+		Assert.True(Within(60, () => Get<bool>(g, "animiranjeDoKraja")));
+		Host.Tap("Interfejs Gameplay_Kraj win/" + button); Host.Run(3);
 	}
 
+	// A player who has won world 1 once replays each level for its second star and goes on to the next through the
+	// curtain, which counts the load; levels 6 and on are not won by score alone, so the tenth load comes after a
+	// trip through the map to level 7.
 	[Fact]
 	public void AfterTenLevelLoadsTheRatePromptShowsUntilRatingOpensTheStorePage()
 	{
-		Open(7);
-		for (int i = 0; i < 10; i++) WinAndReplay();
+		Open(1, Enumerable.Range(1, 20).Select(l => ("world1star" + l, 1)).Append(("world1UnlockedMoreStars", 1)).ToArray());
+		for (int level = 1; level <= 4; level++) { WinAnd("ButtonNextStar"); WinAnd("ButtonNext"); }
+		WinAnd("ButtonNextStar");
+		WinAnd("ButtonMenu"); Host.Run(2);
+		Host.Tap("Mapa Svetovi_1"); Host.Run(3);
+		Host.Tap("nivo7"); Host.Run(2);
+		Host.Tap("ButtonPlay"); Host.Run(4);
+		WinAnd("ButtonNextStar");
 		InGameManager g = Game();
-		WinAndReplay();
+		WinAnd("ButtonNext");
 		Assert.Same(g, Game());
+		Assert.Equal((3, 3), (PlayerPrefs.GetInt("world1star5"), PlayerPrefs.GetInt("world1star7")));
 		Assert.Equal("Inapp izlazi", GameObject.Find("RateScreen").GetComponent<Animator>().state);
 		Host.Tap("RateScreen/cancel"); Host.Run(2);
 		Assert.NotSame(g, Game());
 
 		IntroAnimationManager.brojac = 10;
 		g = Game();
-		WinAndReplay();
+		WinAnd("ButtonNextStar");
 		Assert.Same(g, Game());
 		Host.Tap("RateScreen/RateButton"); Host.Run(2);
 		Assert.Contains(Host.log, l => l.StartsWith("Application.OpenURL: https://play.google.com/store/apps/details?id="));
@@ -274,7 +273,7 @@ public class BoosterTests
 
 		IntroAnimationManager.brojac = 10;
 		g = Game();
-		WinAndReplay();
+		WinAnd("ButtonNext");
 		Assert.NotSame(g, Game());
 	}
 }

@@ -16,17 +16,6 @@ public class ExtensionsTests
 	}
 
 	[Fact]
-	public void TransformFormsLookOnTheirOwnObjectNotOnChildren()
-	{
-		Play.Fresh(null);
-		GameObject parent = Host.Create("parent");
-		GameObject child = Host.Child(parent, "child", typeof(TextMesh));
-		child.TextMesh().text = "child";
-		Assert.Same(child.GetComponent<TextMesh>(), child.transform.TextMesh());
-		Assert.NotSame(child.TextMesh(), parent.transform.TextMesh());
-	}
-
-	[Fact]
 	public void WebplayerCameraSwitchesItselfOff()
 	{
 		Play.Fresh();

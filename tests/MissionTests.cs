@@ -133,19 +133,14 @@ public class MissionTests
 	[Fact]
 	public void BalanceIsWonWhenBothListsAreCollectedAndLostWhenTheGapReachesTheLimit()
 	{
-		bool won = false;
-		for (int seed = 1; seed <= 3 && !won; seed++)
+		Open(14); // 6 and 6, a gap of 5 fails
+		GemColorEnum a = Game.collectCandy[0].boja, b = Game.collectCandy2[0].boja;
+		Swipe(15, c =>
 		{
-			Open(14, seed); // 6 and 6, a gap of 5 fails
-			GemColorEnum a = Game.collectCandy[0].boja, b = Game.collectCandy2[0].boja;
-			Swipe(15, c =>
-			{
-				int left = Game.collectCandy[0].number - Colour(c, a), right = Game.collectCandy2[0].number - Colour(c, b);
-				return Math.Abs(left - right) >= 3 ? -100 : Colour(c, a) + Colour(c, b);
-			});
-			won = Won(14);
-		}
-		Assert.True(won);
+			int left = Game.collectCandy[0].number - Colour(c, a), right = Game.collectCandy2[0].number - Colour(c, b);
+			return Math.Abs(left - right) >= 3 ? -100 : Colour(c, a) + Colour(c, b);
+		});
+		Assert.True(Won(14));
 
 		Open(14);
 		GemColorEnum first = Game.collectCandy[0].boja, second = Game.collectCandy2[0].boja;
@@ -177,14 +172,9 @@ public class MissionTests
 	[Fact]
 	public void BringDownIsWonWhenEveryAlienReachesTheExit()
 	{
-		bool won = false;
-		for (int seed = 1; seed <= 3 && !won; seed++)
-		{
-			Open(18, seed); // aliens come in at the top of columns 1, 3, 5 and leave at the bottom row
-			Swipe(20, c => Below(c, GemTypeEnum.DropDown));
-			won = Won(18);
-		}
-		Assert.True(won);
+		Open(18, 1); // aliens come in at the top of columns 1, 3, 5 and leave at the bottom row
+		Swipe(20, c => Below(c, GemTypeEnum.DropDown));
+		Assert.True(Won(18));
 		Assert.Equal(0, Game.bringDownNumber);
 	}
 

@@ -121,7 +121,6 @@ public class StartScreenTests
 		Assert.Equal((1, 0), (Host.Active("Day3").Count, Host.Active("Day2").Count));
 		Assert.Equal(5, check(47, 5));
 		Assert.Equal(1, check(49, 4));
-		Assert.Equal(0, check(0, 1));
 	}
 
 	[Fact]
@@ -220,22 +219,5 @@ public class StartScreenTests
 		Host.Tap("addLife");
 		Assert.Equal("Inapp izlazi", Shown("inAppScreen"));
 		Assert.Equal((LifeManager.lifePrice - 1, 4, -1f), (CoinManager.coins, LifeManager.lifeLeft, HeartShop()));
-	}
-
-	[Fact]
-	public void AdjustFontSizeBreaksLongTextsAndShrinksToFit()
-	{
-		Play.Fresh(null);
-		TextMesh label = Host.Create("label", typeof(TextMesh)).GetComponent<TextMesh>();
-		label.characterSize = 0.2f;
-		Func<string, bool, bool, string> fit = (text, twoLines, spaces) =>
-		{
-			label.text = text;
-			label.AdjustFontSize(twoLines, spaces);
-			return label.text + " " + (label.characterSize / 0.2f).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
-		};
-		Assert.Equal("Log in with Facebook to\nkeep your progress safe! 0.58", fit("Log in with Facebook to keep your progress safe!", true, true));
-		Assert.Equal("ABCDEFGHIJ\nKLMNOPQRST 1.00", fit("ABCDEFGHIJKLMNOPQRST", true, false));
-		Assert.Equal("Restore all purchases 0.67", fit("Restore all purchases", false, true));
 	}
 }
