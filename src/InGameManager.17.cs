@@ -288,6 +288,7 @@ public partial class InGameManager : MonoBehaviour {
 							if (IsTurnMission()) {
 								movesSoFar--;
 								listicZaPoteze.Play("Obrce se list");
+								GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";
 								}
 
 							maleckiAlien.Play("Malecki klikce");

@@ -123,7 +123,7 @@ public class BoardTests
 
 		Host.Drag(2, 1, 2, 0);
 		Settle(m);
-		Assert.Equal(14, InGameManager.movesSoFar);
+		Assert.Equal("14", GameObject.Find("movesText").GetComponent<TextMesh>().text);
 		Assert.True(InGameManager.score >= 60);
 		Assert.Equal("score=" + InGameManager.score, "score=" + GameObject.Find("scoreText").GetComponent<TextMesh>().text);
 		Assert.Equal("", Pink(m));
