@@ -57,7 +57,7 @@ public partial class InGameManager : MonoBehaviour
                     if (clickedOn != null)
                     {
                         Debug.Log(11);
-                        if (clickedOn.name != "WatchVideo" && clickedOn.name != "GetButton" && clickedOn.name != "buyThisLife" && clickedOn.name != "addLife" &&
+                        if (clickedOn.name != "WatchVideo" && clickedOn.name != "GetButton" && clickedOn.name != "buyThisLife" && clickedOn.name != "addLife" && clickedOn.name != "buyLife" &&
                             clickedOn.name != "AddCoins" && clickedOn.name != "small" && clickedOn.name != "medium" && clickedOn.name != "large" && clickedOn.name != "back" && clickedOn.name != "cancel")
                         {
                             clickedOn = null;

@@ -189,7 +189,7 @@ public class BoosterTests
 		Assert.Equal(0, LifeManager.lifeLeft);
 		Assert.True(Get<bool>(g, "outOfLives"));
 		GemScript[] before = Gems(g);
-		Host.Tap("buyThisLife"); Host.Run(4);
+		Host.Tap("addLife"); Host.Tap("buyLife"); Host.Run(4);
 		Assert.Equal(1, LifeManager.lifeLeft);
 		Assert.Equal(200, CoinManager.coins);
 		Assert.Equal(-1, panel["izlazi win"].speed);
