@@ -18,6 +18,11 @@ public class GemScript : MonoBehaviour
 	public Sprite[] vertikalneSprites;
 	public Sprite[] bombeSprites;
 	public Sprite superSprite;
+	// Looks of the obstacles: frozen pieces one a colour, stones one a layer.
+	public Sprite[] frozenSprites;
+	public Sprite[] stoneSprites;
+	public Sprite deadSprite;
+	public Sprite contagiousSprite;
 
 	public bool krecemSe = false;
 	public bool cuSeKrecem = false;
@@ -720,10 +725,17 @@ public class GemScript : MonoBehaviour
 			sprtRenderer.sprite = m.jelly2;
 		else if (tipLoptice.GemType == GemTypeEnum.SpecialSuper && superSprite != null)
 			sprtRenderer.sprite = superSprite;
+		else if (tipLoptice.IsStone())
+			sprtRenderer.sprite = stoneSprites[tipLoptice.GemType - GemTypeEnum.Stone];
+		else if (tipLoptice.IsDead())
+			sprtRenderer.sprite = deadSprite;
+		else if (tipLoptice.GemType == GemTypeEnum.Contagious)
+			sprtRenderer.sprite = contagiousSprite;
 		else
 		{
 			GemTypeEnum t = tipLoptice.GemType;
-			Sprite[] niz = t == GemTypeEnum.SpecialHorizontal ? horizontalneSprites : t == GemTypeEnum.SpecialVertical ? vertikalneSprites : t == GemTypeEnum.Bomb ? bombeSprites : m.Sprites;
+			Sprite[] niz = t == GemTypeEnum.SpecialHorizontal ? horizontalneSprites : t == GemTypeEnum.SpecialVertical ? vertikalneSprites : t == GemTypeEnum.Bomb ? bombeSprites
+				: t == GemTypeEnum.Frozen || t == GemTypeEnum.FrozenKillerBomb ? frozenSprites : m.Sprites;
 			if (niz != null && tipLoptice.GemColor < GemColorEnum.Black && (int)tipLoptice.GemColor < niz.Length)
 				sprtRenderer.sprite = niz[(int)tipLoptice.GemColor];
 		}

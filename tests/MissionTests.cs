@@ -201,6 +201,7 @@ public class MissionTests
 		Assert.NotEqual(colour, chameleon.tipLoptice.GemColor);
 		Assert.Equal(1, Vector2.Distance(new Vector2(1, 5), jumper.polozajUmatrici));
 		Assert.Equal(2, All(GemTypeEnum.Contagious).Count);
+		Assert.Equal(2, Host.Show("Sprite").Split('\n').Count(l => l.Contains("sprite=contagiousSprite"))); // the one turned too
 		Assert.Equal(4, bomb.bombCounter);
 		Assert.Contains("killerBomb(Clone) at (3, 4, 0) text=\"4\"", Host.Show("killerBomb(Clone)")); // the counter the player sees
 
@@ -215,6 +216,8 @@ public class MissionTests
 	{
 		Open(20);
 		GemScript frozen = Game.glavnaMatrica[1, 3];
+		Assert.Contains("Sprite at (1, 3, 0) sprite=frozenSprites", Host.Show("Sprite"));
+		Assert.Contains("Sprite at (0, 0, 0) sprite=stoneSprites0", Host.Show("Sprite"));
 		for (int i = 0; i < 4 && frozen.tipLoptice.GemType == GemTypeEnum.Frozen; i++)
 			Swipe(1, c => c.Contains((1, 3)) ? 1 : 0);
 		Assert.True(frozen != null && frozen.tipLoptice.GemType == GemTypeEnum.Normal);
@@ -234,5 +237,6 @@ public class MissionTests
 		Swipe(1, c => c.Count(p => p.x == 4 && p.y < 4));
 		Assert.True(aboveDead.polozajUmatrici.y < 4);
 		Assert.True(Is(4, 4, GemTypeEnum.Dead) && Is(2, 0, GemTypeEnum.Dead) && Is(6, 0, GemTypeEnum.Dead));
+		Assert.Equal(3, Host.Show("Sprite").Split('\n').Count(l => l.Contains("sprite=deadSprite")));
 	}
 }
