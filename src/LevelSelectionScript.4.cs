@@ -12,14 +12,13 @@ public partial class LevelSelectionScript : MonoBehaviour {
 	private void Update() {
 		if (Input.GetKeyUp (KeyCode.Escape)) {
 			// Setting speed to -1 and normalizedTime to 1 plays the opening clip backwards, from
-			// its end, so the same clip also closes the heart shop. This branch does not return,
-			// so one Escape can close the heart shop and one of the overlays below in the same
-			// frame.
+			// its end, so the same clip also closes the heart shop.
 			if (kupovinaSrca) {
 				GameObject.Find("zivot kupovina").GetComponent<Animation>()["Srce shop izlazi"].speed = -1;
 				GameObject.Find("zivot kupovina").GetComponent<Animation>()["Srce shop izlazi"].normalizedTime = 1.0f;
 				GameObject.Find("zivot kupovina").GetComponent<Animation>().Play("Srce shop izlazi");
 				kupovinaSrca=false;
+				return;
 			}
 			// Each overlay branch returns after closing. One Escape then closes only the topmost
 			// overlay, and the map does not also react to that key in the same frame.

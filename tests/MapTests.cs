@@ -140,9 +140,14 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M7_BackOnTheMapLoadsTheStartScreen()
+	public void M7_BackOnTheMapClosesTheHeartShopThenLoadsTheStartScreen()
 	{
-		Map();
+		Map("LIVES=3");
+		Host.Tap("addLife");
+		Host.Key("Escape");
+		Host.Run(2);
+		Assert.Equal(-1, GameObject.Find("zivot kupovina").GetComponent<Animation>()["Srce shop izlazi"].speed);
+		Assert.Equal("MAPA scena", Application.loadedLevelName);
 		Host.Key("Escape");
 		Host.Run(2);
 		Assert.Equal("Intro", Application.loadedLevelName);
