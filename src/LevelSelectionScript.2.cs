@@ -964,7 +964,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 		{
 			if(loadSvetUcitavanje!=-1){
 				// While the grid is shown, the selected world's collider and the left and right
-				// scroll buttons are disabled.
+				// scroll buttons are disabled. Each way out of the grid turns them on again.
 				GameObject.Find("Mapa Svetovi_"+loadSvetUcitavanje).GetComponent<Collider>().enabled=false;
 				GameObject.Find("ButtonLeft").SpriteRenderer().enabled=false;
 				GameObject.Find("ButtonLeft").GetComponent<Collider>().enabled=false;

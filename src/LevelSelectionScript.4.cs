@@ -1397,6 +1397,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 					
 					
 				selectedWorld.GetComponent<Collider>().enabled=true;
+				GameObject.Find("ButtonLeft").SpriteRenderer().enabled=true;
+				GameObject.Find("ButtonLeft").GetComponent<Collider>().enabled=true;
+				GameObject.Find("ButtonRight").GetComponent<Collider>().enabled=true;
+				GameObject.Find("ButtonRight").SpriteRenderer().enabled=true;
 				selectedWorld.GetComponent<Animation>().Stop();
 				selectedWorld.GetComponent<Animation>()["Svet se vraca"].speed = 1;
 					selectedWorld.GetComponent<Animation>()["Svet se vraca"].normalizedTime = 0.0f;

@@ -20,6 +20,11 @@ public partial class LevelSelectionScript : MonoBehaviour
 		// Input stays blocked until the lerp loop settles; the flag is restored at the end of both
 		// snap coroutines.
 		userScrolControl=false;
+		// Back among the worlds, the arrows that Awake hid for a reopened grid are shown again.
+		GameObject.Find("ButtonLeft").SpriteRenderer().enabled=true;
+		GameObject.Find("ButtonLeft").GetComponent<Collider>().enabled=true;
+		GameObject.Find("ButtonRight").GetComponent<Collider>().enabled=true;
+		GameObject.Find("ButtonRight").SpriteRenderer().enabled=true;
 		float snapToValue = currentWorld;
 		snapToValue += vred;
 		if (snapToValue<0)

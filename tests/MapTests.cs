@@ -48,16 +48,16 @@ public class MapTests
 	[Fact]
 	public void M2_AnOpenWorldShowsItsLevelsStarsAndBackClosesIt()
 	{
-		Map("world1star1=3", "world1star2=1", "world1star3=0");
-		Host.Tap("Mapa Svetovi_1");
-		Host.Run(1);
+		Back(1, "world1star1=3", "world1star2=1", "world1star3=0");
 		Assert.True(Opened("Mapa Svetovi_1"));
+		Assert.False(GameObject.Find("ButtonRight").GetComponent<Collider>().enabled);
 		string[] sprites = { "starsSprites4", "starsSprites2", "starsSprites1", "starsSprites0" };
 		for (int i = 0; i < 4; i++) Assert.Equal(sprites[i], GameObject.Find("nivo" + (i + 1)).SpriteRenderer().sprite.name);
 		Assert.Equal("20", GameObject.Find("nivo20").transform.FindChild("textnivo").TextMesh().text);
 		Host.Tap("ButtonBack");
 		Host.Run(1);
 		Assert.Contains("Svet se vraca", Host.Show("Mapa Svetovi_1"));
+		Assert.True(GameObject.Find("ButtonRight").GetComponent<Collider>().enabled);
 		Host.Tap("Mapa Svetovi_1");
 		Host.Run(1);
 		Assert.True(Opened("Mapa Svetovi_1"));
