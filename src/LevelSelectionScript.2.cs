@@ -1257,6 +1257,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 			}
 			animiranjeOtkljucavanja=loadSvetUcitavanje;
 			StartCoroutine("OtkljucajZvezde");
+			loadSvetUcitavanje=-1;
 		}
 	}
 

@@ -180,6 +180,7 @@ public class MapTests
 		}
 		LevelSelectionScript map = Back(5, prefs.ToArray());
 		Host.Run(5);
+		Assert.Equal(-1, LevelSelectionScript.loadSvetUcitavanje);
 		Assert.Equal(1, PlayerPrefs.GetInt("world6UnlockedAnim"));
 		Assert.Equal(Color.white, GameObject.Find("Mapa Svetovi_6").SpriteRenderer().color);
 		Assert.Equal(-1, map.animiranjeOtkljucavanja);
