@@ -49,16 +49,16 @@ public class MapTests
 	[Fact]
 	public void M2_AnOpenWorldShowsItsLevelsStarsAndBackClosesIt()
 	{
-		Map("world1star1=3", "world1star2=1", "world1star3=0");
-		Host.Tap("Mapa Svetovi_1");
-		Host.Run(1);
+		Back(1, "world1star1=3", "world1star2=1", "world1star3=0");
 		Assert.True(Opened("Mapa Svetovi_1"));
+		Assert.False(GameObject.Find("ButtonRight").GetComponent<Collider>().enabled);
 		string[] sprites = { "starsSprites4", "starsSprites2", "starsSprites1", "starsSprites0" };
 		for (int i = 0; i < 4; i++) Assert.Equal(sprites[i], GameObject.Find("nivo" + (i + 1)).SpriteRenderer().sprite.name);
 		Assert.Equal("20", GameObject.Find("nivo20").transform.FindChild("textnivo").TextMesh().text);
 		Host.Tap("ButtonBack");
 		Host.Run(1);
 		Assert.Contains("Svet se vraca", Host.Show("Mapa Svetovi_1"));
+		Assert.True(GameObject.Find("ButtonRight").GetComponent<Collider>().enabled);
 		Host.Tap("Mapa Svetovi_1");
 		Host.Run(1);
 		Assert.True(Opened("Mapa Svetovi_1"));
@@ -172,9 +172,14 @@ public class MapTests
 	}
 
 	[Fact]
-	public void M7_BackOnTheMapLoadsTheStartScreen()
+	public void M7_BackOnTheMapClosesTheHeartShopThenLoadsTheStartScreen()
 	{
-		Map();
+		Map("LIVES=3");
+		Host.Tap("addLife");
+		Host.Key("Escape");
+		Host.Run(2);
+		Assert.Equal(-1, GameObject.Find("zivot kupovina").GetComponent<Animation>()["Srce shop izlazi"].speed);
+		Assert.Equal("MAPA scena", Application.loadedLevelName);
 		Host.Key("Escape");
 		Host.Run(2);
 		Assert.Equal("Intro", Application.loadedLevelName);
@@ -207,6 +212,7 @@ public class MapTests
 		}
 		LevelSelectionScript map = Back(5, prefs.ToArray());
 		Host.Run(5);
+		Assert.Equal(-1, LevelSelectionScript.loadSvetUcitavanje);
 		Assert.Equal(1, PlayerPrefs.GetInt("world6UnlockedAnim"));
 		Assert.Equal(Color.white, GameObject.Find("Mapa Svetovi_6").SpriteRenderer().color);
 		Assert.Equal(-1, map.animiranjeOtkljucavanja);
