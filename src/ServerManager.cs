@@ -358,10 +358,10 @@ public class ServerManager : MonoBehaviour
 							counter ++;
 						} else if (counter >= 20) {
 							PlayerPrefs.SetInt ("world" + j + "UnlockedMoreStars", 1);
-							counter = 0;
+							counter = stars > 0 ? 1 : 0;
 							j ++;
 						} else {
-							counter = 0;
+							counter = stars > 0 ? 1 : 0;
 							j ++;
 						}
 
@@ -564,7 +564,7 @@ public class ServerManager : MonoBehaviour
 			if(xmls.ElementAt	(0).Attribute ("status").Value == "YES")	{
 				rez = xmls.ElementAt (1).ToString();
 				Debug.Log(xmls.ElementAt (1).Attribute ("coins").Value);
-				PlayerPrefs.DeleteKey("coinsToAdd");
+				AddCoins(0);
 				
 				if(int.Parse(xmls.ElementAt (1).Attribute ("coins").Value) != CoinManager.coins) {
 					CoinManager.SetCoins	(int.Parse(xmls.ElementAt (1).Attribute ("coins").Value), false);

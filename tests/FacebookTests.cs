@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -155,6 +156,17 @@ public class FacebookTests : IDisposable
 	}
 
 	[Fact]
+	public void EveryFullWorldOfTheServersProgressUnlocksItsMoreStars()
+	{
+		server.SetPlayer(Known(Id, 300, Enumerable.Range(1, 40).Select(l => (l, 3, 1000)).Append((41, 0, 0)).ToArray()));
+		Start(null);
+		LogIn();
+		Assert.Equal(3, PlayerPrefs.GetInt("world2star20"));
+		Assert.Equal(1, PlayerPrefs.GetInt("world1UnlockedMoreStars"));
+		Assert.Equal(1, PlayerPrefs.GetInt("world2UnlockedMoreStars"));
+	}
+
+	[Fact]
 	public void ProgressAndCoinsMadeWhileTheServerIsDownAreSentAtTheNextStart()
 	{
 		server.SetPlayer(Known(Id, 300));
@@ -170,13 +182,17 @@ public class FacebookTests : IDisposable
 		Assert.Equal(40, PlayerPrefs.GetInt("coinsToAdd"));
 
 		Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
+		// A purchase recorded before then keeps them.
+		OpenIAB.Billing.SetPaid("sweetsmall");
+		OpenIABGoogleInappManager.activeObject.MakePurchase(600);
+		Host.Run(0.5f);
 		PlayerPrefs.Save();
 		Start(prefsFile);
 		Player p = server.GetPlayer(Id);
 		Assert.Equal(2, p.Levels[1].Stars);
 		Assert.Equal(800, p.Levels[1].Score);
-		Assert.Equal(340, p.Coins);
-		Assert.Equal(340, CoinManager.coins);
+		Assert.Equal(940, p.Coins);
+		Assert.Equal(940, CoinManager.coins);
 		Assert.False(PlayerPrefs.HasKey("oldProgress"));
 		Assert.False(PlayerPrefs.HasKey("coinsToAdd"));
 	}
