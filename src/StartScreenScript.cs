@@ -191,8 +191,8 @@ public class StartScreenScript : MonoBehaviour
         fbLoginDugme.SetActive(true);
         if (GameObject.Find("ButtonFBLoginText") != null) { GameObject.Find("ButtonFBLoginText").TextMesh().font = GameObject.Find("ButtonFBLogOutText").TextMesh().font; }
         if (GameObject.Find("ButtonFBLoginText") != null) { GameObject.Find("ButtonFBLoginText").GetComponent<Renderer>().material = GameObject.Find("ButtonFBLogOutText").GetComponent<Renderer>().material; }
-        if (GameObject.Find("ButtonFBLoginText") != null) { GameObject.Find("ButtonFBLoginText2").TextMesh().font = GameObject.Find("ButtonFBLogOutText").TextMesh().font; }
-        if (GameObject.Find("ButtonFBLoginText") != null) { GameObject.Find("ButtonFBLoginText2").GetComponent<Renderer>().material = GameObject.Find("ButtonFBLogOutText").GetComponent<Renderer>().material; }
+        if (GameObject.Find("ButtonFBLoginText2") != null) { GameObject.Find("ButtonFBLoginText2").TextMesh().font = GameObject.Find("ButtonFBLogOutText").TextMesh().font; }
+        if (GameObject.Find("ButtonFBLoginText2") != null) { GameObject.Find("ButtonFBLoginText2").GetComponent<Renderer>().material = GameObject.Find("ButtonFBLogOutText").GetComponent<Renderer>().material; }
         if (GameObject.Find("ButtonFBLoginText") != null) { GameObject.Find("ButtonFBLoginText").TextMesh().text = LanguageManager.facebookLoginText; }
         if (GameObject.Find("ButtonFBLoginText") != null) { GameObject.Find("ButtonFBLoginText").TextMesh().AdjustFontSize(false, LanguageManager.chosenLanguage == "_jp" ? false : true); }
 
@@ -426,7 +426,7 @@ public class StartScreenScript : MonoBehaviour
         if (GameObject.Find("restoreText") != null) { GameObject.Find("restoreText").TextMesh().text = LanguageManager.restoreText; }
         if (GameObject.Find("restoreText") != null) { GameObject.Find("restoreText").TextMesh().AdjustFontSize(true, LanguageManager.chosenLanguage == "_jp" ? false : true); }
         if (GameObject.Find("restoreText") != null) { GameObject.Find("restoreText").SendMessage("Awake"); }
-        if (GameObject.Find("restoreText") != null) { GameObject.Find("removeadsText").SendMessage("Awake"); }
+        if (GameObject.Find("removeadsText") != null) { GameObject.Find("removeadsText").SendMessage("Awake"); }
 
         GameObject.Find("tapJoyFreeText").TextMesh().text = LanguageManager.freeCoinsText;
         GameObject.Find("tapJoyFreeText").TextMesh().AdjustFontSize(false, LanguageManager.chosenLanguage == "_jp" ? false : true);
