@@ -235,11 +235,16 @@ public partial class LevelSelectionScript : MonoBehaviour
 		// below.
 		PlayerPrefs.SetInt("world"+animOtk+"UnlockedAnim",1);
 		PlayerPrefs.Save();
-		// If the world already has a star, it is not animated. Note that this early exit neither
-		// removes the entry from toUnlock nor clears animiranjeOtkljucavanja.
+		// If the world already has a star, it is not animated: its entry is popped and the next
+		// queued unlock runs, as at the end below.
 		if (PlayerPrefs.GetInt("world"+animOtk+"star1")>0)
 		{
 			animOtk =-1;
+			toUnlock.RemoveAt(0);
+			if (toUnlock.Count>0)
+				StartCoroutine ("OtkljucajSvetNow", toUnlock[0]);
+			else
+				animiranjeOtkljucavanja = -1;
 			yield break;
 		}
 		switch (animOtk)
@@ -289,7 +294,7 @@ public partial class LevelSelectionScript : MonoBehaviour
 		yield return null;
 		if (SoundManager.soundOn)
 			GameObject.Find("soundUnlockPlanet").GetComponent<AudioSource>().Play();
-		GameObject.Find("LevelIndicator0").GetComponent<SpriteRenderer>().sprite=notSelectedIndicator;
+		GameObject.Find("LevelIndicator"+currentWorld).GetComponent<SpriteRenderer>().sprite=notSelectedIndicator;
 		GameObject.Find("LevelIndicator"+(animOtk-1)).GetComponent<SpriteRenderer>().sprite=selectedIndicator;
 		glavaZaAnimiranje.GetComponent<Rigidbody>().AddForce(((int)currentWorld-(animOtk-1))*100,0,0,ForceMode.Impulse);
 		while(true)

@@ -135,6 +135,16 @@ public class MapTests
 	}
 
 	[Fact]
+	public void M5_AQueuedWorldThatHasStarsAlreadyIsPassedOverAndTheNextUnlockPlays()
+	{
+		LevelSelectionScript map = Back(1, Enumerable.Range(1, 20).Select(l => "world1star" + l + "=3").Append("world2star1=3").ToArray());
+		Host.Run(5);
+		Assert.Equal(1, PlayerPrefs.GetInt("world3UnlockedAnim"));
+		Assert.Equal(Color.white, GameObject.Find("Mapa Svetovi_3").SpriteRenderer().color);
+		Assert.Equal(-1, map.animiranjeOtkljucavanja);
+	}
+
+	[Fact]
 	public void M5_FiveHundredCoinsUnlockAWorldAndTooFewOpenTheStore()
 	{
 		LevelSelectionScript map = Map();
