@@ -252,9 +252,9 @@ public partial class InGameManager : MonoBehaviour {
 
 
 		 PlayRowOrColumnBlast (pozition, flag, flag2, true, brojka);
-		// The row blast awards the striped piece's own pointValue, in the colour VratiBoju
-		// returns.
-		AddPoints (pozition, glavnaMatrica[(int)pozition.x, (int)pozition.y].pointValue,
+		// The row blast awards sort, the summed pointValue of pieces claimed by the two sweeps,
+		// in the colour VratiBoju returns.
+		AddPoints (pozition, sort,
 			glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice.VratiBoju(), true, true);
 	}
 

@@ -241,9 +241,9 @@ public partial class InGameManager : MonoBehaviour{
 		// Only the tiles of the finished row scan are known here, so the row effect plays between
 		// the row scans and the column scans.
 		PlayRowOrColumnBlast(pozition, levi, desni,true,brojka);
-		// For the row, the points come from the origin cell's own pointValue. The summed poinVal
-		// is reset below without being used.
-		AddPoints(pozition, this.glavnaMatrica[(int)pozition.x, (int)pozition.y].pointValue,this.glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice.VratiBoju(), true,true);
+		// For the row, the points are poinVal, the summed pointValue of the row tiles destroyed.
+		// It is reset below for the column.
+		AddPoints(pozition, poinVal,this.glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice.VratiBoju(), true,true);
 		//vertical
 		gemKojaJePovucena=glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice;
 		// All scan state is cleared so the column extent and points count only column tiles.

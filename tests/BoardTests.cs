@@ -177,6 +177,25 @@ public class BoardTests
 		}
 	}
 
+	// A striped piece scores the pieces its blast clears, in a row as in a column: the same line of three setting
+	// off a vertical one in the first column and a horizontal one in the bottom row scores alike.
+	[Fact]
+	public void AStripedPieceScoresItsRowAsItsColumn()
+	{
+		InGameManager m = Level(7, outOfReach: true);
+		Paint(m, "0", 0, 0, 0, 1);
+		Paint(m, "V", 0, 3);
+		Swap(0, 3, 0, 2);
+		Settle(m);
+		int column = InGameManager.score;
+		m = Level(7, outOfReach: true);
+		Paint(m, "0", 0, 0, 1, 0);
+		Paint(m, "H", 3, 0);
+		Swap(3, 0, 2, 0);
+		Settle(m);
+		Assert.Equal(column, InGameManager.score);
+	}
+
 	// Level 8's target is 200 in 60 seconds: reaching it without passing it is not a win.
 	[Fact]
 	public void APointsLevelIsWonByScoreAndLostByMovesAndByTime()
