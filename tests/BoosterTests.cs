@@ -197,6 +197,9 @@ public class BoosterTests
 
 		Host.Tap("ButtonPause");
 		Host.Tap("Interfejs Gameplay_pauza/ButtonRestart");
+		Host.Tap("mega"); Host.Run(4);
+		Assert.Contains("OpenIAB: purchase sweetmega: not paid", Host.log);
+		Assert.Equal("GameScene", Application.loadedLevelName);
 		Host.Tap(3, 3); Host.Run(4);
 		Assert.Equal("MAPA scena", Application.loadedLevelName);
 		Assert.Equal(0, LifeManager.lifeLeft);
