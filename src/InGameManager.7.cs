@@ -687,9 +687,9 @@ public partial class InGameManager : MonoBehaviour
                         {
                             bool itFound = false;
 
-                            for (int i = 0; i < brojVrsta; i++)
+                            for (int i = 0; i < brojKolona; i++)
                             {
-                                for (int j = 0; j < brojKolona; j++)
+                                for (int j = 0; j < brojVrsta; j++)
                                 {
                                     if (glavnaMatrica[i, j] != null && !glavnaMatrica[i, j].markedForDestroy && glavnaMatrica[i, j].tipLoptice.IsSpecial())
                                     {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -68,6 +69,21 @@ public class BoosterTests
 		Host.Tap("ShuffleButton");
 		Assert.Equal(40, CoinManager.coins);
 		Assert.Contains(Gems(g).Where((x, i) => x != before[i]), x => before.Contains(x));
+	}
+
+	// The make-special booster looks for a special already made over every cell, also on a board with more
+	// columns than rows.
+	[Fact]
+	public void MakeSpecialWorksOnABoardWiderThanItIsTall()
+	{
+		var tables = (Dictionary<string, UnityEngine.Object>)typeof(Resources).GetField("loaded", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+		tables["Tables/TableLevel7"] = new TextAsset { content = "9\n6\n5\n" + string.Concat(Enumerable.Repeat("000000000\n", 6)) + "ScoreInTurns\n1000\n2000\n3000\n15" };
+		InGameManager g = Open(7, ("coins", 400));
+		tables.Remove("Tables/TableLevel7");
+		Assert.Equal(54, Gems(g).Length);
+		Host.Tap("MakeButton");
+		Assert.Equal(290, CoinManager.coins);
+		Assert.Single(Gems(g), x => x.tipLoptice.GemType == GemTypeEnum.SpecialSuper);
 	}
 
 	[Fact]
