@@ -180,9 +180,7 @@ public partial class InGameManager : MonoBehaviour {
 				GemScript currentGem;
 				int numberInChain = 0;
 				glavnaMatrica[(int)selekcija2.x, (int)selekcija2.y].krecemSe = true;
-				// numberInChain is not incremented here, so the special and the first swept piece
-				// both carry chain index 0.
-				glavnaMatrica[(int)selekcija2.x, (int)selekcija2.y].redniBrojUlancu = numberInChain;
+				glavnaMatrica[(int)selekcija2.x, (int)selekcija2.y].redniBrojUlancu = numberInChain++;
 				glavnaMatrica[(int)selekcija2.x, (int)selekcija2.y].lanacUspesan = true;
 				glavnaMatrica[(int)selekcija2.x, (int)selekcija2.y].vecProverena = true;
 				for(int i=0; i<brojKolona;i++)

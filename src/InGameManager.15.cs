@@ -202,7 +202,7 @@ public partial class InGameManager : MonoBehaviour {
 												gs.lanacUspesan = true;
 
 												brojLopticaKojeSeKrecu.Add (gs);
-												if (susedniGS.tipLoptice.GemType == GemTypeEnum.Contagious) {
+												if (gs.tipLoptice.GemType == GemTypeEnum.Contagious) {
 													destroyedContagious = true;
 												}
 											}
@@ -331,7 +331,7 @@ public partial class InGameManager : MonoBehaviour {
 												brojUlanca++;
 												gs.lanacUspesan = true;
 												brojLopticaKojeSeKrecu.Add (gs);
-												if (susedniGS.tipLoptice.GemType == GemTypeEnum.Contagious) {
+												if (gs.tipLoptice.GemType == GemTypeEnum.Contagious) {
 													destroyedContagious = true;
 												}
 											}
@@ -427,7 +427,7 @@ public partial class InGameManager : MonoBehaviour {
 												gs.lanacUspesan = true;
 
 												brojLopticaKojeSeKrecu.Add (gs);
-												if (susedniGS.tipLoptice.GemType == GemTypeEnum.Contagious) {
+												if (gs.tipLoptice.GemType == GemTypeEnum.Contagious) {
 													destroyedContagious = true;
 												}
 											}

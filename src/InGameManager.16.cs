@@ -82,7 +82,7 @@ public partial class InGameManager : MonoBehaviour{
 														gemke.krecemSe=true;
 														gemke.redniBrojUlancu=ees++;
 														gemke.lanacUspesan=true;
-														if(glp.tipLoptice.GemType==GemTypeEnum.Contagious){
+														if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
 															destroyedContagious=true;
 														}
 														brojLopticaKojeSeKrecu.Add(gemke);
@@ -189,7 +189,7 @@ public partial class InGameManager : MonoBehaviour{
 													gemke.redniBrojUlancu=ees++;
 													gemke.lanacUspesan=true;
 													brojLopticaKojeSeKrecu.Add(gemke);
-													if(glp.tipLoptice.GemType==GemTypeEnum.Contagious){
+													if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
 														destroyedContagious=true;
 													}
 												}
@@ -297,7 +297,7 @@ public partial class InGameManager : MonoBehaviour{
 													gemke.redniBrojUlancu=ees++;
 													gemke.lanacUspesan=true;
 													brojLopticaKojeSeKrecu.Add(gemke);
-													if(glp.tipLoptice.GemType==GemTypeEnum.Contagious){
+													if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
 														destroyedContagious=true;
 													}
 												}
@@ -393,7 +393,7 @@ public partial class InGameManager : MonoBehaviour{
 													gemke.krecemSe=true;
 													gemke.redniBrojUlancu=ees++;
 													gemke.lanacUspesan=true;
-													if(glp.tipLoptice.GemType==GemTypeEnum.Contagious){
+													if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
 														destroyedContagious=true;
 													}
 													brojLopticaKojeSeKrecu.Add(gemke);

@@ -308,21 +308,19 @@ public partial class InGameManager : MonoBehaviour {
 
 				case 1:
 					bljesakVertikalna1.transform.position=new Vector3(poz.x,poz.y,0);
-					bljesakVertikalna1.transform.GetChild(0).GetComponent<ParticleSystem>().startSpeed=180-22.5f*(8-grD+poz.x);
-					// The vertical blast uses poz.y for the main speed, but its child still uses
-					// poz.x.
+					bljesakVertikalna1.transform.GetChild(0).GetComponent<ParticleSystem>().startSpeed=180-22.5f*(8-grD+poz.y);
 					bljesakVertikalna1.GetComponent<ParticleSystem>().startSpeed=22.5f*((poz.y)-grL);
 					bljesakVertikalna1.GetComponent<ParticleSystem>().Play();
 					break;
 				case 2:
 					bljesakVertikalna2.transform.position=new Vector3(poz.x,poz.y,0);
-					bljesakVertikalna2.transform.GetChild(0).GetComponent<ParticleSystem>().startSpeed=180-22.5f*(8-grD+poz.x);
+					bljesakVertikalna2.transform.GetChild(0).GetComponent<ParticleSystem>().startSpeed=180-22.5f*(8-grD+poz.y);
 					bljesakVertikalna2.GetComponent<ParticleSystem>().startSpeed=22.5f*((poz.y)-grL);
 					bljesakVertikalna2.GetComponent<ParticleSystem>().Play();
 					break;
 				case 3:
 					bljesakVertikalna3.transform.position=new Vector3(poz.x,poz.y,0);
-					bljesakVertikalna3.transform.GetChild(0).GetComponent<ParticleSystem>().startSpeed=180-22.5f*(8-grD+poz.x);
+					bljesakVertikalna3.transform.GetChild(0).GetComponent<ParticleSystem>().startSpeed=180-22.5f*(8-grD+poz.y);
 					bljesakVertikalna3.GetComponent<ParticleSystem>().startSpeed=22.5f*((poz.y)-grL);
 					bljesakVertikalna3.GetComponent<ParticleSystem>().Play();
 					break;
