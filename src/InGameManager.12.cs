@@ -192,9 +192,7 @@ public partial class InGameManager : MonoBehaviour
                             ':'
                                 })[1])] = null;
 
-                                // Always written at index brojPomerenihLoptica, which this method
-                                // resets to 0 and never increments.
-                                pomereneLoptice[brojPomerenihLoptica] = new Vector2(j, i);
+                                pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, i);
                                 brojLopticaKojeSeKrecu.Add(gem);
                             }
                         }
@@ -634,7 +632,7 @@ public partial class InGameManager : MonoBehaviour
 
                             // The moved record for a spawned gem uses the column's spawn count,
                             // not the target row.
-                            pomereneLoptice[brojPomerenihLoptica] = new Vector2(j, num4);
+                            pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, num4);
                             brojLopticaKojeSeKrecu.Add(gem);
                         }
                     }
@@ -741,7 +739,7 @@ public partial class InGameManager : MonoBehaviour
                             ':'
                                 })[1])] = null;
 
-                                pomereneLoptice[brojPomerenihLoptica] = new Vector2(j, i);
+                                pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, i);
                                 brojLopticaKojeSeKrecu.Add(gem);
                             }
                         }
@@ -1162,7 +1160,7 @@ public partial class InGameManager : MonoBehaviour
                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                             }
 
-                            pomereneLoptice[brojPomerenihLoptica] = new Vector2(j, num9);
+                            pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, num9);
                             brojLopticaKojeSeKrecu.Add(gem);
                         }
                     }

@@ -51,7 +51,7 @@ public partial class InGameManager : MonoBehaviour
 							loptica.smerKretanja = new Vector2(0, -1);
 							this.glavnaMatrica[x, y] = loptica;
 							this.glavnaMatrica[x, nadjenaLoptica] = null;
-							this.pomereneLoptice[brojPomerenihLoptica] = new Vector2(x, y);
+							this.pomereneLoptice[brojPomerenihLoptica++] = new Vector2(x, y);
 							brojLopticaKojeSeKrecu.Add(loptica);
 							break;
 						}
@@ -73,7 +73,7 @@ public partial class InGameManager : MonoBehaviour
 							loptica.smerKretanja = new Vector2(0, -1);
 							loptica.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
 							this.glavnaMatrica[x, y + i] = loptica;
-							this.pomereneLoptice[brojPomerenihLoptica] = new Vector2(x, y + i);
+							this.pomereneLoptice[brojPomerenihLoptica++] = new Vector2(x, y + i);
 							brojLopticaKojeSeKrecu.Add(loptica);
 						}
 					}
