@@ -439,6 +439,8 @@ public partial class InGameManager : MonoBehaviour {
 		//Tutorijal odlazi.. Set with a reaction (GJ text).
 		while(!Input.GetMouseButtonDown(0)){
 			yield return null;
+			if(Input.GetMouseButtonDown(0))
+				break;
 			yield return null;
 		}
 		yield return new WaitForSeconds(1.5f);

@@ -28,6 +28,7 @@ public partial class InGameManager : MonoBehaviour
                 GameObject.Find("zivot kupovina").GetComponent<Animation>()["Srce shop izlazi"].normalizedTime = 1;
                 GameObject.Find("zivot kupovina").GetComponent<Animation>().Play("Srce shop izlazi");
                 kupovinaSrca = false;
+                return;
             }
 
             if (NotificationManager.dailyOut)
