@@ -63,7 +63,7 @@ public partial class InGameManager : MonoBehaviour
                         Debug.Log(11);
                         if (clickedOn.name != "WatchVideo" && clickedOn.name != "GetButton" && clickedOn.name != "buyThisLife" && clickedOn.name != "addLife" && clickedOn.name != "buyLife" &&
                             clickedOn.name != "AddCoins" && clickedOn.name != "small" && clickedOn.name != "medium" && clickedOn.name != "large" && clickedOn.name != "back" && clickedOn.name != "cancel" &&
-                            clickedOn.name != "mega" && clickedOn.name != "giga" && clickedOn.name != "tera" && clickedOn.name != "cancelLife" && clickedOn.name != "ButtonConfirm" &&
+                            clickedOn.name != "mega" && clickedOn.name != "giga" && clickedOn.name != "tera" &&
                             clickedOn.name != "fortumoAndroid" && clickedOn.name != "getJarCoins" && clickedOn.name != "SponsorPayCoins" && clickedOn.name != "tapJoyCoins" &&
                             clickedOn.name != "freeCoinsCms" && clickedOn.name != "ButtonRestore" && clickedOn.name != "Buttonremoveads" && clickedOn.name != "collectDaily" && clickedOn.name != "ButtonCancelR")
                         {
