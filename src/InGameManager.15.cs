@@ -202,7 +202,7 @@ public partial class InGameManager : MonoBehaviour {
 												gs.lanacUspesan = true;
 
 												brojLopticaKojeSeKrecu.Add (gs);
-												if (susedniGS.tipLoptice.GemType == GemTypeEnum.Contagious) {
+												if (gs.tipLoptice.GemType == GemTypeEnum.Contagious) {
 													destroyedContagious = true;
 												}
 											}
@@ -252,9 +252,9 @@ public partial class InGameManager : MonoBehaviour {
 
 
 		 PlayRowOrColumnBlast (pozition, flag, flag2, true, brojka);
-		// The row blast awards the striped piece's own pointValue, in the colour VratiBoju
-		// returns.
-		AddPoints (pozition, glavnaMatrica[(int)pozition.x, (int)pozition.y].pointValue,
+		// The row blast awards sort, the summed pointValue of pieces claimed by the two sweeps,
+		// in the colour VratiBoju returns.
+		AddPoints (pozition, sort,
 			glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice.VratiBoju(), true, true);
 	}
 
@@ -331,7 +331,7 @@ public partial class InGameManager : MonoBehaviour {
 												brojUlanca++;
 												gs.lanacUspesan = true;
 												brojLopticaKojeSeKrecu.Add (gs);
-												if (susedniGS.tipLoptice.GemType == GemTypeEnum.Contagious) {
+												if (gs.tipLoptice.GemType == GemTypeEnum.Contagious) {
 													destroyedContagious = true;
 												}
 											}
@@ -427,7 +427,7 @@ public partial class InGameManager : MonoBehaviour {
 												gs.lanacUspesan = true;
 
 												brojLopticaKojeSeKrecu.Add (gs);
-												if (susedniGS.tipLoptice.GemType == GemTypeEnum.Contagious) {
+												if (gs.tipLoptice.GemType == GemTypeEnum.Contagious) {
 													destroyedContagious = true;
 												}
 											}

@@ -28,6 +28,7 @@ public partial class InGameManager : MonoBehaviour
                 GameObject.Find("zivot kupovina").GetComponent<Animation>()["Srce shop izlazi"].normalizedTime = 1;
                 GameObject.Find("zivot kupovina").GetComponent<Animation>().Play("Srce shop izlazi");
                 kupovinaSrca = false;
+                return;
             }
 
             if (NotificationManager.dailyOut)
@@ -61,7 +62,10 @@ public partial class InGameManager : MonoBehaviour
                     {
                         Debug.Log(11);
                         if (clickedOn.name != "WatchVideo" && clickedOn.name != "GetButton" && clickedOn.name != "buyThisLife" && clickedOn.name != "addLife" && clickedOn.name != "buyLife" &&
-                            clickedOn.name != "AddCoins" && clickedOn.name != "small" && clickedOn.name != "medium" && clickedOn.name != "large" && clickedOn.name != "back" && clickedOn.name != "cancel")
+                            clickedOn.name != "AddCoins" && clickedOn.name != "small" && clickedOn.name != "medium" && clickedOn.name != "large" && clickedOn.name != "back" && clickedOn.name != "cancel" &&
+                            clickedOn.name != "mega" && clickedOn.name != "giga" && clickedOn.name != "tera" &&
+                            clickedOn.name != "fortumoAndroid" && clickedOn.name != "getJarCoins" && clickedOn.name != "SponsorPayCoins" && clickedOn.name != "tapJoyCoins" &&
+                            clickedOn.name != "freeCoinsCms" && clickedOn.name != "ButtonRestore" && clickedOn.name != "Buttonremoveads" && clickedOn.name != "collectDaily" && clickedOn.name != "ButtonCancelR")
                         {
                             clickedOn = null;
                         }
@@ -684,9 +688,9 @@ public partial class InGameManager : MonoBehaviour
                         {
                             bool itFound = false;
 
-                            for (int i = 0; i < brojVrsta; i++)
+                            for (int i = 0; i < brojKolona; i++)
                             {
-                                for (int j = 0; j < brojKolona; j++)
+                                for (int j = 0; j < brojVrsta; j++)
                                 {
                                     if (glavnaMatrica[i, j] != null && !glavnaMatrica[i, j].markedForDestroy && glavnaMatrica[i, j].tipLoptice.IsSpecial())
                                     {
