@@ -347,13 +347,13 @@ public partial class InGameManager : MonoBehaviour
 			while (toRemove > 0) {
 				if (collectCandy2 [k].number * BalanceMult (collectCandy2 [k]) > toRemove) {
 					collectCandy2 [k].number -= toRemove / BalanceMult (collectCandy2 [k]);
-					toRemove -= toRemove / BalanceMult (collectCandy [k]);
+					toRemove -= toRemove / BalanceMult (collectCandy2 [k]) * BalanceMult (collectCandy2 [k]);
 					break;
 				}
 				
 				toRemove -= collectCandy2 [k].number * BalanceMult (collectCandy2 [k]);
 				collectCandy2 [k].number = 0;
-				k = (k + 1) % collectCandy.Length;
+				k = (k + 1) % collectCandy2.Length;
 			}
 			totalSoFar += toRemove;
 			// Weight that could not be removed is carried into the amount added to the other side.
@@ -374,7 +374,7 @@ public partial class InGameManager : MonoBehaviour
 			while (toRemove > 0) {
 				if (collectCandy [k].number * BalanceMult (collectCandy [k]) > toRemove) {
 					collectCandy [k].number -= toRemove / BalanceMult (collectCandy [k]);
-					toRemove -= toRemove / BalanceMult (collectCandy [k]);
+					toRemove -= toRemove / BalanceMult (collectCandy [k]) * BalanceMult (collectCandy [k]);
 					break;
 				}
 				
@@ -387,8 +387,8 @@ public partial class InGameManager : MonoBehaviour
 			k = 0;
 			totalSoFar += gap;
 			while (gap > 0) {
-				collectCandy2 [k].number += BalanceMult (collectCandy2 [k]);
-				gap--;
+				collectCandy2 [k].number += 1;
+				gap -= BalanceMult (collectCandy2 [k]);
 				k = (k + 1) % collectCandy2.Length;
 			}
 		}
@@ -486,15 +486,16 @@ public partial class InGameManager : MonoBehaviour
 						if (collectCandy2 [i].tip == CollectTypeEnum.NormalGem) {
 							if (collectCandy2 [i].boja == gem.tipLoptice.GemColor) {
 								
-								Transform anim = gem.transform.GetChild (0);
+								if (gem.transform.childCount > 0) {
+									Transform anim = gem.transform.GetChild (0);
+									
+									anim.GetComponent<Animation>().Stop ();
+									anim.gameObject.SpriteRenderer().sortingOrder = 2;
+									anim.localScale = Vector3.one;
+									anim.parent = null;
+									StartCoroutine ("BEZI", anim);
+								}
 								Destroy (gem.gameObject);
-								
-								anim.GetComponent<Animation>().Stop ();
-								anim.gameObject.SpriteRenderer().sortingOrder = 2;
-								anim.localScale = Vector3.one;
-								anim.parent = null;
-								StartCoroutine ("BEZI", anim);
-								
 								collectCandy2 [i].number -= 1;
 								totalSoFar--;
 							}

@@ -79,6 +79,9 @@ public class MissionTests
 	}
 	static int Colour(List<(int x, int y)> cells, GemColorEnum c) { return cells.Count(p => Tip(p.x, p.y).GemColor == c); }
 	static int Below(List<(int x, int y)> cells, GemTypeEnum t) { return cells.Count(p => Enumerable.Range(p.y + 1, 9).Any(y => Is(p.x, y, t))); }
+	// A frozen game never comes back from a frame, so the frames run aside and get a minute.
+	static void Settles(Action play) { Assert.True(System.Threading.Tasks.Task.Run(play).Wait(60000), "the game froze"); }
+	static InGameManager.CandyForCollecting Goal(CollectTypeEnum tip, int number) { return new InGameManager.CandyForCollecting { tip = tip, number = number }; }
 
 	[Fact]
 	public void JellyIsWonWhenEveryJellyIsCleared()
@@ -148,6 +151,44 @@ public class MissionTests
 		Assert.Equal(LanguageManager.balanceDieText, Text("outOfMovesText"));
 		Assert.True(Math.Abs(Game.collectCandy[0].number - Game.collectCandy2[0].number) >= 5);
 		Assert.False(Won(14));
+	}
+
+	// Continue after the scale tips takes about half the gap from the heavier side and adds the rest, by weight, to
+	// the lighter one (a stone or a rocket weighs 2); the level deals neither, so only Continue moves the counts.
+	[Fact]
+	public void ContinueAfterTheScaleTipsLevelsItByWeight()
+	{
+		Open(14);
+		Game.collectCandy = new[] { Goal(CollectTypeEnum.Stone, 1) };
+		Game.collectCandy2 = new[] { Goal(CollectTypeEnum.Rocket, 1), Goal(CollectTypeEnum.Stone, 6) };
+		Swipe(1, c => 0);
+		Host.Run(4);
+		Assert.Equal(LanguageManager.balanceDieText, Text("outOfMovesText"));
+		Settles(() => Host.Tap("ContinueButton"));
+		Assert.Equal(new[] { 4, 0, 4 }, Game.collectCandy.Concat(Game.collectCandy2).Select(k => k.number));
+
+		Game.collectCandy = new[] { Goal(CollectTypeEnum.Stone, 6) };
+		Game.collectCandy2 = new[] { Goal(CollectTypeEnum.Stone, 1) };
+		Swipe(1, c => 0);
+		Host.Run(4);
+		Settles(() => Host.Tap("ContinueButton"));
+		Assert.Equal(new[] { 4, 4 }, Game.collectCandy.Concat(Game.collectCandy2).Select(k => k.number));
+	}
+
+	// A striped piece that the first list asks for and whose colour the second list asks for counts on both.
+	[Fact]
+	public void APieceThatBothBalanceListsAskForCountsOnBoth()
+	{
+		Open(14);
+		Game.collectCandy = new[] { Goal(CollectTypeEnum.SpecialHorizontal, 6) };
+		Game.collectCandy2[0].boja = GemColorEnum.Pink; // a colour the level never deals
+		Game.glavnaMatrica[3, 2].OfarbajSe((int)GemColorEnum.Pink, "H");
+		Game.glavnaMatrica[3, 3].OfarbajSe((int)GemColorEnum.Pink, "0");
+		Game.glavnaMatrica[3, 4].OfarbajSe((int)GemColorEnum.Pink, "0");
+		Game.proveriLance = true;
+		Host.Run(3);
+		Assert.Equal(5, Game.collectCandy[0].number);
+		Assert.Equal(3, Game.collectCandy2[0].number);
 	}
 
 	[Fact]
