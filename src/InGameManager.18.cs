@@ -185,7 +185,7 @@ public partial class InGameManager : MonoBehaviour {
 				int edgeCount = GameObject.Find("iviceHolder").transform.childCount;
 				for (int i = edgeCount - 1; i >= 0; i--)
 				{
-					Destroy(GameObject.Find("iviceHolder").transform.GetChild(0).gameObject);
+					Destroy(GameObject.Find("iviceHolder").transform.GetChild(i).gameObject);
 				}
 			}
 		}

@@ -122,6 +122,20 @@ public class MissionTests
 		Assert.True(Won(10));
 	}
 
+	// With turning dead cells, a restart takes away every edge sprite that the old layout put under the holder.
+	[Fact]
+	public void RestartingADigLevelTakesAwayEveryEdge()
+	{
+		Open(10);
+		Host.Set(Game, "rotateDeadDig", true);
+		GameObject holder = GameObject.Find("iviceHolder");
+		for (int x = 0; x < 3; x++) Host.Child(holder, "ivica" + x + "0");
+		Host.Tap("ButtonPause");
+		Host.Tap("Interfejs Gameplay_pauza/ButtonRestart");
+		Host.Run(4);
+		Assert.Equal(0, holder.transform.childCount);
+	}
+
 	[Fact]
 	public void CollectIsWonWhenTheAskedPiecesAreCollected()
 	{
