@@ -372,9 +372,9 @@ public partial class InGameManager : MonoBehaviour
                     PlayerPrefs.SetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel, 3);
                     PlayerPrefs.Save();
                 }
-                // Going from 1 to 2 does not look at startStars. It also brings back the next-star
-                // button hidden above, looked up under the win interface.
-                if (PlayerPrefs.GetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel) == 1)
+                // Going from 1 to 2 needs the two-star tier, as the 2-to-3 step needs the third. It
+                // also brings back the next-star button hidden above, looked up under the win interface.
+                if (PlayerPrefs.GetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel) == 1 && InGameManager.startStars == 2)
                 {
                     GameObject.Find("Interfejs Gameplay_Kraj win").transform.FindChild("ButtonNextStar").GetComponent<Renderer>().enabled = true;
                     GameObject.Find("Interfejs Gameplay_Kraj win").transform.FindChild("ButtonNextStar").GetComponent<Collider>().enabled = true;

@@ -70,19 +70,19 @@ public partial class InGameManager : MonoBehaviour
 
 		bool anotherBreaker = false;
 		GameObject iksPartikl = GameObject.Find("Iks udara");
-		// Each leftover move marks one Normal or Chameleon piece and lowers both the local count
-		// and movesSoFar, so the counter shown on screen runs down with the marking. Time missions
-		// skip this because preostaliPotezi stays 0.
+		// Each leftover move marks one Normal or Chameleon piece, while the board has one, and
+		// lowers both the local count and movesSoFar, so the counter shown on screen runs down
+		// with the marking. Time missions skip this because preostaliPotezi stays 0.
 		if(IsTurnMission() && preostaliPotezi != 0){
 			while(preostaliPotezi != 0){
-				int randX = UnityEngine.Random.Range(0, brojKolona - 1);
-				int randY = UnityEngine.Random.Range(0, brojVrsta - 1);
+				int randX = UnityEngine.Random.Range(0, brojKolona);
+				int randY = UnityEngine.Random.Range(0, brojVrsta);
 				int i,j;
 				// The scan starts at a random cell and walks forward, wrapping with the modulo
 				// below. The first free, unmarked piece it finds is marked, and the break plus
 				// anotherBreaker end both loops so the next move gets a fresh random start.
-				for(i = 0; i < brojKolona - 1; i++){
-					for(j = 0; j < brojVrsta - 1; j++){
+				for(i = 0; i < brojKolona; i++){
+					for(j = 0; j < brojVrsta; j++){
 						if(glavnaMatrica[randX,randY] != null && glavnaMatrica[randX,randY].markedForDestroy == false){
 							if(glavnaMatrica[randX, randY].tipLoptice.GemType == GemTypeEnum.Normal || glavnaMatrica[randX, randY].tipLoptice.GemType == GemTypeEnum.Chameleon)
 							{
@@ -101,11 +101,13 @@ public partial class InGameManager : MonoBehaviour
 								break;
 							}
 						}
-						randY = (randY + 1) % (brojVrsta-1);
+						randY = (randY + 1) % brojVrsta;
 					}
 					if(anotherBreaker) {anotherBreaker = false; break;}
-					randX = (randX + 1) % (brojKolona-1);
+					randX = (randX + 1) % brojKolona;
 				}
+				// A full scan that found nothing leaves the rest of the moves unmarked.
+				if(i == brojKolona) break;
 			}
 			yield return new WaitForSeconds(2f);
 			GameObject.Find("movesText").GetComponent<TextMesh>().text = "0";
@@ -188,9 +190,9 @@ public partial class InGameManager : MonoBehaviour
        if(PlayerPrefs.GetInt("world"+LoadWorld+"star"+LoadLevel) == 1)
         {
             GameObject.Find("Zvezdice za kraj").GetComponent<Animation>().Play("Dobio jednu zvezdu");
-             GameObject.Find("efekti pojavila se 2zvezda").GetComponent<ParticleSystem>().Emit(3);
-        		GameObject.Find("efekti pojavila se 2zvezda").transform.GetChild(0).GetComponent<ParticleSystem>().Emit(20);
-        		GameObject.Find("efekti pojavila se 2zvezda").transform.GetChild(0).GetChild(0).GetComponent<ParticleSystem>().Emit(10);
+             GameObject.Find("efekti pojavila se 1zvezda").GetComponent<ParticleSystem>().Emit(3);
+        		GameObject.Find("efekti pojavila se 1zvezda").transform.GetChild(0).GetComponent<ParticleSystem>().Emit(20);
+        		GameObject.Find("efekti pojavila se 1zvezda").transform.GetChild(0).GetChild(0).GetComponent<ParticleSystem>().Emit(10);
             
         }
         if(PlayerPrefs.GetInt("world"+LoadWorld+"star"+LoadLevel) == 2)

@@ -284,4 +284,22 @@ public class MissionTests
 		Assert.True(Is(4, 4, GemTypeEnum.Dead) && Is(2, 0, GemTypeEnum.Dead) && Is(6, 0, GemTypeEnum.Dead));
 		Assert.Equal(3, Host.Show("Sprite").Split('\n').Count(l => l.Contains("sprite=deadSprite")));
 	}
+
+	// Level 20 is won on points, and its first win opens the world's extra stars. Moves left beyond the pieces that
+	// can be marked stay unspent; a replay at one star, from the win's restart, keeps the one star.
+	[Fact]
+	public void ATurnWinSpendsTheMovesLeftItCanAndAOneStarReplayKeepsOneStar()
+	{
+		Open(20);
+		InGameManager.movesSoFar = 200;
+		InGameManager.score = 2501;
+		Settles(() => Host.Run(40));
+		Assert.True(PlayerPrefs.GetInt("HighScoreW1L20") > 2500);
+		Host.Tap("Interfejs Gameplay_Kraj win/ButtonRestart");
+		Host.Run(4);
+		Assert.Equal(1, InGameManager.startStars);
+		InGameManager.score = 2501;
+		Host.Run(40);
+		Assert.Equal(1, PlayerPrefs.GetInt("world1star20"));
+	}
 }
