@@ -518,8 +518,8 @@ public partial class InGameManager : MonoBehaviour {
 				if (glavnaMatrica [x, y] != null && !glavnaMatrica [x, y].markedForDestroy &&glavnaMatrica[x,y].tipLoptice.GemType==GemTypeEnum.Contagious) {
 
 					bool moze=true;
-					// Direction 0 does nothing, so a start of 0 spends one of the four tries; from
-					// 0 only right, left and up are tried, down is not.
+					// Direction 0 does nothing, so five tries cover the four directions from any
+					// start.
 					int where = UnityEngine.Random.Range (0, 5);
 					int brojPokusaja = 0;
 					do {
@@ -559,7 +559,7 @@ public partial class InGameManager : MonoBehaviour {
 							break;
 						}
 						where = (where + 1) % 5;
-					} while (moze && brojPokusaja < 4); 
+					} while (moze && brojPokusaja < 5); 
 
 
 				}
