@@ -257,7 +257,7 @@ public partial class InGameManager : MonoBehaviour {
 					// first one, diagonals included (about 1.41). Such a tap moves the selection
 					// to the new cell instead of swapping.
 					if (Vector2.Distance (selektovanaLoptica, selekcija) > 1) {
-							trecaLoptica.SelektujSe (false);
+							glavnaMatrica[(int)selektovanaLoptica.x, (int)selektovanaLoptica.y].SelektujSe (false);
 							selektovanaLoptica = selekcija;
 							return true;
 					} else {

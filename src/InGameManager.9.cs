@@ -499,7 +499,7 @@ public partial class InGameManager : MonoBehaviour
                     if (sec < 10)
                         notNumbersText.Append(timeText).Append("\n").Append("0").Append(sec); // prikaz na pocetku
                     else
-                        notNumbersText.Append(sec);
+                        notNumbersText.Append(timeText).Append("\n").Append(sec);
 
                     if (minut < 10)
                         notNumbersText.Append(":").Append("0").Append(minut);
@@ -1294,7 +1294,7 @@ public partial class InGameManager : MonoBehaviour
                         if (sec < 10)
                             notNumbersText.Append(timeText).Append("\n").Append("0").Append(sec); // prikaz na pocetku
                         else
-                            notNumbersText.Append(sec);
+                            notNumbersText.Append(timeText).Append("\n").Append(sec);
 
                         if (minut < 10)
                             notNumbersText.Append(":").Append("0").Append(minut);
@@ -1988,7 +1988,7 @@ public partial class InGameManager : MonoBehaviour
                             if (sec < 10)
                                 notNumbersText.Append(timeText).Append("\n").Append("0").Append(sec); // prikaz na pocetku
                             else
-                                notNumbersText.Append(sec);
+                                notNumbersText.Append(timeText).Append("\n").Append(sec);
 
                             if (minut < 10)
                                 notNumbersText.Append(":").Append("0").Append(minut);
