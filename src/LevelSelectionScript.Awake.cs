@@ -668,7 +668,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 			if(PlayerPrefs.HasKey("world2Unlocked"))
 			{
 				if(!skipDeactive2){
-					((Component)GameObject.Find("Mapa Svetovi_2").transform.FindChild("Mapa zakljucana planeta")).gameObject.SetActive(false);
+					GameObject.Find("Mapa Svetovi_2").transform.FindChild("Mapa zakljucana planeta").gameObject.SetActive(false);
 				}
 				GameObject.Find("Mapa Svetovi_2").SpriteRenderer().color=Color.white;
 				GameObject.Find("Mapa Svetovi_2").GetComponent<Collider>().enabled=true;
@@ -701,7 +701,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 					StartCoroutine("OtkljucajSvet",animiranjeOtkljucavanja);
 				}
 				if(!skipDeactive3){
-					((Component)GameObject.Find("Mapa Svetovi_3").transform.FindChild("Mapa zakljucana planeta")).gameObject.SetActive(false);
+					GameObject.Find("Mapa Svetovi_3").transform.FindChild("Mapa zakljucana planeta").gameObject.SetActive(false);
 				}
 				GameObject.Find("Mapa Svetovi_3").SpriteRenderer().color=Color.white;
 				GameObject.Find("Mapa Svetovi_3").GetComponent<Collider>().enabled=true;
@@ -728,7 +728,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 					StartCoroutine("OtkljucajSvet",animiranjeOtkljucavanja);
 				}
 				if(!skipDeactive4){
-					((Component)GameObject.Find("Mapa Svetovi_4").transform.FindChild("Mapa zakljucana planeta")).gameObject.SetActive(false);
+					GameObject.Find("Mapa Svetovi_4").transform.FindChild("Mapa zakljucana planeta").gameObject.SetActive(false);
 				}
 				GameObject.Find("Mapa Svetovi_4").SpriteRenderer().color=Color.white;
 				GameObject.Find("Mapa Svetovi_4").GetComponent<Collider>().enabled=true;
@@ -756,7 +756,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 					StartCoroutine("OtkljucajSvet",animiranjeOtkljucavanja);
 				}
 				if(!skipDeactive5){
-					((Component)GameObject.Find("Mapa Svetovi_5").transform.FindChild("Mapa zakljucana planeta")).gameObject.SetActive(false);
+					GameObject.Find("Mapa Svetovi_5").transform.FindChild("Mapa zakljucana planeta").gameObject.SetActive(false);
 				}
 				GameObject.Find("Mapa Svetovi_5").SpriteRenderer().color=Color.white;
 				GameObject.Find("Mapa Svetovi_5").GetComponent<Collider>().enabled=true;
@@ -784,7 +784,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 					StartCoroutine("OtkljucajSvet",animiranjeOtkljucavanja);
 				}
 				if(!skipDeactive6){
-					((Component)GameObject.Find("Mapa Svetovi_6").transform.FindChild("Mapa zakljucana planeta")).gameObject.SetActive(false);
+					GameObject.Find("Mapa Svetovi_6").transform.FindChild("Mapa zakljucana planeta").gameObject.SetActive(false);
 				}
 				GameObject.Find("Mapa Svetovi_6").SpriteRenderer().color=Color.white;
 				GameObject.Find("Mapa Svetovi_6").GetComponent<Collider>().enabled=true;
@@ -812,7 +812,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 					StartCoroutine("OtkljucajSvet",animiranjeOtkljucavanja);
 				}
 				if(!skipDeactive7){
-					((Component)GameObject.Find("Mapa Svetovi_7").transform.FindChild("Mapa zakljucana planeta")).gameObject.SetActive(false);
+					GameObject.Find("Mapa Svetovi_7").transform.FindChild("Mapa zakljucana planeta").gameObject.SetActive(false);
 				}
 				GameObject.Find("Mapa Svetovi_7").SpriteRenderer().color=Color.white;
 				GameObject.Find("Mapa Svetovi_7").GetComponent<Collider>().enabled=true;
@@ -840,7 +840,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 					StartCoroutine("OtkljucajSvet",animiranjeOtkljucavanja);
 				}
 				if(!skipDeactive8){
-					((Component)GameObject.Find("Mapa Svetovi_8").transform.FindChild("Mapa zakljucana planeta")).gameObject.SetActive(false);
+					GameObject.Find("Mapa Svetovi_8").transform.FindChild("Mapa zakljucana planeta").gameObject.SetActive(false);
 				}
 				GameObject.Find("Mapa Svetovi_8").SpriteRenderer().color=Color.white;
 				GameObject.Find("Mapa Svetovi_8").GetComponent<Collider>().enabled=true;
@@ -868,7 +868,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 					StartCoroutine("OtkljucajSvet",animiranjeOtkljucavanja);
 				}
 				if(!skipDeactive9){
-					((Component)GameObject.Find("Mapa Svetovi_9").transform.FindChild("Mapa zakljucana planeta")).gameObject.SetActive(false);
+					GameObject.Find("Mapa Svetovi_9").transform.FindChild("Mapa zakljucana planeta").gameObject.SetActive(false);
 				}
 				GameObject.Find("Mapa Svetovi_9").SpriteRenderer().color=Color.white;
 				GameObject.Find("Mapa Svetovi_9").GetComponent<Collider>().enabled=true;
@@ -896,7 +896,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 					StartCoroutine("OtkljucajSvet",animiranjeOtkljucavanja);
 				}
 				if(!skipDeactive10){
-					((Component)GameObject.Find("Mapa Svetovi_10").transform.FindChild("Mapa zakljucana planeta")).gameObject.SetActive(false);
+					GameObject.Find("Mapa Svetovi_10").transform.FindChild("Mapa zakljucana planeta").gameObject.SetActive(false);
 				}
 				GameObject.Find("Mapa Svetovi_10").SpriteRenderer().color=Color.white;
 				GameObject.Find("Mapa Svetovi_10").GetComponent<Collider>().enabled=true;
@@ -989,10 +989,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 						// The game-type icon is shown only for reached levels, those with 0 or
 						// more stars.
 						if(starsWorld1[i]>=0){
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=true;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=true;
 						}
 						else{
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=false;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=false;
 						}
 						break;
 					case 2:
@@ -1002,10 +1002,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 						}
 						GameObject.Find("nivo"+(i+1)).SpriteRenderer().sprite=starsSprites[starsWorld2[i]+1+(pom)];
 						if(starsWorld2[i]>=0){
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=true;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=true;
 						}
 						else{
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=false;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=false;
 						}
 						break;
 					case 3:
@@ -1015,10 +1015,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 						}
 						GameObject.Find("nivo"+(i+1)).SpriteRenderer().sprite=starsSprites[starsWorld3[i]+1+(pom)];
 						if(starsWorld3[i]>=0){
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=true;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=true;
 						}
 						else{
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=false;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=false;
 						}
 						break;
 					case 4:
@@ -1028,10 +1028,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 						}
 						GameObject.Find("nivo"+(i+1)).SpriteRenderer().sprite=starsSprites[starsWorld4[i]+1+(pom)];
 						if(starsWorld4[i]>=0){
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=true;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=true;
 						}
 						else{
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=false;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=false;
 						}
 						break;
 					case 5:
@@ -1041,10 +1041,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 						}
 						GameObject.Find("nivo"+(i+1)).SpriteRenderer().sprite=starsSprites[starsWorld5[i]+1+(pom)];
 						if(starsWorld5[i]>=0){
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=true;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=true;
 						}
 						else{
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=false;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=false;
 						}
 						break;
 					case 6:
@@ -1054,10 +1054,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 						}
 						GameObject.Find("nivo"+(i+1)).SpriteRenderer().sprite=starsSprites[starsWorld6[i]+1+(pom)];
 						if(starsWorld6[i]>=0){
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=true;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=true;
 						}
 						else{
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=false;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=false;
 						}
 						break;
 					case 7:
@@ -1067,10 +1067,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 						}
 						GameObject.Find("nivo"+(i+1)).SpriteRenderer().sprite=starsSprites[starsWorld7[i]+1+(pom)];
 						if(starsWorld7[i]>=0){
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=true;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=true;
 						}
 						else{
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=false;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=false;
 						}
 						break;
 					case 8:
@@ -1080,10 +1080,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 						}
 						GameObject.Find("nivo"+(i+1)).SpriteRenderer().sprite=starsSprites[starsWorld8[i]+1+(pom)];
 						if(starsWorld8[i]>=0){
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=true;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=true;
 						}
 						else{
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=false;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=false;
 						}
 						break;
 					case 9:
@@ -1093,10 +1093,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 						}
 						GameObject.Find("nivo"+(i+1)).SpriteRenderer().sprite=starsSprites[starsWorld9[i]+1+(pom)];
 						if(starsWorld9[i]>=0){
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=true;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=true;
 						}
 						else{
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=false;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=false;
 						}
 						break;
 					case 10:
@@ -1106,10 +1106,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 						}
 						GameObject.Find("nivo"+(i+1)).SpriteRenderer().sprite=starsSprites[starsWorld10[i]+1+(pom)];
 						if(starsWorld10[i]>=0){
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=true;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=true;
 						}
 						else{
-							((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=false;
+							GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=false;
 						}
 						break;
 					}
@@ -1129,10 +1129,10 @@ public partial class LevelSelectionScript : MonoBehaviour {
 					
 					int counter = 0;
 					// A table that splits into a single line falls back to TableLevel1.
-					string[] tempString = ((text.text.Split('\n'))as string[]);
+					string[] tempString = text.text.Split('\n');
 					if(tempString.Length==1){
 						text = Resources.Load("Tables/TableLevel"+(1)) as TextAsset;
-						tempString = ((text.text.Split('\n'))as string[]);
+						tempString = text.text.Split('\n');
 					}
 					// Table layout: the first line is read and then overwritten by the second,
 					// which is the row count used here. The third line is skipped. An optional
@@ -1244,7 +1244,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 				// The pending world is cleared so that a later reopening of the map does not open
 				// this grid again.
 				loadSvetUcitavanje=-1;
-				((Renderer)leteciTanjir.GetComponent<SpriteRenderer>()).enabled=false;
+				leteciTanjir.GetComponent<SpriteRenderer>().enabled=false;
 			}
 		}
 		else{
@@ -1294,7 +1294,7 @@ public partial class LevelSelectionScript : MonoBehaviour {
 			for(int i=0;i<20;i++){
 				int zvezde=svetovi[numberOfWorld-1][i];
 				GameObject.Find("nivo"+(i+1)).SpriteRenderer().sprite=starsSprites[zvezde+1+(zvezde==1&&PlayerPrefs.HasKey("world"+numberOfWorld+"UnlockedMoreStars")?3:0)];
-				((Renderer)GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer()).enabled=zvezde>=0;
+				GameObject.Find("nivo"+(i+1)).transform.FindChild("signGame").SpriteRenderer().enabled=zvezde>=0;
 			}
 		}
 	}
