@@ -13,7 +13,7 @@ public partial class LevelSelectionScript : MonoBehaviour
         GameObject.Find("LevelIndicator" + (animiranjeOtkljucavanja - 1)).GetComponent<SpriteRenderer>().sprite = selectedIndicator;
         // Worlds sit 6 units apart, so world N puts the holder at x = -6 * (N - 1); world 3 gives
         // x = -12.
-        this.worldsHolder.transform.position = new Vector3((float)(-6 * (loadSvetUcitavanje - 1)), 0f, 0f);
+        this.worldsHolder.transform.position = new Vector3(-6 * (loadSvetUcitavanje - 1), 0f, 0f);
         this.numberOfWorld = loadSvetUcitavanje;
         yield return new WaitForSeconds(2f);
         GameObject.Find("nivoZvezda").transform.Translate(-50f, 0f, 0f);

@@ -296,7 +296,7 @@ public partial class LevelSelectionScript : MonoBehaviour
 			GameObject.Find("soundUnlockPlanet").GetComponent<AudioSource>().Play();
 		GameObject.Find("LevelIndicator"+currentWorld).GetComponent<SpriteRenderer>().sprite=notSelectedIndicator;
 		GameObject.Find("LevelIndicator"+(animOtk-1)).GetComponent<SpriteRenderer>().sprite=selectedIndicator;
-		glavaZaAnimiranje.GetComponent<Rigidbody>().AddForce(((int)currentWorld-(animOtk-1))*100,0,0,ForceMode.Impulse);
+		glavaZaAnimiranje.GetComponent<Rigidbody>().AddForce((currentWorld-(animOtk-1))*100,0,0,ForceMode.Impulse);
 		while(true)
 		{
 			worldsHolder.transform.position = Vector3.Lerp (worldsHolder.transform.position,Vector3.left*(animOtk-1)*6,0.2f);
