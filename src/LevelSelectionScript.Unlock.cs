@@ -192,8 +192,7 @@ public partial class LevelSelectionScript : MonoBehaviour
 
     private IEnumerator OtkljucajSvetNow(int animOtk)
     {
-        int toProveri1 = animOtk;
-        Debug.Log(toProveri1);
+        Debug.Log(animOtk);
         Debug.Log(animOtk);
       
         yield return StartCoroutine("AnimirajOtkljucanSvet", animOtk);
