@@ -234,7 +234,7 @@ public partial class LevelSelectionScript : MonoBehaviour
         this.LoadingActive = true;
         GameObject loading = GameObject.Find("LOADING");
         // Keeps the camera alive across the scene load into GameScene.
-        UnityEngine.Object.DontDestroyOnLoad(GameObject.Find("Camera"));
+        DontDestroyOnLoad(GameObject.Find("Camera"));
         yield return new WaitForSeconds(0.2f);
         for (int i = 0; i < loading.transform.childCount; i++)
         {
