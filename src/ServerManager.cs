@@ -186,7 +186,7 @@ public class ServerManager : MonoBehaviour
 		yield return www;
 		if(string.IsNullOrEmpty(www.error)) {
 			Debug.Log("registerOk");
-			XElement xmlNov = XElement.Parse (www.text.TrimStart(new char[0]));
+			XElement xmlNov = XElement.Parse (www.text.TrimStart());
 			IEnumerable<XElement> xmls = xmlNov.Elements ();
 			if(xmls.ElementAt	(0).Attribute ("status").Value == "YES") {
 				Debug.Log("registerYEs");
@@ -253,7 +253,7 @@ public class ServerManager : MonoBehaviour
 		WWW www = new WWW(url);
 		yield return www;
 		if(string.IsNullOrEmpty(www.error)) {
-				XElement xmlNov = XElement.Parse (www.text.TrimStart(new char[0]));
+				XElement xmlNov = XElement.Parse (www.text.TrimStart());
 				IEnumerable<XElement> xmls = xmlNov.Elements ();
 				if(xmls.ElementAt (0).Attribute ("status").Value == "YES") {
 					firstName = xmls.ElementAt (1).Attribute ("firstName").Value;
@@ -330,7 +330,7 @@ public class ServerManager : MonoBehaviour
 				AddCoins (0);
 			} else {
 				Debug.Log("finito start");
-				XElement xmlNov = XElement.Parse (www.text.TrimStart(new char[0]));
+				XElement xmlNov = XElement.Parse (www.text.TrimStart());
 				IEnumerable<XElement> xmls = xmlNov.Elements ();
 
 				for(int i = 1; i <= 10; i++) {
@@ -439,7 +439,7 @@ public class ServerManager : MonoBehaviour
 
 		if(string.IsNullOrEmpty(www.error)) {
 			Debug.Log("ok");
-			XElement xmlNov = XElement.Parse (www.text.TrimStart(new char[0]));
+			XElement xmlNov = XElement.Parse (www.text.TrimStart());
 			IEnumerable<XElement> xmls = xmlNov.Elements ();
 			if(xmls.ElementAt (0).Attribute ("status").Value == "YES")	{
 				PlayerPrefs.DeleteKey("oldProgress");
@@ -601,7 +601,7 @@ public class ServerManager : MonoBehaviour
 		yield return www;
 
 		if(string.IsNullOrEmpty(www.error)) {
-			XElement xmlNov = XElement.Parse (www.text.TrimStart(new char[0]));
+			XElement xmlNov = XElement.Parse (www.text.TrimStart());
 			IEnumerable<XElement> xmls = xmlNov.Elements ();
 			if(xmls.ElementAt (0).Attribute ("status").Value == "YES")	{
 				PlayerPrefs.DeleteKey("oldProgress");
