@@ -108,15 +108,15 @@ public class ServerManager : MonoBehaviour
 				if(rezultati.ContainsKey("first_name")) firstName = rezultati["first_name"].ToString 	();
 				if(rezultati.ContainsKey("last_name")) lastName = rezultati["last_name"].ToString 	();
 
-				bool check = false;
+				bool locationFound = false;
 				if(rezultati.ContainsKey("location") && rezultati["location"] != null) {
-					check = true;
+					locationFound = true;
 					locationText = rezultati ["location"].ToString ();
 					locationData = rezultati ["location"] as Dictionary<string, object>;
 					country = (rezultati["location"] as Dictionary<string, object>)["name"].ToString 	();
 				}
 
-				if(!check) {
+				if(!locationFound) {
 					if(rezultati.ContainsKey("hometown") ) {
 						if(rezultati["hometown"] != null) {
 							locationText = rezultati ["hometown"].ToString ();
@@ -656,13 +656,13 @@ public class ServerManager : MonoBehaviour
 
 				if(rezultati.ContainsKey("first_name")) firstName = rezultati["first_name"].ToString 	();
 				if(rezultati.ContainsKey("last_name")) lastName = rezultati["last_name"].ToString 	();
-				bool check = false;
+				bool locationFound = false;
 				if(rezultati.ContainsKey("location") && rezultati["location"] != null) {
-					check = true;
+					locationFound = true;
 					country = (rezultati["location"] as Dictionary<string, object>)["name"].ToString 	();
 				}
 
-				if(!check) {
+				if(!locationFound) {
 					if(rezultati.ContainsKey("hometown") ) {
 						if(rezultati["hometown"] != null)
 							country = (rezultati["hometown"] as Dictionary<string, object>)["name"].ToString 	();
