@@ -347,22 +347,22 @@ public class ServerManager : MonoBehaviour
 
 				if(xmls.ElementAt (0).Attribute ("status").Value == "YES"	)	{
 					Debug.Log(xmls.ElementAt (0).Attribute ("status"));
-					int j = 1;
+					int world = 1;
 					int counter = 0;
 					Debug.Log(xmls.Count ());
 					for(int i = 1; i < xmls.Count(); i++) {
 						int stars = int.Parse	(xmls.ElementAt (i).Attribute ("stars").Value);
 						int level = int.Parse	(xmls.ElementAt (i).Attribute ("level").Value);
 						int score = int.Parse	(xmls.ElementAt (i).Attribute ("score").Value);
-						if(j == (level - 1) / 20 + 1 && stars > 0) {
+						if(world == (level - 1) / 20 + 1 && stars > 0) {
 							counter ++;
 						} else if (counter >= 20) {
-							PlayerPrefs.SetInt ("world" + j + "UnlockedMoreStars", 1);
+							PlayerPrefs.SetInt ("world" + world + "UnlockedMoreStars", 1);
 							counter = stars > 0 ? 1 : 0;
-							j ++;
+							world ++;
 						} else {
 							counter = stars > 0 ? 1 : 0;
-							j ++;
+							world ++;
 						}
 
 						if(!PlayerPrefs.HasKey ("world" + ((level - 1) / 20 + 1) + "Unlocked") ) {
@@ -387,9 +387,9 @@ public class ServerManager : MonoBehaviour
 					}
 
 					if(counter >= 20) {
-						PlayerPrefs.SetInt ("world" + j + "UnlockedMoreStars", 1);
+						PlayerPrefs.SetInt ("world" + world + "UnlockedMoreStars", 1);
 						counter = 0;
-						j ++;
+						world ++;
 					} 
 
 
