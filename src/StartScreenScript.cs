@@ -600,13 +600,13 @@ public class StartScreenScript : MonoBehaviour
         {
             Destroy(introPrica.Animator());
         }
-        SpriteRenderer d1 = introPrica.transform.GetChild(1).gameObject.SpriteRenderer();
-        SpriteRenderer d2 = introPrica.transform.GetChild(2).gameObject.SpriteRenderer();
-        SpriteRenderer d3 = introPrica.transform.GetChild(3).gameObject.SpriteRenderer();
-        SpriteRenderer d4 = introPrica.transform.GetChild(4).gameObject.SpriteRenderer();
-        SpriteRenderer d5 = introPrica.transform.GetChild(5).gameObject.SpriteRenderer();
-        SpriteRenderer d6 = introPrica.transform.GetChild(6).gameObject.SpriteRenderer();
-        SpriteRenderer d7 = introPrica.transform.GetChild(7).gameObject.SpriteRenderer();
+        SpriteRenderer slicica1 = introPrica.transform.GetChild(1).gameObject.SpriteRenderer();
+        SpriteRenderer slicica2 = introPrica.transform.GetChild(2).gameObject.SpriteRenderer();
+        SpriteRenderer slicica3 = introPrica.transform.GetChild(3).gameObject.SpriteRenderer();
+        SpriteRenderer slicica4 = introPrica.transform.GetChild(4).gameObject.SpriteRenderer();
+        SpriteRenderer slicica5 = introPrica.transform.GetChild(5).gameObject.SpriteRenderer();
+        SpriteRenderer slicica6 = introPrica.transform.GetChild(6).gameObject.SpriteRenderer();
+        SpriteRenderer slicica7 = introPrica.transform.GetChild(7).gameObject.SpriteRenderer();
 
         StopCoroutine("goToAlpha");
         StopCoroutine("goToAlpha");
@@ -617,13 +617,13 @@ public class StartScreenScript : MonoBehaviour
         StopCoroutine("goToAlpha");
 
 
-        StartCoroutine("goToAlpha2", d1);
-        StartCoroutine("goToAlpha2", d2);
-        StartCoroutine("goToAlpha2", d3);
-        StartCoroutine("goToAlpha2", d4);
-        StartCoroutine("goToAlpha2", d5);
-        StartCoroutine("goToAlpha2", d6);
-        StartCoroutine("goToAlpha2", d7);
+        StartCoroutine("goToAlpha2", slicica1);
+        StartCoroutine("goToAlpha2", slicica2);
+        StartCoroutine("goToAlpha2", slicica3);
+        StartCoroutine("goToAlpha2", slicica4);
+        StartCoroutine("goToAlpha2", slicica5);
+        StartCoroutine("goToAlpha2", slicica6);
+        StartCoroutine("goToAlpha2", slicica7);
 
         StartCoroutine("goToAlphaBlack2");
 
@@ -641,22 +641,22 @@ public class StartScreenScript : MonoBehaviour
     {
         yield return new WaitForSeconds(0.65f);
 
-        Renderer d = GameObject.Find("Quad").GetComponent<Renderer>();
-        while (d.sharedMaterial.color.a < 0.75f)
+        Renderer quad = GameObject.Find("Quad").GetComponent<Renderer>();
+        while (quad.sharedMaterial.color.a < 0.75f)
         {
-            d.sharedMaterial.color = new Color(0.0f, 0.0f, 0.0f, d.sharedMaterial.color.a + 0.04f);
+            quad.sharedMaterial.color = new Color(0.0f, 0.0f, 0.0f, quad.sharedMaterial.color.a + 0.04f);
             yield return null;
             yield return null;
         }
     }
 
-    IEnumerator goToAlpha2(SpriteRenderer d)
+    IEnumerator goToAlpha2(SpriteRenderer slicica)
     {
         yield return null;
 
-        while (d.color.a >= 0.0f)
+        while (slicica.color.a >= 0.0f)
         {
-            d.color = new Color(1.0f, 1.0f, 1.0f, d.color.a - 0.06f);
+            slicica.color = new Color(1.0f, 1.0f, 1.0f, slicica.color.a - 0.06f);
             yield return null;
             yield return null;
         }
@@ -665,13 +665,13 @@ public class StartScreenScript : MonoBehaviour
 
     IEnumerator goToAlphaBlack2()
     {
-        Renderer d = GameObject.Find("Quad").GetComponent<Renderer>();
+        Renderer quad = GameObject.Find("Quad").GetComponent<Renderer>();
 
 
         yield return null;
-        while (d.sharedMaterial.color.a >= 0.0f)
+        while (quad.sharedMaterial.color.a >= 0.0f)
         {
-            d.sharedMaterial.color = new Color(0.0f, 0.0f, 0.0f, d.sharedMaterial.color.a - 0.06f);
+            quad.sharedMaterial.color = new Color(0.0f, 0.0f, 0.0f, quad.sharedMaterial.color.a - 0.06f);
             yield return null;
             yield return null;
         }
@@ -680,24 +680,24 @@ public class StartScreenScript : MonoBehaviour
 
     IEnumerator goToAlphaBlack()
     {
-        Renderer d = GameObject.Find("Quad").GetComponent<Renderer>();
+        Renderer quad = GameObject.Find("Quad").GetComponent<Renderer>();
 
         yield return null;
-        while (d.material.color.a >= 0.0f)
+        while (quad.material.color.a >= 0.0f)
         {
-            d.material.color = new Color(0.0f, 0.0f, 0.0f, d.material.color.a - 0.03f);
+            quad.material.color = new Color(0.0f, 0.0f, 0.0f, quad.material.color.a - 0.03f);
             yield return null;
             yield return null;
         }
         cekanje++;
     }
 
-    IEnumerator goToAlpha(SpriteRenderer d)
+    IEnumerator goToAlpha(SpriteRenderer slicica)
     {
         yield return null;
-        while (d.color.a >= 0.0f)
+        while (slicica.color.a >= 0.0f)
         {
-            d.color = new Color(1.0f, 1.0f, 1.0f, d.color.a - 0.03f);
+            slicica.color = new Color(1.0f, 1.0f, 1.0f, slicica.color.a - 0.03f);
             yield return null;
             yield return null;
         }
@@ -733,21 +733,21 @@ public class StartScreenScript : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
         Destroy(introPrica.Animator());
         yield return new WaitForSeconds(0.4f);
-        SpriteRenderer d1 = introPrica.transform.GetChild(1).gameObject.SpriteRenderer();
-        SpriteRenderer d2 = introPrica.transform.GetChild(2).gameObject.SpriteRenderer();
-        SpriteRenderer d3 = introPrica.transform.GetChild(3).gameObject.SpriteRenderer();
-        SpriteRenderer d4 = introPrica.transform.GetChild(4).gameObject.SpriteRenderer();
-        SpriteRenderer d5 = introPrica.transform.GetChild(5).gameObject.SpriteRenderer();
-        SpriteRenderer d6 = introPrica.transform.GetChild(6).gameObject.SpriteRenderer();
-        SpriteRenderer d7 = introPrica.transform.GetChild(7).gameObject.SpriteRenderer();
+        SpriteRenderer slicica1 = introPrica.transform.GetChild(1).gameObject.SpriteRenderer();
+        SpriteRenderer slicica2 = introPrica.transform.GetChild(2).gameObject.SpriteRenderer();
+        SpriteRenderer slicica3 = introPrica.transform.GetChild(3).gameObject.SpriteRenderer();
+        SpriteRenderer slicica4 = introPrica.transform.GetChild(4).gameObject.SpriteRenderer();
+        SpriteRenderer slicica5 = introPrica.transform.GetChild(5).gameObject.SpriteRenderer();
+        SpriteRenderer slicica6 = introPrica.transform.GetChild(6).gameObject.SpriteRenderer();
+        SpriteRenderer slicica7 = introPrica.transform.GetChild(7).gameObject.SpriteRenderer();
 
-        StartCoroutine("goToAlpha", d1);
-        StartCoroutine("goToAlpha", d2);
-        StartCoroutine("goToAlpha", d3);
-        StartCoroutine("goToAlpha", d4);
-        StartCoroutine("goToAlpha", d5);
-        StartCoroutine("goToAlpha", d6);
-        StartCoroutine("goToAlpha", d7);
+        StartCoroutine("goToAlpha", slicica1);
+        StartCoroutine("goToAlpha", slicica2);
+        StartCoroutine("goToAlpha", slicica3);
+        StartCoroutine("goToAlpha", slicica4);
+        StartCoroutine("goToAlpha", slicica5);
+        StartCoroutine("goToAlpha", slicica6);
+        StartCoroutine("goToAlpha", slicica7);
 
         StartCoroutine("goToAlphaBlack");
         while (cekanje < 7)
