@@ -228,7 +228,7 @@ public class StartScreenScript : MonoBehaviour
 
         if (GameObject.Find("LanguageManager") == null)
         {
-            Object.Instantiate((Resources.Load("LanguageManager") as GameObject));
+            Object.Instantiate(Resources.Load("LanguageManager") as GameObject);
         }
 
        
@@ -239,11 +239,11 @@ public class StartScreenScript : MonoBehaviour
 
         if (GameObject.Find("LifeManager") == null)
         {
-            Object.Instantiate((Resources.Load("LifeManagerAndroid") as GameObject));
+            Object.Instantiate(Resources.Load("LifeManagerAndroid") as GameObject);
         }
         if (GameObject.Find("AnalyticsManager") == null)
         {
-            Object.Instantiate((Resources.Load("AnalyticsManager") as GameObject));
+            Object.Instantiate(Resources.Load("AnalyticsManager") as GameObject);
         }
         if (GameObject.Find("LanguageManager") != null)
         {
