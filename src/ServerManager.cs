@@ -108,15 +108,15 @@ public class ServerManager : MonoBehaviour
 				if(rezultati.ContainsKey("first_name")) firstName = rezultati["first_name"].ToString 	();
 				if(rezultati.ContainsKey("last_name")) lastName = rezultati["last_name"].ToString 	();
 
-				bool check = false;
+				bool locationFound = false;
 				if(rezultati.ContainsKey("location") && rezultati["location"] != null) {
-					check = true;
+					locationFound = true;
 					locationText = rezultati ["location"].ToString ();
 					locationData = rezultati ["location"] as Dictionary<string, object>;
 					country = (rezultati["location"] as Dictionary<string, object>)["name"].ToString 	();
 				}
 
-				if(!check) {
+				if(!locationFound) {
 					if(rezultati.ContainsKey("hometown") ) {
 						if(rezultati["hometown"] != null) {
 							locationText = rezultati ["hometown"].ToString ();
@@ -186,7 +186,7 @@ public class ServerManager : MonoBehaviour
 		yield return www;
 		if(string.IsNullOrEmpty(www.error)) {
 			Debug.Log("registerOk");
-			XElement xmlNov = XElement.Parse (www.text.TrimStart(new char[0]));
+			XElement xmlNov = XElement.Parse (www.text.TrimStart());
 			IEnumerable<XElement> xmls = xmlNov.Elements ();
 			if(xmls.ElementAt	(0).Attribute ("status").Value == "YES") {
 				Debug.Log("registerYEs");
@@ -253,7 +253,7 @@ public class ServerManager : MonoBehaviour
 		WWW www = new WWW(url);
 		yield return www;
 		if(string.IsNullOrEmpty(www.error)) {
-				XElement xmlNov = XElement.Parse (www.text.TrimStart(new char[0]));
+				XElement xmlNov = XElement.Parse (www.text.TrimStart());
 				IEnumerable<XElement> xmls = xmlNov.Elements ();
 				if(xmls.ElementAt (0).Attribute ("status").Value == "YES") {
 					firstName = xmls.ElementAt (1).Attribute ("firstName").Value;
@@ -330,7 +330,7 @@ public class ServerManager : MonoBehaviour
 				AddCoins (0);
 			} else {
 				Debug.Log("finito start");
-				XElement xmlNov = XElement.Parse (www.text.TrimStart(new char[0]));
+				XElement xmlNov = XElement.Parse (www.text.TrimStart());
 				IEnumerable<XElement> xmls = xmlNov.Elements ();
 
 				for(int i = 1; i <= 10; i++) {
@@ -347,22 +347,22 @@ public class ServerManager : MonoBehaviour
 
 				if(xmls.ElementAt (0).Attribute ("status").Value == "YES"	)	{
 					Debug.Log(xmls.ElementAt (0).Attribute ("status"));
-					int j = 1;
+					int world = 1;
 					int counter = 0;
 					Debug.Log(xmls.Count ());
 					for(int i = 1; i < xmls.Count(); i++) {
 						int stars = int.Parse	(xmls.ElementAt (i).Attribute ("stars").Value);
 						int level = int.Parse	(xmls.ElementAt (i).Attribute ("level").Value);
 						int score = int.Parse	(xmls.ElementAt (i).Attribute ("score").Value);
-						if(j == (level - 1) / 20 + 1 && stars > 0) {
+						if(world == (level - 1) / 20 + 1 && stars > 0) {
 							counter ++;
 						} else if (counter >= 20) {
-							PlayerPrefs.SetInt ("world" + j + "UnlockedMoreStars", 1);
+							PlayerPrefs.SetInt ("world" + world + "UnlockedMoreStars", 1);
 							counter = stars > 0 ? 1 : 0;
-							j ++;
+							world ++;
 						} else {
 							counter = stars > 0 ? 1 : 0;
-							j ++;
+							world ++;
 						}
 
 						if(!PlayerPrefs.HasKey ("world" + ((level - 1) / 20 + 1) + "Unlocked") ) {
@@ -387,9 +387,9 @@ public class ServerManager : MonoBehaviour
 					}
 
 					if(counter >= 20) {
-						PlayerPrefs.SetInt ("world" + j + "UnlockedMoreStars", 1);
+						PlayerPrefs.SetInt ("world" + world + "UnlockedMoreStars", 1);
 						counter = 0;
-						j ++;
+						world ++;
 					} 
 
 
@@ -439,7 +439,7 @@ public class ServerManager : MonoBehaviour
 
 		if(string.IsNullOrEmpty(www.error)) {
 			Debug.Log("ok");
-			XElement xmlNov = XElement.Parse (www.text.TrimStart(new char[0]));
+			XElement xmlNov = XElement.Parse (www.text.TrimStart());
 			IEnumerable<XElement> xmls = xmlNov.Elements ();
 			if(xmls.ElementAt (0).Attribute ("status").Value == "YES")	{
 				PlayerPrefs.DeleteKey("oldProgress");
@@ -601,7 +601,7 @@ public class ServerManager : MonoBehaviour
 		yield return www;
 
 		if(string.IsNullOrEmpty(www.error)) {
-			XElement xmlNov = XElement.Parse (www.text.TrimStart(new char[0]));
+			XElement xmlNov = XElement.Parse (www.text.TrimStart());
 			IEnumerable<XElement> xmls = xmlNov.Elements ();
 			if(xmls.ElementAt (0).Attribute ("status").Value == "YES")	{
 				PlayerPrefs.DeleteKey("oldProgress");
@@ -656,13 +656,13 @@ public class ServerManager : MonoBehaviour
 
 				if(rezultati.ContainsKey("first_name")) firstName = rezultati["first_name"].ToString 	();
 				if(rezultati.ContainsKey("last_name")) lastName = rezultati["last_name"].ToString 	();
-				bool check = false;
+				bool locationFound = false;
 				if(rezultati.ContainsKey("location") && rezultati["location"] != null) {
-					check = true;
+					locationFound = true;
 					country = (rezultati["location"] as Dictionary<string, object>)["name"].ToString 	();
 				}
 
-				if(!check) {
+				if(!locationFound) {
 					if(rezultati.ContainsKey("hometown") ) {
 						if(rezultati["hometown"] != null)
 							country = (rezultati["hometown"] as Dictionary<string, object>)["name"].ToString 	();
