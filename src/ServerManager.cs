@@ -515,7 +515,7 @@ public class ServerManager : MonoBehaviour
 		yield return www;
 		if(string.IsNullOrEmpty(www.error)) {
 			rez = www.text;
-			rez = rez.TrimStart(new char[0]);
+			rez = rez.TrimStart();
 			XElement xmlNov = XElement.Parse (rez);
 			IEnumerable<XElement> xmls = xmlNov.Elements ();
 			if(xmls.ElementAt	(0).Attribute ("status").Value == "YES")	{
@@ -559,7 +559,7 @@ public class ServerManager : MonoBehaviour
 		WWW www = new WWW(url);
 		yield return www;
 		if(string.IsNullOrEmpty(www.error)) {
-			XElement xmlNov = XElement.Parse (www.text.TrimStart(new char[0]));
+			XElement xmlNov = XElement.Parse (www.text.TrimStart());
 			IEnumerable<XElement> xmls = xmlNov.Elements ();
 			if(xmls.ElementAt	(0).Attribute ("status").Value == "YES")	{
 				rez = xmls.ElementAt (1).ToString();
