@@ -434,7 +434,7 @@ public partial class InGameManager : MonoBehaviour
         // or already present.
         if (GameObject.Find("LifeManager") == null)
         {
-            GameObject lm = Instantiate(Resources.Load("LifeManagerAndroid") as GameObject) as GameObject;
+            GameObject lm = Instantiate(Resources.Load("LifeManagerAndroid") as GameObject);
             lm.transform.position = new Vector3(-13.22245f, 22.89205f, 0);
         }
         else
@@ -546,7 +546,7 @@ public partial class InGameManager : MonoBehaviour
 		{
 			// The rig is renamed "Camera" and survives scene loads. The Find("Camera") below
 			// depends on this name.
-			GameObject b = Instantiate(loadingStuff) as GameObject;
+			GameObject b = Instantiate(loadingStuff);
 			b.name = "Camera";
 			DontDestroyOnLoad(b);
 		}

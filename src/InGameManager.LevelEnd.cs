@@ -47,18 +47,18 @@ public partial class InGameManager : MonoBehaviour
             {
                 // Only swaps with the cell below and the cell to the right are tested. Every
                 // adjacent pair is still covered once across the whole board.
-                if (row + 1 < this.brojVrsta && this.checkLanac(new Vector2((float)column, (float)row), new Vector2((float)column, (float)(row + 1))))
+                if (row + 1 < this.brojVrsta && this.checkLanac(new Vector2(column, row), new Vector2(column, row + 1)))
                 {
-                    this._animirana1 = new Vector2((float)column, (float)row);
-                    this.animirana2 = new Vector2((float)column, (float)(row + 1));
+                    this._animirana1 = new Vector2(column, row);
+                    this.animirana2 = new Vector2(column, row + 1);
                     this.glavnaMatrica[column, row].AnimateTip();
                     this.glavnaMatrica[column, row + 1].AnimateTip();
                     return;
                 }
-                if (column + 1 < this.brojKolona && this.checkLanac(new Vector2((float)column, (float)row), new Vector2((float)(column + 1), (float)row)))
+                if (column + 1 < this.brojKolona && this.checkLanac(new Vector2(column, row), new Vector2(column + 1, row)))
                 {
-                    this._animirana1 = new Vector2((float)column, (float)row);
-                    this.animirana2 = new Vector2((float)(column + 1), (float)row);
+                    this._animirana1 = new Vector2(column, row);
+                    this.animirana2 = new Vector2(column + 1, row);
                     this.glavnaMatrica[column, row].AnimateTip();
                     this.glavnaMatrica[column + 1, row].AnimateTip();
                     return;

@@ -590,7 +590,7 @@ public partial class InGameManager : MonoBehaviour
 		float step = 0.003f;
 		// Drill progress equals the fraction of levels dug. Example: digLevel 10 and
 		// currentDigLevel 4 give 0.6.
-		float targetTimeDrill = (float)(digLevel - currentDigLevel) / (float)digLevel;
+		float targetTimeDrill = (float)(digLevel - currentDigLevel) / digLevel;
 
 		while (busilicaAnim.GetComponent<Animation>()["Busilica se spusta"].normalizedTime + step < targetTimeDrill) {
 			busilicaAnim.GetComponent<Animation>()["Busilica se spusta"].normalizedTime += step;
@@ -616,7 +616,7 @@ public partial class InGameManager : MonoBehaviour
 			// Maps the weighted difference to the clip time. Example: sums 10 and 4 with
 			// maxBalanceGap 12 give 0.5, halved to 0.25, so targetTime is 0.25. Equal sums give
 			// 0.5, the midpoint.
-			float t = Mathf.Clamp ((float)(scale1 - scale2) / (float)maxBalanceGap, -1.0f, 1.0f);
+			float t = Mathf.Clamp ((float)(scale1 - scale2) / maxBalanceGap, -1.0f, 1.0f);
 			t /= 2.0f;
 			targetTime = 0.5f - t;
 			
@@ -630,7 +630,7 @@ public partial class InGameManager : MonoBehaviour
 		} else {
 			// Example: totalCollect 20 with 5 left gives t = 0.75 and a cutoff of 0.25, which
 			// reveals more of the jar as pieces are collected.
-			float t = (float)(totalCollect - totalSoFar) / (float)totalCollect;
+			float t = (float)(totalCollect - totalSoFar) / totalCollect;
 			
 			GameObject.Find ("tegla").GetComponent<Renderer>().material.SetFloat ("_Cutoff", 1 - t);
 		}

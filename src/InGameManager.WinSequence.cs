@@ -92,7 +92,7 @@ public partial class InGameManager : MonoBehaviour
 								movesSoFar--;
 								listicZaPoteze.Play("Obrce se list");	
 								GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";
-								StartCoroutine("MarkCandy", (System.Object)glavnaMatrica[randX,randY]);
+								StartCoroutine("MarkCandy", glavnaMatrica[randX,randY]);
 								if(SoundManager.soundOn) GameObject.Find("soundZaokruzi").GetComponent<AudioSource>().Play();
 								// Each mark waits 0.15 s, so 10 leftover moves take 1.5 s before
 								// the 2 s pause below.

@@ -1071,7 +1071,7 @@ public partial class InGameManager : MonoBehaviour
         // startBringDown 10, bringDownNumber 4 gives 0.6 * 0.6 = 0.36, so the cutoff becomes 0.24.
         // At or past the goal the clamp keeps the cutoff at 0.6 - 0.588 = 0.012. A startBringDown
         // of zero makes the division 0/0 or x/0 before the clamp.
-        float val = (0.6f * (Mathf.Clamp((float)(startBringDown - bringDownNumber) / (float)startBringDown, 0f, 0.98f)));
+        float val = (0.6f * (Mathf.Clamp((float)(startBringDown - bringDownNumber) / startBringDown, 0f, 0.98f)));
 
         GameObject.Find("maliFound").GetComponent<Renderer>().material.SetFloat("_Cutoff", 0.6f - val);
 
