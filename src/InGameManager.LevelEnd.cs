@@ -9,69 +9,69 @@ public partial class InGameManager : MonoBehaviour
     {
         // On world 1 levels 1 to 6 at one star, no hint is shown until a win for that level number
         // sets the tutorial key. The key does not include the world.
-        if (InGameManager.startStars == 1 && InGameManager.LoadWorld == 1 && InGameManager.LoadLevel < 7 && !PlayerPrefs.HasKey("tutorijalNivo" + InGameManager.LoadLevel))
+        if (startStars == 1 && LoadWorld == 1 && LoadLevel < 7 && !PlayerPrefs.HasKey("tutorijalNivo" + LoadLevel))
         {
             return;
         }
         // (-1,-1) means no hint is showing. The old hint is stopped before the endOfGame check, so
         // a finished game leaves no gem animating.
-        if (this._animirana1 != Vector2.one * -1f)
+        if (_animirana1 != Vector2.one * -1f)
         {
             // Gems already marked for destroy are not told to stop animating.
-            if (this.glavnaMatrica[(int)this._animirana1.x, (int)this._animirana1.y] != null && !this.glavnaMatrica[(int)this._animirana1.x, (int)this._animirana1.y].markedForDestroy)
+            if (glavnaMatrica[(int)_animirana1.x, (int)_animirana1.y] != null && !glavnaMatrica[(int)_animirana1.x, (int)_animirana1.y].markedForDestroy)
             {
-                this.glavnaMatrica[(int)this._animirana1.x, (int)this._animirana1.y].StopAnimTip();
+                glavnaMatrica[(int)_animirana1.x, (int)_animirana1.y].StopAnimTip();
             }
-            this._animirana1 = Vector2.one * -1f;
+            _animirana1 = Vector2.one * -1f;
         }
-        if (this.animirana2 != Vector2.one * -1f)
+        if (animirana2 != Vector2.one * -1f)
         {
-            if (this.glavnaMatrica[(int)this.animirana2.x, (int)this.animirana2.y] != null && !this.glavnaMatrica[(int)this.animirana2.x, (int)this.animirana2.y].markedForDestroy)
+            if (glavnaMatrica[(int)animirana2.x, (int)animirana2.y] != null && !glavnaMatrica[(int)animirana2.x, (int)animirana2.y].markedForDestroy)
             {
-                this.glavnaMatrica[(int)this.animirana2.x, (int)this.animirana2.y].StopAnimTip();
+                glavnaMatrica[(int)animirana2.x, (int)animirana2.y].StopAnimTip();
             }
-            this.animirana2 = Vector2.one * -1f;
+            animirana2 = Vector2.one * -1f;
         }
-        if (InGameManager.endOfGame)
+        if (endOfGame)
         {
             return;
         }
         // The search starts at a random cell and wraps with modulo, so every cell is tested once.
         // Both neighbours of the first hit get the hint.
-        int column = UnityEngine.Random.Range(0, this.brojKolona - 1);
-        int row = UnityEngine.Random.Range(0, this.brojVrsta - 1);
+        int column = UnityEngine.Random.Range(0, brojKolona - 1);
+        int row = UnityEngine.Random.Range(0, brojVrsta - 1);
         int checkedColumns = 0;
-        while (checkedColumns < this.brojKolona)
+        while (checkedColumns < brojKolona)
         {
-            for (int i = 0; i < this.brojVrsta; i++)
+            for (int i = 0; i < brojVrsta; i++)
             {
                 // Only swaps with the cell below and the cell to the right are tested. Every
                 // adjacent pair is still covered once across the whole board.
-                if (row + 1 < this.brojVrsta && this.checkLanac(new Vector2(column, row), new Vector2(column, row + 1)))
+                if (row + 1 < brojVrsta && checkLanac(new Vector2(column, row), new Vector2(column, row + 1)))
                 {
-                    this._animirana1 = new Vector2(column, row);
-                    this.animirana2 = new Vector2(column, row + 1);
-                    this.glavnaMatrica[column, row].AnimateTip();
-                    this.glavnaMatrica[column, row + 1].AnimateTip();
+                    _animirana1 = new Vector2(column, row);
+                    animirana2 = new Vector2(column, row + 1);
+                    glavnaMatrica[column, row].AnimateTip();
+                    glavnaMatrica[column, row + 1].AnimateTip();
                     return;
                 }
-                if (column + 1 < this.brojKolona && this.checkLanac(new Vector2(column, row), new Vector2(column + 1, row)))
+                if (column + 1 < brojKolona && checkLanac(new Vector2(column, row), new Vector2(column + 1, row)))
                 {
-                    this._animirana1 = new Vector2(column, row);
-                    this.animirana2 = new Vector2(column + 1, row);
-                    this.glavnaMatrica[column, row].AnimateTip();
-                    this.glavnaMatrica[column + 1, row].AnimateTip();
+                    _animirana1 = new Vector2(column, row);
+                    animirana2 = new Vector2(column + 1, row);
+                    glavnaMatrica[column, row].AnimateTip();
+                    glavnaMatrica[column + 1, row].AnimateTip();
                     return;
                 }
                 // After brojVrsta steps, row wraps back to its start value, so each column is
                 // scanned from the same row offset.
-                row = (row + 1) % this.brojVrsta;
+                row = (row + 1) % brojVrsta;
             }
             checkedColumns++;
-            column = (column + 1) % this.brojKolona;
+            column = (column + 1) % brojKolona;
         }
         // This is reached only when no tested swap forms a chain anywhere on the board.
-        this.checkForAvaiableMoves();
+        checkForAvaiableMoves();
     }
 
     private IEnumerator MarkCandy(GemScript candy)
@@ -102,7 +102,7 @@ public partial class InGameManager : MonoBehaviour
         // flag set.
         if (paused)
         {
-            if (!InGameManager.endOfGame)
+            if (!endOfGame)
             {
                 PlayerPrefs.SetInt("TakeLife", 1);
                 PlayerPrefs.Save();
@@ -118,15 +118,15 @@ public partial class InGameManager : MonoBehaviour
     public void AnimiranjeKrajaFail()
     {
         // endOfGame makes the fail sequence run once, even if several defeat causes fire.
-        if (InGameManager.endOfGame)
+        if (endOfGame)
         {
             return;
         }
-        InGameManager.endOfGame = true;
-        this.shuffling = false;
+        endOfGame = true;
+        shuffling = false;
         // The string overload only stops a coroutine that was started by the same name.
-        base.StopCoroutine("ShuffleBoard");
-        this.shuffling = false;
+        StopCoroutine("ShuffleBoard");
+        shuffling = false;
         GameObject.Find("ContinueButton").GetComponent<Collider>().enabled = true;
         GameObject.Find("EndButton").GetComponent<Collider>().enabled = true;
         GameObject.Find("ContinueButton").GetComponent<Renderer>().enabled = true;
@@ -141,7 +141,7 @@ public partial class InGameManager : MonoBehaviour
         GameObject.Find("dodaci novi_3").GetComponent<Renderer>().enabled = true;
         // The causes are tested in this order. A zero move counter on a turn mission wins over
         // every later flag, and the bomb text is the fallback when no flag is set.
-        if (this.IsTurnMission() && InGameManager.movesSoFar == 0)
+        if (IsTurnMission() && movesSoFar == 0)
         {
             if (LanguageManager.badLanguages2.Contains(LanguageManager.chosenLanguage))
             {
@@ -166,7 +166,7 @@ public partial class InGameManager : MonoBehaviour
             GameObject.Find("outOfMovesText").TextMesh().text = LanguageManager.outOfMovesText;
             GameObject.Find("longOutOfMovesText").TextMesh().text = LanguageManager.continueLongMovesText;
         }
-        else if (this.IsTimeMission() && InGameManager.secondsSoFar == 0)
+        else if (IsTimeMission() && secondsSoFar == 0)
         {
             if (LanguageManager.badLanguages2.Contains(LanguageManager.chosenLanguage))
             {
@@ -191,10 +191,10 @@ public partial class InGameManager : MonoBehaviour
             GameObject.Find("outOfMovesText").TextMesh().text = LanguageManager.outOfTimeText;
             GameObject.Find("longOutOfMovesText").TextMesh().text = LanguageManager.continueLongTimeText;
         }
-        else if (this.endRocketGame)
+        else if (endRocketGame)
         {
             // The rocket flag is cleared so a later defeat is not shown as an explosion again.
-            this.endRocketGame = false;
+            endRocketGame = false;
             if (LanguageManager.badLanguages2.Contains(LanguageManager.chosenLanguage))
             {
                 GameObject.Find("outOfMovesText").TextMesh().font = GameObject.Find("LanguageManager").GetComponent<LanguageManager>().koreanFont;
@@ -218,7 +218,7 @@ public partial class InGameManager : MonoBehaviour
             GameObject.Find("outOfMovesText").TextMesh().text = "Boom";
             GameObject.Find("longOutOfMovesText").TextMesh().text = LanguageManager.continueLongRocketText;
         }
-        else if (this.killedByLoop)
+        else if (killedByLoop)
         {
             // The loop and balance screens choose only between the alien and regular fonts,
             // without the per-language font lists.
@@ -235,7 +235,7 @@ public partial class InGameManager : MonoBehaviour
             GameObject.Find("outOfMovesText").TextMesh().text = LanguageManager.balanceDieText;
             GameObject.Find("longOutOfMovesText").TextMesh().text = LanguageManager.loopText;
         }
-        else if (this.vagicaFail)
+        else if (vagicaFail)
         {
             if (LanguageManager.chosenLanguage == "_alien")
             {
@@ -271,15 +271,15 @@ public partial class InGameManager : MonoBehaviour
         GameObject.Find("longOutOfMovesText").TextMesh().AdjustFontSize(true, LanguageManager.chosenLanguage != "_jp");
         GameObject.Find("musicGame1").GetComponent<AudioSource>().Stop();
         GameObject.Find("musicGame2").GetComponent<AudioSource>().Stop();
-        this.StopAnimiranjeHinta();
+        StopAnimiranjeHinta();
         if (GameObject.Find("AnalyticsManager") != null)
         {
-            AnalyticsManager.LevelFailed(InGameManager.LoadWorld, InGameManager.LoadLevel);
+            AnalyticsManager.LevelFailed(LoadWorld, LoadLevel);
         }
-        GameObject.Find("ScoreFail").TextMesh().text = LanguageManager.ScoreInlineText + " " + InGameManager.score.ToString();
+        GameObject.Find("ScoreFail").TextMesh().text = LanguageManager.ScoreInlineText + " " + score.ToString();
         // The high score is read from the key HighScoreW{world}L{level}. It shows 0 when no score
         // has been saved.
-        GameObject.Find("HighScoreFail").TextMesh().text = PlayerPrefs.GetInt("HighScoreW" + InGameManager.LoadWorld + "L" + InGameManager.LoadLevel).ToString();
+        GameObject.Find("HighScoreFail").TextMesh().text = PlayerPrefs.GetInt("HighScoreW" + LoadWorld + "L" + LoadLevel).ToString();
         GameObject.Find("Zaokruzuje anim").GetComponent<ParticleSystem>().Play();
         if (SoundManager.soundOn)
         {
@@ -287,7 +287,7 @@ public partial class InGameManager : MonoBehaviour
         }
         // The fail panel appears 0.5 s after the circle effect. Invoke uses the method name, so
         // renaming failOdlozen silently stops the panel.
-        base.Invoke("failOdlozen", 0.5f);
+        Invoke("failOdlozen", 0.5f);
     }
 
     private void failOdlozen()
@@ -298,7 +298,7 @@ public partial class InGameManager : MonoBehaviour
         }
         // Levels are numbered across worlds with 20 levels per world, matching the level-20 check
         // in the win path. For example, world 2 level 3 shows 23.
-        GameObject.Find("LEVELFail").TextMesh().text = ((InGameManager.LoadWorld - 1) * 20 + InGameManager.LoadLevel).ToString();
+        GameObject.Find("LEVELFail").TextMesh().text = ((LoadWorld - 1) * 20 + LoadLevel).ToString();
         // The clip is rewound and set to forward speed so it plays from the start even if it last
         // ran reversed or finished.
         GameObject.Find("Interfejs Gameplay_Kraj fail").GetComponent<Animation>()["izlazi win"].normalizedTime = 0f;
@@ -306,92 +306,92 @@ public partial class InGameManager : MonoBehaviour
         GameObject.Find("Interfejs Gameplay_Kraj fail").GetComponent<Animation>().Play("izlazi win");
         GameObject.Find("srce iznenadi").GetComponent<ParticleSystem>().Play();
         GameObject.Find("holder za animaciju").GetComponent<Animation>().Play("Silazi ovaj na pozornici");
-        this.animiranjeDoKraja = true;
+        animiranjeDoKraja = true;
     }
 
     private void AnimiranjeKrajaPobeda()
     {
         // The countdown sound stops even when the game has already ended and the rest is skipped.
         GameObject.Find("soundCountDown").GetComponent<AudioSource>().Stop();
-        if (InGameManager.endOfGame)
+        if (endOfGame)
         {
             return;
         }
-        InGameManager.endOfGame = true;
+        endOfGame = true;
         if (SoundManager.soundOn)
         {
             GameObject.Find("soundWinner").GetComponent<AudioSource>().Play();
         }
         // The tutorial key is written on every win, which turns hints on for this level number in
         // CheckForRandomMove.
-        PlayerPrefs.SetInt("tutorijalNivo" + InGameManager.LoadLevel, 1);
+        PlayerPrefs.SetInt("tutorijalNivo" + LoadLevel, 1);
         // pustiPrase is set when the level has a tutorial, its stored stars are 0 or -1, or the
         // world's extra stars are unlocked and the stored value is neither 3 nor startStars. The
         // new star is reported to analytics only on this branch.
-        if (this.tutorijalOnThisLevel || PlayerPrefs.GetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel) == 0 || PlayerPrefs.GetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel) == -1 || (PlayerPrefs.HasKey("world" + InGameManager.LoadWorld + "UnlockedMoreStars") && PlayerPrefs.GetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel) != 3 && PlayerPrefs.GetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel) != InGameManager.startStars))
+        if (tutorijalOnThisLevel || PlayerPrefs.GetInt("world" + LoadWorld + "star" + LoadLevel) == 0 || PlayerPrefs.GetInt("world" + LoadWorld + "star" + LoadLevel) == -1 || (PlayerPrefs.HasKey("world" + LoadWorld + "UnlockedMoreStars") && PlayerPrefs.GetInt("world" + LoadWorld + "star" + LoadLevel) != 3 && PlayerPrefs.GetInt("world" + LoadWorld + "star" + LoadLevel) != startStars))
         {
-            this.pustiPrase = true;
-            AnalyticsManager.NewStar(InGameManager.LoadWorld, InGameManager.LoadLevel, InGameManager.startStars);
+            pustiPrase = true;
+            AnalyticsManager.NewStar(LoadWorld, LoadLevel, startStars);
         }
         else
         {
-            this.pustiPrase = false;
+            pustiPrase = false;
         }
         // With no star key the level was never unlocked, so no progress is written.
-        if (PlayerPrefs.HasKey("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel))
+        if (PlayerPrefs.HasKey("world" + LoadWorld + "star" + LoadLevel))
         {
             GameObject.Find("ButtonNextStar").GetComponent<Renderer>().enabled = false;
             GameObject.Find("ButtonNextStar").GetComponent<Collider>().enabled = false;
             // Stored star values: 0 means unlocked but not yet beaten, 1 to 3 mean stars earned. A
             // first clear sets 1 and unlocks the next level with 0. Level 20 has no next level, so
             // it unlocks the world's extra stars instead.
-            if (PlayerPrefs.GetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel) == 0)
+            if (PlayerPrefs.GetInt("world" + LoadWorld + "star" + LoadLevel) == 0)
             {
-                PlayerPrefs.SetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel, 1);
+                PlayerPrefs.SetInt("world" + LoadWorld + "star" + LoadLevel, 1);
                 PlayerPrefs.Save();
-                if (InGameManager.LoadLevel != 20)
+                if (LoadLevel != 20)
                 {
-                    PlayerPrefs.SetInt("world" + InGameManager.LoadWorld + "star" + (InGameManager.LoadLevel + 1), 0);
+                    PlayerPrefs.SetInt("world" + LoadWorld + "star" + (LoadLevel + 1), 0);
                     // The server is told that the next level is unlocked with zero stars and zero
                     // score.
-                    ServerManager.activeObject.SetProgress(InGameManager.LoadWorld, InGameManager.LoadLevel + 1, 0, 0);
+                    ServerManager.activeObject.SetProgress(LoadWorld, LoadLevel + 1, 0, 0);
                     PlayerPrefs.Save();
                 }
                 else
                 {
-                    PlayerPrefs.SetInt("world" + InGameManager.LoadWorld + "UnlockedMoreStars", 1);
+                    PlayerPrefs.SetInt("world" + LoadWorld + "UnlockedMoreStars", 1);
                     PlayerPrefs.Save();
                 }
             }
-            else if (PlayerPrefs.HasKey("world" + InGameManager.LoadWorld + "UnlockedMoreStars"))
+            else if (PlayerPrefs.HasKey("world" + LoadWorld + "UnlockedMoreStars"))
             {
                 // The 2-to-3 step is checked before the 1-to-2 step, so a single win moves the
                 // stored value up by at most one.
-                if (PlayerPrefs.GetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel) == 2 && InGameManager.startStars == 3)
+                if (PlayerPrefs.GetInt("world" + LoadWorld + "star" + LoadLevel) == 2 && startStars == 3)
                 {
-                    PlayerPrefs.SetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel, 3);
+                    PlayerPrefs.SetInt("world" + LoadWorld + "star" + LoadLevel, 3);
                     PlayerPrefs.Save();
                 }
                 // Going from 1 to 2 needs the two-star tier, as the 2-to-3 step needs the third. It
                 // also brings back the next-star button hidden above, looked up under the win interface.
-                if (PlayerPrefs.GetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel) == 1 && InGameManager.startStars == 2)
+                if (PlayerPrefs.GetInt("world" + LoadWorld + "star" + LoadLevel) == 1 && startStars == 2)
                 {
                     GameObject.Find("Interfejs Gameplay_Kraj win").transform.FindChild("ButtonNextStar").GetComponent<Renderer>().enabled = true;
                     GameObject.Find("Interfejs Gameplay_Kraj win").transform.FindChild("ButtonNextStar").GetComponent<Collider>().enabled = true;
-                    PlayerPrefs.SetInt("world" + InGameManager.LoadWorld + "star" + InGameManager.LoadLevel, 2);
+                    PlayerPrefs.SetInt("world" + LoadWorld + "star" + LoadLevel, 2);
                     PlayerPrefs.Save();
                 }
             }
         }
-        this.win = true;
-        if (this.IsTimeMission())
+        win = true;
+        if (IsTimeMission())
         {
             // Stopping the countdown by name keeps the timer from running out after the win.
-            base.StopCoroutine("gameCountDown");
-            this.odbrojavanje.GetComponent<Renderer>().enabled = false;
+            StopCoroutine("gameCountDown");
+            odbrojavanje.GetComponent<Renderer>().enabled = false;
         }
         // The rest of the win sequence is started by name, so the coroutine's name must stay as
         // written.
-        base.StartCoroutine("PomocnoAnimiranjeKrajaPobeda");
+        StartCoroutine("PomocnoAnimiranjeKrajaPobeda");
     }
 }

@@ -17,7 +17,7 @@ public partial class InGameManager : MonoBehaviour
 		// tests the list.
 		yield return new WaitForSeconds(0.1f);
 		
-		while (InGameManager.brojLopticaKojeSeKrecu.Count != 0 || proveriRupe)
+		while (brojLopticaKojeSeKrecu.Count != 0 || proveriRupe)
 		{
 			yield return new WaitForSeconds(0.1f);
 			yield return null;

@@ -12,7 +12,7 @@ public partial class InGameManager : MonoBehaviour
    /// Win sequence coroutine: animations, turning leftover moves into marked pieces, firing the
    /// remaining specials, saving the score, the results window and the stars, in that order.
    /// </summary>
-   private System.Collections.IEnumerator PomocnoAnimiranjeKrajaPobeda(){
+   private IEnumerator PomocnoAnimiranjeKrajaPobeda(){
 		// Speed and normalizedTime are reset so the clip always plays forward from its start.
 		GameObject.Find("Interfejs Gameplay_ZVEZDA").GetComponent<Animation>()["Zvezda iskocila"].speed = 1;
 		GameObject.Find("Interfejs Gameplay_ZVEZDA").GetComponent<Animation>()["Zvezda iskocila"].normalizedTime = 0f;
