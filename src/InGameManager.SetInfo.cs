@@ -15,15 +15,15 @@ public partial class InGameManager : MonoBehaviour {
 
 		// Table index is (world-1)*20 + level, so each world holds 20 levels; world 2 level 3
 		// loads TableLevel23.
-		TextAsset temp = (Resources.Load ("Tables/TableLevel"+( (LoadWorld-1)*20 + LoadLevel)) as TextAsset);
+		TextAsset levelTable = (Resources.Load ("Tables/TableLevel"+( (LoadWorld-1)*20 + LoadLevel)) as TextAsset);
 		// A missing table falls back to level 1 of the same world, then to world 1 level 1; if
-		// that is also missing, temp stays null and the Split below throws.
-		if (temp == null) {
+		// that is also missing, levelTable stays null and the Split below throws.
+		if (levelTable == null) {
 			LoadLevel = 1;
-			temp = (Resources.Load ("Tables/TableLevel" + ((LoadWorld - 1) * 20 + LoadLevel)) as TextAsset);
-			if (temp == null) {
+			levelTable = (Resources.Load ("Tables/TableLevel" + ((LoadWorld - 1) * 20 + LoadLevel)) as TextAsset);
+			if (levelTable == null) {
 				LoadWorld = 1;
-				temp = (Resources.Load ("Tables/TableLevel" + ((LoadWorld - 1) * 20 + LoadLevel)) as TextAsset);
+				levelTable = (Resources.Load ("Tables/TableLevel" + ((LoadWorld - 1) * 20 + LoadLevel)) as TextAsset);
 			}
 		}
 
@@ -31,11 +31,11 @@ public partial class InGameManager : MonoBehaviour {
 		// requested on entry.
 		GameObject.Find("Level").TextMesh().text = ((LoadWorld-1)*20 + LoadLevel).ToString();
 		int counter=0;
-		string[] data = temp.text.Split('\n');
+		string[] data = levelTable.text.Split('\n');
 		// The first value read is overwritten at once; only the second header line is kept, as the
 		// count of lines to skip further down.
-		int helper = int.Parse(data[counter++]);
-		helper = int.Parse(data[counter++]);
+		int rowCount = int.Parse(data[counter++]);
+		rowCount = int.Parse(data[counter++]);
 		// One more header line is skipped unread.
 		counter++;
 		int numberGameTypes=1;
@@ -46,8 +46,8 @@ public partial class InGameManager : MonoBehaviour {
 		}
 		// Skips the block of lines whose length came from the second header value, landing on the
 		// first mission type name.
-		counter+=helper;
-		string neki="";
+		counter+=rowCount;
+		string typeText="";
 		// startStars of -1 means not yet chosen: the next tier after the saved stars, kept between
 		// 1 and 3, and pinned to 1 unless the world has the UnlockedMoreStars key.
 		if (startStars == -1) {
@@ -70,77 +70,77 @@ public partial class InGameManager : MonoBehaviour {
 
 		GameObject.Find ("HighScoreST").TextMesh ().text = PlayerPrefs.GetInt("HighScoreW" + LoadWorld+"L"+LoadLevel).ToString();
 
-		string crudeIlocal = string.Empty;
+		string joinedTypesText = string.Empty;
 		// Each pass reads one mission name and its data lines; counter must finish at the next
 		// mission name, which the second switch below arranges.
 		for (int j = 0; j < numberGameTypes; j++) {
-			string medju = data [counter++];
+			string gameType = data [counter++];
 			// Start of this mission's data block, saved because some branches move counter while
 			// reading and the block length differs by type.
-			int save_this_in_case_of_other_than_map = counter;
-			switch (medju) {
+			int blockStart = counter;
+			switch (gameType) {
 			case "ScoreInTurns":
-				neki = LanguageManager.scoreText;
+				typeText = LanguageManager.scoreText;
 				break;
 			case "ScoreInTime":
-				neki = LanguageManager.scoreText;
+				typeText = LanguageManager.scoreText;
 				break;
 			case "BringDownInTurns":
-				neki = LanguageManager.saveText;
+				typeText = LanguageManager.saveText;
 				break;
 			case "BringDownInTime":
-				neki = LanguageManager.saveText;
+				typeText = LanguageManager.saveText;
 				break;
 			case "CollectInTurns":
-				neki = LanguageManager.collectText;
+				typeText = LanguageManager.collectText;
 				break;
 			case "CollectInTime":
-				neki = LanguageManager.collectText;
+				typeText = LanguageManager.collectText;
 				break;
 			case "JellyInTurns":
-				neki = LanguageManager.clearText;
+				typeText = LanguageManager.clearText;
 				break;
 			case "JellyInTime":
-				neki = LanguageManager.clearText;
+				typeText = LanguageManager.clearText;
 				break;
 			case "RocketInTurns":
-				neki = string.Empty;
+				typeText = string.Empty;
 				break;
 			case "RocketInTime":
-				neki = string.Empty;
+				typeText = string.Empty;
 				break;
 			case "BalanceInTurns":
-				neki = LanguageManager.balanceText;
+				typeText = LanguageManager.balanceText;
 				break;
 			case "BalanceInTime":
-				neki = LanguageManager.balanceText;
+				typeText = LanguageManager.balanceText;
 				break;
 			case "DigInTurns":
-				neki = LanguageManager.digText;
+				typeText = LanguageManager.digText;
 				break;
 			case "DigInTime":
-				neki = LanguageManager.digText;
+				typeText = LanguageManager.digText;
 				break;
 			default:
-				neki = "Score ";
+				typeText = "Score ";
 				break;
 			}
 			// The joined goal text is only shown when there are two or more missions; with one
 			// mission, the per-type Goal text below is what stays on screen.
-			crudeIlocal += neki;
+			joinedTypesText += typeText;
 			if (j < numberGameTypes - 1)
-				crudeIlocal += " "+LanguageManager.andText+" ";
+				joinedTypesText += " "+LanguageManager.andText+" ";
 			// TypeOfGame2 and Goal2 copy the text and size of their partners after AdjustFontSize
 			// has run, so the font must be adjusted before copying.
-			GameObject.Find ("TypeOfGame").TextMesh ().text = neki.ToString();
+			GameObject.Find ("TypeOfGame").TextMesh ().text = typeText.ToString();
 			GameObject.Find ("TypeOfGame2").TextMesh ().text = GameObject.Find ("TypeOfGame").TextMesh().text;
 			// Japanese text is passed false for the last AdjustFontSize flag; other languages pass
 			// true.
 			TextMeshExtensions.AdjustFontSize(GameObject.Find ("TypeOfGame").TextMesh (),false, LanguageManager.chosenLanguage=="_jp" ? false : true);
 			GameObject.Find ("TypeOfGame2").TextMesh ().characterSize = GameObject.Find("TypeOfGame").TextMesh().characterSize;
-			if (medju.Contains ("Jelly")) {
+			if (gameType.Contains ("Jelly")) {
 
-				if (medju.Contains ("Time")) {
+				if (gameType.Contains ("Time")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = true;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = true;
 
@@ -153,7 +153,7 @@ public partial class InGameManager : MonoBehaviour {
 					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
 					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
 				}
-				if (medju.Contains ("Turns")) {
+				if (gameType.Contains ("Turns")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = true;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = true;
 					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f,  +0.2255f, -0.2552f);
@@ -164,95 +164,95 @@ public partial class InGameManager : MonoBehaviour {
 					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
 				}
 			}
-			if (medju.Contains ("Scor")) {
-				if (medju.Contains ("Time")) {
+			if (gameType.Contains ("Scor")) {
+				if (gameType.Contains ("Time")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f, +0.680f, -0.2552f);
 
 					// '#' gets the star-tier value and '$' gets data[counter+3], the line after
 					// the three tier values.
-					GameObject.Find ("Goal").TextMesh ().text = neki+" " +LanguageManager.pointsInSecondsText.Replace("#",data [counter - 1 + startStars]).Replace("$",data[counter+3]);
+					GameObject.Find ("Goal").TextMesh ().text = typeText+" " +LanguageManager.pointsInSecondsText.Replace("#",data [counter - 1 + startStars]).Replace("$",data[counter+3]);
 					TextMeshExtensions.AdjustFontSize(GameObject.Find ("Goal").TextMesh (),true, LanguageManager.chosenLanguage=="_jp" ? false : true);
 					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
 					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
 				}
-				if (medju.Contains ("Turns")) {
+				if (gameType.Contains ("Turns")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f,  +0.680f, -0.2552f);
-					GameObject.Find ("Goal").TextMesh ().text = neki+" " +LanguageManager.pointsInMovesText.Replace("#",data [counter - 1 + startStars]).Replace("$",data[counter+3]);
+					GameObject.Find ("Goal").TextMesh ().text = typeText+" " +LanguageManager.pointsInMovesText.Replace("#",data [counter - 1 + startStars]).Replace("$",data[counter+3]);
 
 					TextMeshExtensions.AdjustFontSize(GameObject.Find ("Goal").TextMesh (),true, LanguageManager.chosenLanguage=="_jp" ? false : true);
 					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
 					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
 				}
 			}
-			if (medju.Contains ("Dig")) {
-				if (medju.Contains ("Time")) {
+			if (gameType.Contains ("Dig")) {
+				if (gameType.Contains ("Time")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f, +0.680f, -0.2552f);
-					GameObject.Find ("Goal").TextMesh ().text = neki+" " + LanguageManager.digTimeText.Replace("#",data [counter - 1 + startStars]).Replace("$",data[counter+3]);
+					GameObject.Find ("Goal").TextMesh ().text = typeText+" " + LanguageManager.digTimeText.Replace("#",data [counter - 1 + startStars]).Replace("$",data[counter+3]);
 					TextMeshExtensions.AdjustFontSize(GameObject.Find ("Goal").TextMesh (),true, LanguageManager.chosenLanguage=="_jp" ? false : true);
 					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
 					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
 				}
-				if (medju.Contains ("Turns")) {
+				if (gameType.Contains ("Turns")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f, +0.680f, -0.2552f);
-					GameObject.Find ("Goal").TextMesh ().text = neki+" " + LanguageManager.digTurnsText.Replace("#", data [counter - 1 + startStars]).Replace("$",data[counter+3]);
-					TextMeshExtensions.AdjustFontSize(GameObject.Find ("Goal").TextMesh (),true, LanguageManager.chosenLanguage=="_jp" ? false : true);
-					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
-					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
-				}
-			}
-			if (medju.Contains ("Rocket")) {
-				if (medju.Contains ("Time")) {
-					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = false;
-					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = false;
-					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f, +0.680f, -0.2552f);
-					GameObject.Find ("Goal").TextMesh ().text = neki+" " +LanguageManager.rocketTimeText.Replace("#",data [counter - 1 + startStars]).Replace("$",data[counter+3]);
-					TextMeshExtensions.AdjustFontSize(GameObject.Find ("Goal").TextMesh (),true, LanguageManager.chosenLanguage=="_jp" ? false : true);
-					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
-					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
-				}
-				if (medju.Contains ("Turns")) {
-					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = false;
-					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = false;
-					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f, +0.680f, -0.2552f);
-					GameObject.Find ("Goal").TextMesh ().text = neki+" " +LanguageManager.rocketTurnsText.Replace("#",data [counter - 1 + startStars]).Replace("$",data[counter+3]);
+					GameObject.Find ("Goal").TextMesh ().text = typeText+" " + LanguageManager.digTurnsText.Replace("#", data [counter - 1 + startStars]).Replace("$",data[counter+3]);
 					TextMeshExtensions.AdjustFontSize(GameObject.Find ("Goal").TextMesh (),true, LanguageManager.chosenLanguage=="_jp" ? false : true);
 					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
 					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
 				}
 			}
-			if (medju.Contains ("Bring")) {
-				if (medju.Contains ("Time")) {
+			if (gameType.Contains ("Rocket")) {
+				if (gameType.Contains ("Time")) {
+					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = false;
+					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = false;
+					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f, +0.680f, -0.2552f);
+					GameObject.Find ("Goal").TextMesh ().text = typeText+" " +LanguageManager.rocketTimeText.Replace("#",data [counter - 1 + startStars]).Replace("$",data[counter+3]);
+					TextMeshExtensions.AdjustFontSize(GameObject.Find ("Goal").TextMesh (),true, LanguageManager.chosenLanguage=="_jp" ? false : true);
+					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
+					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
+				}
+				if (gameType.Contains ("Turns")) {
+					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = false;
+					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = false;
+					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f, +0.680f, -0.2552f);
+					GameObject.Find ("Goal").TextMesh ().text = typeText+" " +LanguageManager.rocketTurnsText.Replace("#",data [counter - 1 + startStars]).Replace("$",data[counter+3]);
+					TextMeshExtensions.AdjustFontSize(GameObject.Find ("Goal").TextMesh (),true, LanguageManager.chosenLanguage=="_jp" ? false : true);
+					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
+					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
+				}
+			}
+			if (gameType.Contains ("Bring")) {
+				if (gameType.Contains ("Time")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f, +0.680f, -0.2552f);
 					// counter++ is evaluated first, so '#' takes the first data line and the tier
 					// index then runs one line later; the second switch resets counter, so this
 					// shift does not leak into the next mission.
-					GameObject.Find ("Goal").TextMesh ().text = neki+" " +LanguageManager.aliensSecondsText.Replace("#",data[counter++]).Replace("$",	data [counter - 1 + startStars]);
+					GameObject.Find ("Goal").TextMesh ().text = typeText+" " +LanguageManager.aliensSecondsText.Replace("#",data[counter++]).Replace("$",	data [counter - 1 + startStars]);
 					TextMeshExtensions.AdjustFontSize(GameObject.Find ("Goal").TextMesh (),true, LanguageManager.chosenLanguage=="_jp" ? false : true);
 					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
 					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
 				}
-				if (medju.Contains ("Turns")) {
+				if (gameType.Contains ("Turns")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = false;
 					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f, +0.680f, -0.2552f);
-					GameObject.Find ("Goal").TextMesh ().text = neki+" " + LanguageManager.aliensMovesText.Replace("#",data[counter++]).Replace("$",	data [counter - 1 + startStars]);
+					GameObject.Find ("Goal").TextMesh ().text = typeText+" " + LanguageManager.aliensMovesText.Replace("#",data[counter++]).Replace("$",	data [counter - 1 + startStars]);
 					TextMeshExtensions.AdjustFontSize(GameObject.Find ("Goal").TextMesh (),true, LanguageManager.chosenLanguage=="_jp" ? false : true);
 					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
 					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
 				}
 			}
-			if (medju.Contains ("Colle")) {
-				if (medju.Contains ("Time")) {
+			if (gameType.Contains ("Colle")) {
+				if (gameType.Contains ("Time")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = true;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = true;
 					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f,  +0.2255f, -0.2552f);
@@ -263,7 +263,7 @@ public partial class InGameManager : MonoBehaviour {
 					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
 					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
 				}
-				if (medju.Contains ("Turns")) {
+				if (gameType.Contains ("Turns")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = true;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = true;
 					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f,  +0.2255f, -0.2552f);
@@ -273,8 +273,8 @@ public partial class InGameManager : MonoBehaviour {
 					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
 				}
 			}
-			if (medju.Contains ("Balance")) {
-				if (medju.Contains ("Time")) {
+			if (gameType.Contains ("Balance")) {
+				if (gameType.Contains ("Time")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = true;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = true;
 					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f,  +0.2255f, -0.2552f);
@@ -283,7 +283,7 @@ public partial class InGameManager : MonoBehaviour {
 					GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
 					GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
 				}
-				if (medju.Contains ("Turns")) {
+				if (gameType.Contains ("Turns")) {
 					GameObject.Find ("TypeOfGame").GetComponent<Renderer> ().enabled = true;
 					GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = true;
 					GameObject.Find ("Goal").transform.localPosition = new Vector3 (0.00154f,  +0.2255f, -0.2552f);
@@ -296,51 +296,51 @@ public partial class InGameManager : MonoBehaviour {
 			// Moves counter past this mission's block: 4 lines for most types, 12 for Jelly. An
 			// unknown name falls to default and leaves counter where the reads left it, so the
 			// next mission would be read from the wrong line.
-			switch (medju) {
+			switch (gameType) {
 			case "ScoreInTurns":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			case "ScoreInTime":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			case "BringDownInTurns":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			case "BringDownInTime":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			case "CollectInTurns":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			case "CollectInTime":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			case "JellyInTurns":
-				counter = save_this_in_case_of_other_than_map + 12;
+				counter = blockStart + 12;
 				break;
 			case "JellyInTime":
-				counter = save_this_in_case_of_other_than_map + 12;
+				counter = blockStart + 12;
 				break;
 			case "RocketInTurns":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			case "RocketInTime":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			case "BalanceInTurns":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			case "BalanceInTime":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			case "DigInTurns":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			case "DigInTime":
-				counter = save_this_in_case_of_other_than_map + 4;
+				counter = blockStart + 4;
 				break;
 			default:
-				neki = "Score ";
+				typeText = "Score ";
 				break;
 			}
 		}
@@ -354,7 +354,7 @@ public partial class InGameManager : MonoBehaviour {
 			GameObject.Find ("TypeOfGame2").GetComponent<Renderer> ().enabled = false;
 			GameObject.Find ("Goal").GetComponent<Renderer> ().enabled = true;
 			GameObject.Find ("Goal2").GetComponent<Renderer> ().enabled = true;
-			GameObject.Find ("Goal").TextMesh ().text = crudeIlocal;
+			GameObject.Find ("Goal").TextMesh ().text = joinedTypesText;
 			TextMeshExtensions.AdjustFontSize(GameObject.Find ("Goal").TextMesh (), true, true);
 			GameObject.Find ("Goal2").TextMesh ().text = GameObject.Find ("Goal").TextMesh ().text;
 			GameObject.Find ("Goal2").TextMesh ().characterSize = GameObject.Find ("Goal").TextMesh ().characterSize;
