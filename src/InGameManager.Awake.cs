@@ -546,9 +546,9 @@ public partial class InGameManager : MonoBehaviour
 		{
 			// The rig is renamed "Camera" and survives scene loads. The Find("Camera") below
 			// depends on this name.
-			GameObject b = Instantiate(loadingStuff);
-			b.name = "Camera";
-			DontDestroyOnLoad(b);
+			GameObject loadingRig = Instantiate(loadingStuff);
+			loadingRig.name = "Camera";
+			DontDestroyOnLoad(loadingRig);
 		}
 
 		// The clone is recognised by Unity's default "(Clone)" suffix, so only one Intro2 exists

@@ -396,16 +396,16 @@ public partial class InGameManager : MonoBehaviour
 
 		// totalSoFar is recomputed as the plain, unweighted piece count of both lists. The running
 		// adjustments above are only provisional.
-		int firstTotalNumbers = 0;
+		int totalNumbers = 0;
 		for (int k = 0; k < collectCandy.Length; k++) {
-			firstTotalNumbers += collectCandy [k].number;
+			totalNumbers += collectCandy [k].number;
 		}
 		
 		for (int k = 0; k < collectCandy2.Length; k++) {
-			firstTotalNumbers += collectCandy2 [k].number;
+			totalNumbers += collectCandy2 [k].number;
 		}
 		
-		totalSoFar = firstTotalNumbers;
+		totalSoFar = totalNumbers;
 		
 	}
 	/// <summary>
@@ -753,7 +753,7 @@ public partial class InGameManager : MonoBehaviour
 		
 	}
 
-	private IEnumerator LoadingAnimacijaPojavljivanje (int x)
+	private IEnumerator LoadingAnimacijaPojavljivanje (int scena)
 	{
 		if (SoundManager.soundOn) {
 			GameObject.Find ("soundLoading").GetComponent<AudioSource>().Play ();
@@ -772,7 +772,7 @@ public partial class InGameManager : MonoBehaviour
 		
 		yield return new WaitForSeconds (0.5f);
 		// An argument of 2 reloads the game scene. Any other value returns to the map.
-		if (x != 2) {
+		if (scena != 2) {
 			Application.LoadLevel ("MAPA scena");
 		} else {
 			Application.LoadLevel ("GameScene");

@@ -59,13 +59,13 @@ public partial class InGameManager : MonoBehaviour
 		int preostaliPotezi = 0;
 		// Holds remaining seconds for time missions and remaining moves otherwise; it is only
 		// passed to analytics.
-		int preostali2; //ovde cu staviti potege ili vreme, zavisno od koje misije se radi 
+		int preostaloPotezaIliSekundi; //ovde cu staviti potege ili vreme, zavisno od koje misije se radi 
 		if(IsTimeMission()){
 		    preostaliPotezi = 0;
-		    preostali2 = secondsSoFar;
+		    preostaloPotezaIliSekundi = secondsSoFar;
 		}else{
 		    preostaliPotezi = movesSoFar;
-		    preostali2 = preostaliPotezi;
+		    preostaloPotezaIliSekundi = preostaliPotezi;
 		}
 
 		bool anotherBreaker = false;
@@ -113,7 +113,7 @@ public partial class InGameManager : MonoBehaviour
 			GameObject.Find("movesText").GetComponent<TextMesh>().text = "0";
 		}
 		bool nothingFound = false;
-		bool comboBraker = false;
+		bool specialBreaker = false;
        	// Fires one special piece per pass and waits until it and its cascade settle. vecProverena
        	// keeps a piece from being fired twice. Specials made by those explosions are picked up on
        	// a later pass, and the loop ends only when a full scan finds none.
@@ -129,20 +129,20 @@ public partial class InGameManager : MonoBehaviour
                         if (glavnaMatrica[i,j].tipLoptice.IsSpecial() == true || glavnaMatrica[i, j].tipLoptice.IsSpecialMinor()==true)
                         {
                             nothingFound = false;
-                            GemScript temp = glavnaMatrica[i, j];
-                            temp.krecemSe = true;
-                            temp.lanacUspesan = true;
-                            temp.vecProverena = true;
-                            temp.redniBrojUlancu = 0;
-                            brojLopticaKojeSeKrecu.Add(temp);
+                            GemScript gem = glavnaMatrica[i, j];
+                            gem.krecemSe = true;
+                            gem.lanacUspesan = true;
+                            gem.vecProverena = true;
+                            gem.redniBrojUlancu = 0;
+                            brojLopticaKojeSeKrecu.Add(gem);
 
-                            comboBraker = true;
+                            specialBreaker = true;
                             break;
                         }
                     }
 
                 }
-                if(comboBraker){comboBraker=false; break;}
+                if(specialBreaker){specialBreaker=false; break;}
             }
             // Set on every pass, including the last empty one, so the board always gets one final
             // settle before the results are shown.
@@ -158,7 +158,7 @@ public partial class InGameManager : MonoBehaviour
 	// GetInt returns 0 for a level with no saved score, so the first win always stores its score.
 	int highcore = PlayerPrefs.GetInt("HighScoreW"+LoadWorld+"L"+LoadLevel);
 	if(GameObject.Find("AnalyticsManager")!=null)
-		AnalyticsManager.LevelPassed(LoadWorld, LoadLevel, 1, score, preostali2, IsTimeMission());
+		AnalyticsManager.LevelPassed(LoadWorld, LoadLevel, 1, score, preostaloPotezaIliSekundi, IsTimeMission());
 	if(score>highcore) {PlayerPrefs.SetInt("HighScoreW"+LoadWorld+"L"+LoadLevel, score);};
 	// Read again so that SetProgress and the results window get the best score, not this run's
 	// score.
