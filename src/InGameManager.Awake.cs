@@ -434,7 +434,7 @@ public partial class InGameManager : MonoBehaviour
         // or already present.
         if (GameObject.Find("LifeManager") == null)
         {
-            GameObject lm = Instantiate(Resources.Load("LifeManagerAndroid") as GameObject) as GameObject;
+            GameObject lm = Instantiate(Resources.Load("LifeManagerAndroid") as GameObject);
             lm.transform.position = new Vector3(-13.22245f, 22.89205f, 0);
         }
         else
@@ -546,9 +546,9 @@ public partial class InGameManager : MonoBehaviour
 		{
 			// The rig is renamed "Camera" and survives scene loads. The Find("Camera") below
 			// depends on this name.
-			GameObject b = Instantiate(loadingStuff) as GameObject;
-			b.name = "Camera";
-			DontDestroyOnLoad(b);
+			GameObject loadingRig = Instantiate(loadingStuff);
+			loadingRig.name = "Camera";
+			DontDestroyOnLoad(loadingRig);
 		}
 
 		// The clone is recognised by Unity's default "(Clone)" suffix, so only one Intro2 exists

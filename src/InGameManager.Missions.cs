@@ -17,7 +17,7 @@ public partial class InGameManager : MonoBehaviour
 		// tests the list.
 		yield return new WaitForSeconds(0.1f);
 		
-		while (InGameManager.brojLopticaKojeSeKrecu.Count != 0 || proveriRupe)
+		while (brojLopticaKojeSeKrecu.Count != 0 || proveriRupe)
 		{
 			yield return new WaitForSeconds(0.1f);
 			yield return null;
@@ -396,16 +396,16 @@ public partial class InGameManager : MonoBehaviour
 
 		// totalSoFar is recomputed as the plain, unweighted piece count of both lists. The running
 		// adjustments above are only provisional.
-		int firstTotalNumbers = 0;
+		int totalNumbers = 0;
 		for (int k = 0; k < collectCandy.Length; k++) {
-			firstTotalNumbers += collectCandy [k].number;
+			totalNumbers += collectCandy [k].number;
 		}
 		
 		for (int k = 0; k < collectCandy2.Length; k++) {
-			firstTotalNumbers += collectCandy2 [k].number;
+			totalNumbers += collectCandy2 [k].number;
 		}
 		
-		totalSoFar = firstTotalNumbers;
+		totalSoFar = totalNumbers;
 		
 	}
 	/// <summary>
@@ -590,7 +590,7 @@ public partial class InGameManager : MonoBehaviour
 		float step = 0.003f;
 		// Drill progress equals the fraction of levels dug. Example: digLevel 10 and
 		// currentDigLevel 4 give 0.6.
-		float targetTimeDrill = (float)(digLevel - currentDigLevel) / (float)digLevel;
+		float targetTimeDrill = (float)(digLevel - currentDigLevel) / digLevel;
 
 		while (busilicaAnim.GetComponent<Animation>()["Busilica se spusta"].normalizedTime + step < targetTimeDrill) {
 			busilicaAnim.GetComponent<Animation>()["Busilica se spusta"].normalizedTime += step;
@@ -616,7 +616,7 @@ public partial class InGameManager : MonoBehaviour
 			// Maps the weighted difference to the clip time. Example: sums 10 and 4 with
 			// maxBalanceGap 12 give 0.5, halved to 0.25, so targetTime is 0.25. Equal sums give
 			// 0.5, the midpoint.
-			float t = Mathf.Clamp ((float)(scale1 - scale2) / (float)maxBalanceGap, -1.0f, 1.0f);
+			float t = Mathf.Clamp ((float)(scale1 - scale2) / maxBalanceGap, -1.0f, 1.0f);
 			t /= 2.0f;
 			targetTime = 0.5f - t;
 			
@@ -630,7 +630,7 @@ public partial class InGameManager : MonoBehaviour
 		} else {
 			// Example: totalCollect 20 with 5 left gives t = 0.75 and a cutoff of 0.25, which
 			// reveals more of the jar as pieces are collected.
-			float t = (float)(totalCollect - totalSoFar) / (float)totalCollect;
+			float t = (float)(totalCollect - totalSoFar) / totalCollect;
 			
 			GameObject.Find ("tegla").GetComponent<Renderer>().material.SetFloat ("_Cutoff", 1 - t);
 		}
@@ -753,7 +753,7 @@ public partial class InGameManager : MonoBehaviour
 		
 	}
 
-	private IEnumerator LoadingAnimacijaPojavljivanje (int x)
+	private IEnumerator LoadingAnimacijaPojavljivanje (int scena)
 	{
 		if (SoundManager.soundOn) {
 			GameObject.Find ("soundLoading").GetComponent<AudioSource>().Play ();
@@ -772,7 +772,7 @@ public partial class InGameManager : MonoBehaviour
 		
 		yield return new WaitForSeconds (0.5f);
 		// An argument of 2 reloads the game scene. Any other value returns to the map.
-		if (x != 2) {
+		if (scena != 2) {
 			Application.LoadLevel ("MAPA scena");
 		} else {
 			Application.LoadLevel ("GameScene");
