@@ -62,11 +62,11 @@ public partial class InGameManager : MonoBehaviour
 
 		public bool MoveNext()
 		{
-			uint num = (uint)this.ue;
+			int num = this.ue;
 			this.ue = -1;
 			switch (num)
 			{
-			case 0U:
+			case 0:
 				// A second shuffle, or one during a restart, exits at once, so only one run moves
 				// gems at a time.
 				if (this.ug.restarting || this.ug.shuffling)
@@ -103,7 +103,7 @@ public partial class InGameManager : MonoBehaviour
 				this.uf = new WaitForSeconds(0.3f);
 				this.ue = 1;
 				return true;
-			case 1U:
+			case 1:
 				if (InGameManager.endOfGame)
 				{
 					InGameManager.potezDozvoljen = true;
@@ -121,7 +121,7 @@ public partial class InGameManager : MonoBehaviour
 						// dontShuffle leave the board; every other cell keeps its content.
 						if (this.ug.glavnaMatrica[this.tz, this.ua] != null && !this.ug.glavnaMatrica[this.tz, this.ua].markedForDestroy && (this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.NormalGem || this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.SpecialSuper || this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.Bomb || this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.SpecialHorizontal || this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.SpecialVertical || this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.Chameleon) && !this.ug.glavnaMatrica[this.tz, this.ua].dontShuffle)
 						{
-							this.ug.pozicijeZaShuffle.Add(new Vector2((float)this.tz, (float)this.ua));
+							this.ug.pozicijeZaShuffle.Add(new Vector2(this.tz, this.ua));
 							this.ug.listaZaShuffle.Add(this.ug.glavnaMatrica[this.tz, this.ua]);
 							this.ug.glavnaMatrica[this.tz, this.ua].MoveOut();
 							// Each emptied cell is recorded once, so the position and gem lists
@@ -135,7 +135,7 @@ public partial class InGameManager : MonoBehaviour
 				this.uf = new WaitForSeconds(1.1f);
 				this.ue = 2;
 				return true;
-			case 2U:
+			case 2:
 				if (InGameManager.endOfGame)
 				{
 					InGameManager.potezDozvoljen = true;
@@ -165,11 +165,11 @@ public partial class InGameManager : MonoBehaviour
 					this.ub.Dispose();
 				}
 				return this.WaitForMovingGems();
-			case 3U:
+			case 3:
 				this.uf = null;
 				this.ue = 4;
 				return true;
-			case 4U:
+			case 4:
 				return this.WaitForMovingGems();
 			}
 			return false;
