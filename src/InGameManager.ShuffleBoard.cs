@@ -18,36 +18,36 @@ public partial class InGameManager : MonoBehaviour
 
 	IEnumerator ShuffleBoard()
 	{
-		return new bh { ug = this };
+		return new ShuffleBoardIterator { menadzer = this };
 	}
 
 	/// <summary>
-	/// Shuffle coroutine as a state machine; ue holds the next state and -1 means finished.
+	/// Shuffle coroutine as a state machine; stanje holds the next state and -1 means finished.
 	/// </summary>
-	private sealed class bh : IEnumerator, IEnumerator<object>, IDisposable
+	private sealed class ShuffleBoardIterator : IEnumerator, IEnumerator<object>, IDisposable
 	{
-		internal int tz;
+		internal int kolona;
 
-		internal int ua;
+		internal int vrsta;
 
-		internal List<Vector2>.Enumerator ub;
+		internal List<Vector2>.Enumerator pozicije;
 
-		internal Vector2 uc;
+		internal Vector2 pozicija;
 
-		internal int ud;
+		internal int indeks;
 
-		internal int ue;
+		internal int stanje;
 
-		internal object uf;
+		internal object trenutni;
 
-		internal InGameManager ug;
+		internal InGameManager menadzer;
 
 		object IEnumerator<object>.Current
 		{
 			[DebuggerHidden]
 			get
 			{
-				return this.uf;
+				return this.trenutni;
 			}
 		}
 
@@ -56,20 +56,20 @@ public partial class InGameManager : MonoBehaviour
 			[DebuggerHidden]
 			get
 			{
-				return this.uf;
+				return this.trenutni;
 			}
 		}
 
 		public bool MoveNext()
 		{
-			int num = this.ue;
-			this.ue = -1;
-			switch (num)
+			int tekuceStanje = this.stanje;
+			this.stanje = -1;
+			switch (tekuceStanje)
 			{
 			case 0:
 				// A second shuffle, or one during a restart, exits at once, so only one run moves
 				// gems at a time.
-				if (this.ug.restarting || this.ug.shuffling)
+				if (this.menadzer.restarting || this.menadzer.shuffling)
 				{
 					return false;
 				}
@@ -77,31 +77,31 @@ public partial class InGameManager : MonoBehaviour
 				{
 					return false;
 				}
-				this.ug.shuffling = true;
+				this.menadzer.shuffling = true;
 				if (SoundManager.soundOn)
 				{
 					GameObject.Find("soundShuffle").GetComponent<AudioSource>().Play();
 				}
 				InGameManager.potezDozvoljen = false;
-				this.ug.comboSpriteRenderer.sprite = this.ug.comboSprites[4];
-				this.ug.comboSpriteRenderer.GetComponent<Animator>().Play("Winner tekst");
+				this.menadzer.comboSpriteRenderer.sprite = this.menadzer.comboSprites[4];
+				this.menadzer.comboSpriteRenderer.GetComponent<Animator>().Play("Winner tekst");
 				GameObject.Find("Shuffler_0").Animator().StopPlayback();
 				GameObject.Find("Shuffler_0").Animator().Play("Shuffle izlazi");
 				// A position other than (-1, -1) marks a hinted gem, whose animation is stopped
 				// before the gems move out.
-				if (this.ug._animirana1 != Vector2.one * -1f)
+				if (this.menadzer._animirana1 != Vector2.one * -1f)
 				{
-					this.ug.glavnaMatrica[(int)this.ug._animirana1.x, (int)this.ug._animirana1.y].StopAnimTip();
-					this.ug._animirana1 = Vector2.one * -1f;
+					this.menadzer.glavnaMatrica[(int)this.menadzer._animirana1.x, (int)this.menadzer._animirana1.y].StopAnimTip();
+					this.menadzer._animirana1 = Vector2.one * -1f;
 				}
-				if (this.ug.animirana2 != Vector2.one * -1f)
+				if (this.menadzer.animirana2 != Vector2.one * -1f)
 				{
-					this.ug.glavnaMatrica[(int)this.ug.animirana2.x, (int)this.ug.animirana2.y].StopAnimTip();
-					this.ug.animirana2 = Vector2.one * -1f;
+					this.menadzer.glavnaMatrica[(int)this.menadzer.animirana2.x, (int)this.menadzer.animirana2.y].StopAnimTip();
+					this.menadzer.animirana2 = Vector2.one * -1f;
 				}
 				InGameManager.potezDozvoljen = false;
-				this.uf = new WaitForSeconds(0.3f);
-				this.ue = 1;
+				this.trenutni = new WaitForSeconds(0.3f);
+				this.stanje = 1;
 				return true;
 			case 1:
 				if (InGameManager.endOfGame)
@@ -109,31 +109,31 @@ public partial class InGameManager : MonoBehaviour
 					InGameManager.potezDozvoljen = true;
 					return false;
 				}
-				this.ug.listaZaShuffle = new List<GemScript>();
-				this.ug.pozicijeZaShuffle = new List<Vector2>();
-				this.tz = 0;
-				while (this.tz < this.ug.brojKolona)
+				this.menadzer.listaZaShuffle = new List<GemScript>();
+				this.menadzer.pozicijeZaShuffle = new List<Vector2>();
+				this.kolona = 0;
+				while (this.kolona < this.menadzer.brojKolona)
 				{
-					this.ua = 0;
-					while (this.ua < this.ug.brojVrsta)
+					this.vrsta = 0;
+					while (this.vrsta < this.menadzer.brojVrsta)
 					{
 						// Only regular and special gems that are not marked for destroy or flagged
 						// dontShuffle leave the board; every other cell keeps its content.
-						if (this.ug.glavnaMatrica[this.tz, this.ua] != null && !this.ug.glavnaMatrica[this.tz, this.ua].markedForDestroy && (this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.NormalGem || this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.SpecialSuper || this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.Bomb || this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.SpecialHorizontal || this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.SpecialVertical || this.ug.glavnaMatrica[this.tz, this.ua].tipLoptice.GemType == GemTypeEnum.Chameleon) && !this.ug.glavnaMatrica[this.tz, this.ua].dontShuffle)
+						if (this.menadzer.glavnaMatrica[this.kolona, this.vrsta] != null && !this.menadzer.glavnaMatrica[this.kolona, this.vrsta].markedForDestroy && (this.menadzer.glavnaMatrica[this.kolona, this.vrsta].tipLoptice.GemType == GemTypeEnum.NormalGem || this.menadzer.glavnaMatrica[this.kolona, this.vrsta].tipLoptice.GemType == GemTypeEnum.SpecialSuper || this.menadzer.glavnaMatrica[this.kolona, this.vrsta].tipLoptice.GemType == GemTypeEnum.Bomb || this.menadzer.glavnaMatrica[this.kolona, this.vrsta].tipLoptice.GemType == GemTypeEnum.SpecialHorizontal || this.menadzer.glavnaMatrica[this.kolona, this.vrsta].tipLoptice.GemType == GemTypeEnum.SpecialVertical || this.menadzer.glavnaMatrica[this.kolona, this.vrsta].tipLoptice.GemType == GemTypeEnum.Chameleon) && !this.menadzer.glavnaMatrica[this.kolona, this.vrsta].dontShuffle)
 						{
-							this.ug.pozicijeZaShuffle.Add(new Vector2(this.tz, this.ua));
-							this.ug.listaZaShuffle.Add(this.ug.glavnaMatrica[this.tz, this.ua]);
-							this.ug.glavnaMatrica[this.tz, this.ua].MoveOut();
+							this.menadzer.pozicijeZaShuffle.Add(new Vector2(this.kolona, this.vrsta));
+							this.menadzer.listaZaShuffle.Add(this.menadzer.glavnaMatrica[this.kolona, this.vrsta]);
+							this.menadzer.glavnaMatrica[this.kolona, this.vrsta].MoveOut();
 							// Each emptied cell is recorded once, so the position and gem lists
 							// stay equal in length and every freed cell gets a gem back.
-							this.ug.glavnaMatrica[this.tz, this.ua] = null;
+							this.menadzer.glavnaMatrica[this.kolona, this.vrsta] = null;
 						}
-						this.ua++;
+						this.vrsta++;
 					}
-					this.tz++;
+					this.kolona++;
 				}
-				this.uf = new WaitForSeconds(1.1f);
-				this.ue = 2;
+				this.trenutni = new WaitForSeconds(1.1f);
+				this.stanje = 2;
 				return true;
 			case 2:
 				if (InGameManager.endOfGame)
@@ -141,33 +141,33 @@ public partial class InGameManager : MonoBehaviour
 					InGameManager.potezDozvoljen = true;
 					return false;
 				}
-				this.ub = this.ug.pozicijeZaShuffle.GetEnumerator();
+				this.pozicije = this.menadzer.pozicijeZaShuffle.GetEnumerator();
 				try
 				{
-					while (this.ub.MoveNext())
+					while (this.pozicije.MoveNext())
 					{
-						this.uc = this.ub.Current;
+						this.pozicija = this.pozicije.Current;
 						// The upper bound is exclusive and the picked gem is removed, so each gem
 						// is dealt once: with 3 gems the index comes from 0..2, then 0..1, then 0.
-						this.ud = UnityEngine.Random.Range(0, this.ug.listaZaShuffle.Count);
-						this.ug.glavnaMatrica[(int)this.uc.x, (int)this.uc.y] = this.ug.listaZaShuffle[this.ud];
-						this.ug.glavnaMatrica[(int)this.uc.x, (int)this.uc.y].polozajUmatrici = this.uc;
-						this.ug.glavnaMatrica[(int)this.uc.x, (int)this.uc.y].targetPolozajUmatrici = this.uc;
-						this.ug.listaZaShuffle.RemoveAt(this.ud);
-						if (this.ug.glavnaMatrica[(int)this.uc.x, (int)this.uc.y] != null && !this.ug.glavnaMatrica[(int)this.uc.x, (int)this.uc.y].markedForDestroy)
+						this.indeks = UnityEngine.Random.Range(0, this.menadzer.listaZaShuffle.Count);
+						this.menadzer.glavnaMatrica[(int)this.pozicija.x, (int)this.pozicija.y] = this.menadzer.listaZaShuffle[this.indeks];
+						this.menadzer.glavnaMatrica[(int)this.pozicija.x, (int)this.pozicija.y].polozajUmatrici = this.pozicija;
+						this.menadzer.glavnaMatrica[(int)this.pozicija.x, (int)this.pozicija.y].targetPolozajUmatrici = this.pozicija;
+						this.menadzer.listaZaShuffle.RemoveAt(this.indeks);
+						if (this.menadzer.glavnaMatrica[(int)this.pozicija.x, (int)this.pozicija.y] != null && !this.menadzer.glavnaMatrica[(int)this.pozicija.x, (int)this.pozicija.y].markedForDestroy)
 						{
-							this.ug.glavnaMatrica[(int)this.uc.x, (int)this.uc.y].MoveBack();
+							this.menadzer.glavnaMatrica[(int)this.pozicija.x, (int)this.pozicija.y].MoveBack();
 						}
 					}
 				}
 				finally
 				{
-					this.ub.Dispose();
+					this.pozicije.Dispose();
 				}
 				return this.WaitForMovingGems();
 			case 3:
-				this.uf = null;
-				this.ue = 4;
+				this.trenutni = null;
+				this.stanje = 4;
 				return true;
 			case 4:
 				return this.WaitForMovingGems();
@@ -183,26 +183,26 @@ public partial class InGameManager : MonoBehaviour
 		{
 			if (InGameManager.brojLopticaKojeSeKrecu.Count != 0)
 			{
-				this.uf = null;
-				this.ue = 3;
+				this.trenutni = null;
+				this.stanje = 3;
 				return true;
 			}
-			this.ug.shuffling = false;
+			this.menadzer.shuffling = false;
 			// Chain checking and the idle timer restart only when the new layout has a move.
-			if (this.ug.checkForAvaiableMoves())
+			if (this.menadzer.checkForAvaiableMoves())
 			{
-				this.ug.proveriLance = true;
-				this.ug._idle = 0f;
+				this.menadzer.proveriLance = true;
+				this.menadzer._idle = 0f;
 			}
 			InGameManager.potezDozvoljen = true;
-			this.ue = -1;
+			this.stanje = -1;
 			return false;
 		}
 
 		[DebuggerHidden]
 		public void Dispose()
 		{
-			this.ue = -1;
+			this.stanje = -1;
 		}
 
 		[DebuggerHidden]
