@@ -490,23 +490,23 @@ public partial class InGameManager : MonoBehaviour
                     timeSoFar.GetComponent<Renderer>().enabled = false;
                     timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
-                    string timeText = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
-                    var notNumbersText = new StringBuilder();
+                    string prefix = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
+                    var builder = new StringBuilder();
                     // The first value is secondsSoFar / 60 and the second is the remainder. For
                     // example, 125 seconds gives 2 and 5, shown as "02:05".
-                    int sec = secondsSoFar / 60;
-                    int minut = secondsSoFar % 60;
-                    if (sec < 10)
-                        notNumbersText.Append(timeText).Append("\n").Append("0").Append(sec); // prikaz na pocetku
+                    int minutes = secondsSoFar / 60;
+                    int seconds = secondsSoFar % 60;
+                    if (minutes < 10)
+                        builder.Append(prefix).Append("\n").Append("0").Append(minutes); // prikaz na pocetku
                     else
-                        notNumbersText.Append(timeText).Append("\n").Append(sec);
+                        builder.Append(prefix).Append("\n").Append(minutes);
 
-                    if (minut < 10)
-                        notNumbersText.Append(":").Append("0").Append(minut);
+                    if (seconds < 10)
+                        builder.Append(":").Append("0").Append(seconds);
                     else
-                        notNumbersText.Append(":").Append(minut);
+                        builder.Append(":").Append(seconds);
 
-                    timeSoFar.text = notNumbersText + "";// upis broja sekundi
+                    timeSoFar.text = builder + "";// upis broja sekundi
                 }
                 if (tipNivoa[v] == GameTypes.CollectTurns)
                 {
@@ -1286,22 +1286,22 @@ public partial class InGameManager : MonoBehaviour
                         timeSoFar.GetComponent<Renderer>().enabled = false;
                         timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
-                        string timeText = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
-                        var notNumbersText = new StringBuilder();
+                        string prefix = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
+                        var builder = new StringBuilder();
                         // The same split as at one star: 125 seconds shows "02:05".
-                        int sec = secondsSoFar / 60;
-                        int minut = secondsSoFar % 60;
-                        if (sec < 10)
-                            notNumbersText.Append(timeText).Append("\n").Append("0").Append(sec); // prikaz na pocetku
+                        int minutes = secondsSoFar / 60;
+                        int seconds = secondsSoFar % 60;
+                        if (minutes < 10)
+                            builder.Append(prefix).Append("\n").Append("0").Append(minutes); // prikaz na pocetku
                         else
-                            notNumbersText.Append(timeText).Append("\n").Append(sec);
+                            builder.Append(prefix).Append("\n").Append(minutes);
 
-                        if (minut < 10)
-                            notNumbersText.Append(":").Append("0").Append(minut);
+                        if (seconds < 10)
+                            builder.Append(":").Append("0").Append(seconds);
                         else
-                            notNumbersText.Append(":").Append(minut);
+                            builder.Append(":").Append(seconds);
 
-                        timeSoFar.text = notNumbersText + "";// upis broja sekundi
+                        timeSoFar.text = builder + "";// upis broja sekundi
                     }
                     if (tipNivoa[v] == GameTypes.CollectTurns)
                     {
@@ -1981,21 +1981,21 @@ public partial class InGameManager : MonoBehaviour
                             timeSoFar.GetComponent<Renderer>().enabled = false;
                             timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
-                            string timeText = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
-                            var notNumbersText = new StringBuilder();
-                            int sec = secondsSoFar / 60;
-                            int minut = secondsSoFar % 60;
-                            if (sec < 10)
-                                notNumbersText.Append(timeText).Append("\n").Append("0").Append(sec); // prikaz na pocetku
+                            string prefix = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
+                            var builder = new StringBuilder();
+                            int minutes = secondsSoFar / 60;
+                            int seconds = secondsSoFar % 60;
+                            if (minutes < 10)
+                                builder.Append(prefix).Append("\n").Append("0").Append(minutes); // prikaz na pocetku
                             else
-                                notNumbersText.Append(timeText).Append("\n").Append(sec);
+                                builder.Append(prefix).Append("\n").Append(minutes);
 
-                            if (minut < 10)
-                                notNumbersText.Append(":").Append("0").Append(minut);
+                            if (seconds < 10)
+                                builder.Append(":").Append("0").Append(seconds);
                             else
-                                notNumbersText.Append(":").Append(minut);
+                                builder.Append(":").Append(seconds);
 
-                            timeSoFar.text = notNumbersText + "";// upis broja sekundi
+                            timeSoFar.text = builder + "";// upis broja sekundi
                         }
                         if (tipNivoa[v] == GameTypes.CollectTurns)
                         {
