@@ -532,8 +532,8 @@ public partial class InGameManager : MonoBehaviour
 
                                 TutorialHandler2();
                             }
-                            char solution = capsule[i1][capsule[i1].Length - 1];
-                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             // The letter is removed before the count is parsed, so "15B" gives 15.
                             collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                         }
@@ -608,8 +608,8 @@ public partial class InGameManager : MonoBehaviour
                                 TutorialHandler2();
                             }
 
-                            char solution = cap1[i1][cap1[i1].Length - 1];
-                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                         }
 
@@ -640,8 +640,8 @@ public partial class InGameManager : MonoBehaviour
                                 PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                 TutorialHandler2();
                             }
-                            char solution = cap2[i1][cap2[i1].Length - 1];
-                            collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                            collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                         }
 
@@ -763,8 +763,8 @@ public partial class InGameManager : MonoBehaviour
                                 PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                 TutorialHandler2();
                             }
-                            char solution = cap1[i1][cap1[i1].Length - 1];
-                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                         }
 
@@ -795,8 +795,8 @@ public partial class InGameManager : MonoBehaviour
                                 PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                 TutorialHandler2();
                             }
-                            char solution = cap2[i1][cap2[i1].Length - 1];
-                            collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                            collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                         }
 
@@ -999,8 +999,8 @@ public partial class InGameManager : MonoBehaviour
                                 timeSoFar.AdjustFontSize(false, true);
                                 TutorialHandler();
                             }
-                            char solution = capsule[i1][capsule[i1].Length - 1];
-                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                         }
                         // prima 20;B i parsira 
@@ -1316,8 +1316,8 @@ public partial class InGameManager : MonoBehaviour
                             {
                                 // At two and three stars, typed collect goals do not trigger the
                                 // special-pieces tutorial.
-                                char solution = capsule[i1][capsule[i1].Length - 1];
-                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                             }
                             // prima 20;B i parsira 
@@ -1362,8 +1362,8 @@ public partial class InGameManager : MonoBehaviour
                             collectCandy[i1].tip = CollectTypeEnum.All;
                             if (!int.TryParse(capsule[i1], out collectCandy[i1].number))
                             {
-                                char solution = capsule[i1][capsule[i1].Length - 1];
-                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                             }
 
@@ -1418,8 +1418,8 @@ public partial class InGameManager : MonoBehaviour
                                     PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                     TutorialHandler2();
                                 }
-                                char solution = cap1[i1][cap1[i1].Length - 1];
-                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                             }
 
@@ -1450,8 +1450,8 @@ public partial class InGameManager : MonoBehaviour
                                     PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                     TutorialHandler2();
                                 }
-                                char solution = cap2[i1][cap2[i1].Length - 1];
-                                collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                                collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                             }
 
@@ -1560,8 +1560,8 @@ public partial class InGameManager : MonoBehaviour
                                     PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                     TutorialHandler2();
                                 }
-                                char solution = cap1[i1][cap1[i1].Length - 1];
-                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                             }
                             // prima 20;B i parsira 
@@ -1593,8 +1593,8 @@ public partial class InGameManager : MonoBehaviour
                                     PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                     TutorialHandler2();
                                 }
-                                char solution = cap2[i1][cap2[i1].Length - 1];
-                                collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                                collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                             }
 
@@ -2009,8 +2009,8 @@ public partial class InGameManager : MonoBehaviour
                                 collectCandy[i1].tip = CollectTypeEnum.All;
                                 if (!int.TryParse(capsule[i1], out collectCandy[i1].number))
                                 {
-                                    char solution = capsule[i1][capsule[i1].Length - 1];
-                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                                 }
                                 // prima 20;B i parsira 
@@ -2054,8 +2054,8 @@ public partial class InGameManager : MonoBehaviour
                                 collectCandy[i1].tip = CollectTypeEnum.All;
                                 if (!int.TryParse(capsule[i1], out collectCandy[i1].number))
                                 {
-                                    char solution = capsule[i1][capsule[i1].Length - 1];
-                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                                 }
                                 // prima 20;B i parsira 
@@ -2111,8 +2111,8 @@ public partial class InGameManager : MonoBehaviour
                                         PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                         TutorialHandler2();
                                     }
-                                    char solution = cap1[i1][cap1[i1].Length - 1];
-                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                                 }
 
@@ -2143,8 +2143,8 @@ public partial class InGameManager : MonoBehaviour
                                         PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                         TutorialHandler2();
                                     }
-                                    char solution = cap2[i1][cap2[i1].Length - 1];
-                                    collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                                    collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                                 }
 
@@ -2253,8 +2253,8 @@ public partial class InGameManager : MonoBehaviour
                                         PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                         TutorialHandler2();
                                     }
-                                    char solution = cap1[i1][cap1[i1].Length - 1];
-                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                                 }
                                 // prima 20;B i parsira 
@@ -2286,8 +2286,8 @@ public partial class InGameManager : MonoBehaviour
                                         PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                         TutorialHandler2();
                                     }
-                                    char solution = cap2[i1][cap2[i1].Length - 1];
-                                    collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                                    collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                                 }
 
