@@ -59,7 +59,7 @@ public partial class InGameManager : MonoBehaviour
             trenutnaLinija = linije[brojVrsta + toAdd - idx++];
             for (int k = 0; k < brojKolona; k++)
             {
-                int priv;
+                int boja;
 
                 // 'N' marks a cell with no piece, and it stays null in the matrix. Every later
                 // read of glavnaMatrica must allow for null at those cells.
@@ -82,7 +82,7 @@ public partial class InGameManager : MonoBehaviour
                     {
                         // Tutorial cells take their colour straight from the tutorial file and
                         // skip the reroll below, so that file alone must avoid ready-made matches.
-                        priv = Gem.ConvertCharColorToNumber(tutorijalTrenutaLinija[k]);
+                        boja = Gem.ConvertCharColorToNumber(tutorijalTrenutaLinija[k]);
                     }
                     else
                     {
@@ -93,7 +93,7 @@ public partial class InGameManager : MonoBehaviour
                         {
                             // Random objekat
                             brojac = 0;
-                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
+                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
                             if (startStars == (int)StarStates.JednaZvezdica && LoadWorld == 1)
                             {
                                 if (LoadLevel == 1 && !PlayerPrefs.HasKey("tutorijalNivo" + LoadLevel))
@@ -102,19 +102,19 @@ public partial class InGameManager : MonoBehaviour
                                     // Every other cell rerolls until it is not colour 1, so only
                                     // the scripted move exists for that colour.
                                     if (i == 4 && k == 1)
-                                        priv = 1;
+                                        boja = 1;
                                     else if ((i == 3 || i == 5) && (k == 2))
-                                        priv = 1;
+                                        boja = 1;
                                     else if (i == 5 && k == 6)
-                                        priv = 1;
+                                        boja = 1;
                                     else if ((k == 5 || k == 7) && (i == 4))
-                                        priv = 1;
+                                        boja = 1;
                                     else
                                     {
                                         do
                                         {
-                                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
-                                        } while (priv == 1);
+                                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
+                                        } while (boja == 1);
                                     }
                                 }
 
@@ -123,15 +123,15 @@ public partial class InGameManager : MonoBehaviour
                                 if (LoadLevel == 2 && !PlayerPrefs.HasKey("tutorijalNivo" + LoadLevel))
                                 {
                                     if (k == 3 && i == 4)
-                                        priv = 3;
+                                        boja = 3;
                                     else if ((i == 1 && (k == 3 || k == 5)) || ((i == 2 || i == 3 || i == 5) && k == 4))
-                                        priv = 3;
+                                        boja = 3;
                                     else
                                     {
                                         do
                                         {
-                                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
-                                        } while (priv == 3);
+                                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
+                                        } while (boja == 3);
                                     }
                                 }
 
@@ -140,17 +140,17 @@ public partial class InGameManager : MonoBehaviour
                                 if (LoadLevel == 3 && !PlayerPrefs.HasKey("tutorijalNivo" + LoadLevel))
                                 {
                                     if ((k == 3 || k == 5 || k == 6) && i == 4)
-                                        priv = 4;
+                                        boja = 4;
                                     else if (i == 1 && (k == 3 || k == 5))
-                                        priv = 4;
+                                        boja = 4;
                                     else if ((i == 2 || i == 3) && k == 4)
-                                        priv = 4;
+                                        boja = 4;
                                     else
                                     {
                                         do
                                         {
-                                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
-                                        } while (priv == 4);
+                                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
+                                        } while (boja == 4);
                                     }
                                 }
 
@@ -160,15 +160,15 @@ public partial class InGameManager : MonoBehaviour
                                 if (LoadLevel == 4 && !PlayerPrefs.HasKey("tutorijalNivo" + LoadLevel))
                                 {
                                     if ((k == 2 || k == 3 || k == 5 || k == 6) && i == 7)
-                                        priv = 0;
+                                        boja = 0;
                                     else if (i == 8 && k == 4)
-                                        priv = 0;
+                                        boja = 0;
                                     else if (i > 4)
                                     {
                                         do
                                         {
-                                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
-                                        } while (priv == 0);
+                                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
+                                        } while (boja == 0);
                                     }
                                 }
 
@@ -193,19 +193,19 @@ public partial class InGameManager : MonoBehaviour
                                 if (LoadLevel == 6 && !PlayerPrefs.HasKey("tutorijalNivo" + LoadLevel))
                                 {
                                     if (i == 4 && k == 1)
-                                        priv = 1;
+                                        boja = 1;
                                     else if ((i == 3 || i == 5) && (k == 2))
-                                        priv = 1;
+                                        boja = 1;
                                     else if (i == 5 && k == 6)
-                                        priv = 1;
+                                        boja = 1;
                                     else if ((k == 5 || k == 7) && (i == 4))
-                                        priv = 1;
+                                        boja = 1;
                                     else
                                     {
                                         do
                                         {
-                                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
-                                        } while (priv == 1);
+                                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
+                                        } while (boja == 1);
                                     }
                                 }
                             }
@@ -213,21 +213,21 @@ public partial class InGameManager : MonoBehaviour
 
                             // These checks compare against the chosen colour. Null neighbours (the
                             // 'N' cells) never count.
-                            if ((k - 1) >= 0 && glavnaMatrica[k - 1, i] != null && (int)glavnaMatrica[k - 1, i].tipLoptice.GemColor == priv)
+                            if ((k - 1) >= 0 && glavnaMatrica[k - 1, i] != null && (int)glavnaMatrica[k - 1, i].tipLoptice.GemColor == boja)
                                 brojac++;
-                            if ((k - 2) >= 0 && glavnaMatrica[k - 2, i] != null && (int)glavnaMatrica[k - 2, i].tipLoptice.GemColor == priv)
+                            if ((k - 2) >= 0 && glavnaMatrica[k - 2, i] != null && (int)glavnaMatrica[k - 2, i].tipLoptice.GemColor == boja)
                                 brojac++;
 
-                            if ((i - 1) >= 0 && glavnaMatrica[k, i - 1] != null && (int)glavnaMatrica[k, i - 1].tipLoptice.GemColor == priv)
+                            if ((i - 1) >= 0 && glavnaMatrica[k, i - 1] != null && (int)glavnaMatrica[k, i - 1].tipLoptice.GemColor == boja)
                                 brojac++;
-                            if ((i - 2) >= 0 && glavnaMatrica[k, i - 2] != null && (int)glavnaMatrica[k, i - 2].tipLoptice.GemColor == priv)
+                            if ((i - 2) >= 0 && glavnaMatrica[k, i - 2] != null && (int)glavnaMatrica[k, i - 2].tipLoptice.GemColor == boja)
                                 brojac++;
                         } while (brojac >= 2);
                     }
 
                     // OfarbajSe receives the colour number and the raw layout character for the
                     // cell.
-                    klon.OfarbajSe(priv, trenutnaLinija[k].ToString());
+                    klon.OfarbajSe(boja, trenutnaLinija[k].ToString());
 
                     // This repeats the level 5 conversion after colouring, so it happens even when
                     // the reroll branch was skipped.
