@@ -474,7 +474,7 @@ public partial class InGameManager : MonoBehaviour
                     timeSoFar.GetComponent<Renderer>().enabled = false;
                     // timeSoFar is swapped to a different text object here. Later code that writes
                     // timeSoFar writes to this one.
-                    timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                    timeSoFar = GameObject.Find("timeText3").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     // The quad tag draws an inline icon after the number.
                     timeSoFar.text = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
@@ -488,7 +488,7 @@ public partial class InGameManager : MonoBehaviour
                     idx++; // Poteza
                     idx++; // Koordinate
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                    timeSoFar = GameObject.Find("timeText3").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     string prefix = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
                     var builder = new StringBuilder();
@@ -557,7 +557,7 @@ public partial class InGameManager : MonoBehaviour
                     startMoves = movesSoFar;
                     GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -683,7 +683,7 @@ public partial class InGameManager : MonoBehaviour
                     maxBalanceGap = int.Parse(linije[idx++]);
                     GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -833,7 +833,7 @@ public partial class InGameManager : MonoBehaviour
                     startMoves = movesSoFar;
                     GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -911,7 +911,7 @@ public partial class InGameManager : MonoBehaviour
                     startMoves = movesSoFar;
                     GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -954,7 +954,7 @@ public partial class InGameManager : MonoBehaviour
                     idx++; // Bodovi
                     idx++; // Digg level
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -1021,7 +1021,7 @@ public partial class InGameManager : MonoBehaviour
                     idx++; // Bodovi
                     idx++; // Digg level
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -1054,7 +1054,7 @@ public partial class InGameManager : MonoBehaviour
                     idx++; // Digg level
                     GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                    timeSoFar = GameObject.Find("timeText4").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
                 }
@@ -1065,7 +1065,7 @@ public partial class InGameManager : MonoBehaviour
                     idx++; // Bodovi
                     idx++; // Digg level
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                    timeSoFar = GameObject.Find("timeText4").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
                 }
@@ -1271,7 +1271,7 @@ public partial class InGameManager : MonoBehaviour
                         GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                         idx++; // Vreme
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                        timeSoFar = GameObject.Find("timeText3").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
                     }
@@ -1284,7 +1284,7 @@ public partial class InGameManager : MonoBehaviour
                         startSeconds = secondsSoFar;
                         idx++; // Poteza
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                        timeSoFar = GameObject.Find("timeText3").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         string prefix = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
                         var builder = new StringBuilder();
@@ -1340,7 +1340,7 @@ public partial class InGameManager : MonoBehaviour
                         startMoves = movesSoFar;
                         GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
                         for (int i = 0; i < collectCandy.Length; i++)
@@ -1382,7 +1382,7 @@ public partial class InGameManager : MonoBehaviour
                         }
                         idx++; // Digg level
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
                         for (int i = 0; i < collectCandy.Length; i++)
@@ -1487,7 +1487,7 @@ public partial class InGameManager : MonoBehaviour
                         startSeconds = secondsSoFar;
                         GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
 
@@ -1630,7 +1630,7 @@ public partial class InGameManager : MonoBehaviour
                         startMoves = movesSoFar;
                         GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
 
@@ -1696,7 +1696,7 @@ public partial class InGameManager : MonoBehaviour
                         startMoves = movesSoFar;
                         GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
 
@@ -1731,7 +1731,7 @@ public partial class InGameManager : MonoBehaviour
                             collectCandy[i].number = int.Parse(capsule[i]);
                         }
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
 
@@ -1764,7 +1764,7 @@ public partial class InGameManager : MonoBehaviour
                         startMoves = movesSoFar;
                         idx++; // Digg level
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                        timeSoFar = GameObject.Find("timeText4").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
 
@@ -1777,7 +1777,7 @@ public partial class InGameManager : MonoBehaviour
                         startSeconds = secondsSoFar;
                         idx++; // Digg level
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                        timeSoFar = GameObject.Find("timeText4").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
                     }
@@ -1966,7 +1966,7 @@ public partial class InGameManager : MonoBehaviour
                             startMoves = movesSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                            timeSoFar = GameObject.Find("timeText3").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
                         }
@@ -1979,7 +1979,7 @@ public partial class InGameManager : MonoBehaviour
                             startBringDown = bringDownNumber;
                             startSeconds = secondsSoFar;
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                            timeSoFar = GameObject.Find("timeText3").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             string prefix = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
                             var builder = new StringBuilder();
@@ -2032,7 +2032,7 @@ public partial class InGameManager : MonoBehaviour
                             startMoves = movesSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
                             for (int i = 0; i < collectCandy.Length; i++)
@@ -2074,7 +2074,7 @@ public partial class InGameManager : MonoBehaviour
                                 } while (alreadyHave);
                             }
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
                             for (int i = 0; i < collectCandy.Length; i++)
@@ -2179,7 +2179,7 @@ public partial class InGameManager : MonoBehaviour
                             startSeconds = secondsSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
@@ -2322,7 +2322,7 @@ public partial class InGameManager : MonoBehaviour
                             startMoves = movesSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
@@ -2388,7 +2388,7 @@ public partial class InGameManager : MonoBehaviour
                             startMoves = movesSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
@@ -2425,7 +2425,7 @@ public partial class InGameManager : MonoBehaviour
                             }
 
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
@@ -2457,7 +2457,7 @@ public partial class InGameManager : MonoBehaviour
                             movesSoFar = int.Parse(linije[idx++]);
                             startMoves = movesSoFar;
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                            timeSoFar = GameObject.Find("timeText4").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
@@ -2470,7 +2470,7 @@ public partial class InGameManager : MonoBehaviour
                             secondsSoFar = int.Parse(linije[idx++]);
                             startSeconds = secondsSoFar;
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                            timeSoFar = GameObject.Find("timeText4").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
