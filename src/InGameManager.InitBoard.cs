@@ -254,9 +254,9 @@ public partial class InGameManager : MonoBehaviour
                     // guarantees.
                     if (i > 0 && !glavnaMatrica[k, i].tipLoptice.IsDead() && glavnaMatrica[k, i - 1] != null && glavnaMatrica[k, i - 1].tipLoptice.IsDead())
                     {
-                        GameObject a = Instantiate(donjaIvice, new Vector3(k, i, 2), Quaternion.identity) as GameObject;
-                        a.transform.parent = iviceDonjeParent;
-                        a.name = "ivica" + k + "" + (i - 1);
+                        GameObject ivica = Instantiate(donjaIvice, new Vector3(k, i, 2), Quaternion.identity) as GameObject;
+                        ivica.transform.parent = iviceDonjeParent;
+                        ivica.name = "ivica" + k + "" + (i - 1);
                     }
                 }
 
@@ -2692,13 +2692,13 @@ public partial class InGameManager : MonoBehaviour
             trenutnaLinija = linije[idx++];
             // Rocket entries have the form "x:y$". The trailing '$' leaves an empty last piece,
             // which Length - 1 skips. A y of "-1" is kept as -1.
-            string[] st = trenutnaLinija.Split('$');
+            string[] rocketEntries = trenutnaLinija.Split('$');
             // There is room for one rocket position per column, so more entries than columns
             // throw.
             rocketPositions = new Vector2[brojKolona];
-            for (int i = 0; i < st.Length - 1; i++)
+            for (int i = 0; i < rocketEntries.Length - 1; i++)
             {
-                rocketPositions[i] = new Vector2(float.Parse(st[i].Split(':')[0], CultureInfo.InvariantCulture), st[i].Split(':')[1] == "-1" ? -1 : float.Parse(st[i].Split(':')[1], CultureInfo.InvariantCulture));
+                rocketPositions[i] = new Vector2(float.Parse(rocketEntries[i].Split(':')[0], CultureInfo.InvariantCulture), rocketEntries[i].Split(':')[1] == "-1" ? -1 : float.Parse(rocketEntries[i].Split(':')[1], CultureInfo.InvariantCulture));
             }
             rocketRate = float.Parse(linije[idx], CultureInfo.InvariantCulture);
             idx++;
@@ -2724,22 +2724,22 @@ public partial class InGameManager : MonoBehaviour
                         // Dictionary.Add throws when the same column-row key appears twice, which
                         // ends the try block.
                         teleporteri.Add(k + "" + j, clas);
-                        GameObject a = null;
+                        GameObject ulaz = null;
                         // Top-row entrances in columns 0 and 8 use a different prefab, and column
                         // 0 is also rotated.
                         if (j == 8)
                         {
                             if (k == 0 || k == 8)
-                                a = Instantiate(Resources.Load("Tprter4")) as GameObject;
+                                ulaz = Instantiate(Resources.Load("Tprter4")) as GameObject;
                             else
-                                a = Instantiate(Resources.Load("Tprter")) as GameObject;
+                                ulaz = Instantiate(Resources.Load("Tprter")) as GameObject;
                         }
                         else
-                            a = Instantiate(Resources.Load("Tprter")) as GameObject;
+                            ulaz = Instantiate(Resources.Load("Tprter")) as GameObject;
 
-                        a.transform.position = new Vector3(k, j);
+                        ulaz.transform.position = new Vector3(k, j);
                         if (j == 8 && k == 0)
-                            a.transform.rotation = Quaternion.Euler(0, 180, 180);
+                            ulaz.transform.rotation = Quaternion.Euler(0, 180, 180);
                     }
                 i1++;
             }
@@ -2765,22 +2765,22 @@ public partial class InGameManager : MonoBehaviour
                                 ent.Value.y1 = p;
                             }
                         }
-                        GameObject a = null;
+                        GameObject izlaz = null;
                         // Bottom-row exits in columns 0 and 8 use a corner prefab, and column 8 is
                         // flipped.
                         if (p == 0)
                         {
                             if (k == 0 || k == 8)
-                                a = Instantiate(Resources.Load("Tprter3")) as GameObject;
+                                izlaz = Instantiate(Resources.Load("Tprter3")) as GameObject;
                             else
-                                a = Instantiate(Resources.Load("Tprter2")) as GameObject;
+                                izlaz = Instantiate(Resources.Load("Tprter2")) as GameObject;
                         }
                         else
-                            a = Instantiate(Resources.Load("Tprter2")) as GameObject;
+                            izlaz = Instantiate(Resources.Load("Tprter2")) as GameObject;
 
-                        a.transform.position = new Vector3(k, p);
+                        izlaz.transform.position = new Vector3(k, p);
                         if (k == 8 && p == 0)
-                            a.transform.rotation = Quaternion.Euler(0, 180, 0);
+                            izlaz.transform.rotation = Quaternion.Euler(0, 180, 0);
                     }
                 o++;
             }
