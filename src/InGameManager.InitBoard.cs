@@ -59,7 +59,7 @@ public partial class InGameManager : MonoBehaviour
             trenutnaLinija = linije[brojVrsta + toAdd - idx++];
             for (int k = 0; k < brojKolona; k++)
             {
-                int priv;
+                int boja;
 
                 // 'N' marks a cell with no piece, and it stays null in the matrix. Every later
                 // read of glavnaMatrica must allow for null at those cells.
@@ -82,7 +82,7 @@ public partial class InGameManager : MonoBehaviour
                     {
                         // Tutorial cells take their colour straight from the tutorial file and
                         // skip the reroll below, so that file alone must avoid ready-made matches.
-                        priv = Gem.ConvertCharColorToNumber(tutorijalTrenutaLinija[k]);
+                        boja = Gem.ConvertCharColorToNumber(tutorijalTrenutaLinija[k]);
                     }
                     else
                     {
@@ -93,7 +93,7 @@ public partial class InGameManager : MonoBehaviour
                         {
                             // Random objekat
                             brojac = 0;
-                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
+                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
                             if (startStars == (int)StarStates.JednaZvezdica && LoadWorld == 1)
                             {
                                 if (LoadLevel == 1 && !PlayerPrefs.HasKey("tutorijalNivo" + LoadLevel))
@@ -102,19 +102,19 @@ public partial class InGameManager : MonoBehaviour
                                     // Every other cell rerolls until it is not colour 1, so only
                                     // the scripted move exists for that colour.
                                     if (i == 4 && k == 1)
-                                        priv = 1;
+                                        boja = 1;
                                     else if ((i == 3 || i == 5) && (k == 2))
-                                        priv = 1;
+                                        boja = 1;
                                     else if (i == 5 && k == 6)
-                                        priv = 1;
+                                        boja = 1;
                                     else if ((k == 5 || k == 7) && (i == 4))
-                                        priv = 1;
+                                        boja = 1;
                                     else
                                     {
                                         do
                                         {
-                                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
-                                        } while (priv == 1);
+                                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
+                                        } while (boja == 1);
                                     }
                                 }
 
@@ -123,15 +123,15 @@ public partial class InGameManager : MonoBehaviour
                                 if (LoadLevel == 2 && !PlayerPrefs.HasKey("tutorijalNivo" + LoadLevel))
                                 {
                                     if (k == 3 && i == 4)
-                                        priv = 3;
+                                        boja = 3;
                                     else if ((i == 1 && (k == 3 || k == 5)) || ((i == 2 || i == 3 || i == 5) && k == 4))
-                                        priv = 3;
+                                        boja = 3;
                                     else
                                     {
                                         do
                                         {
-                                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
-                                        } while (priv == 3);
+                                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
+                                        } while (boja == 3);
                                     }
                                 }
 
@@ -140,17 +140,17 @@ public partial class InGameManager : MonoBehaviour
                                 if (LoadLevel == 3 && !PlayerPrefs.HasKey("tutorijalNivo" + LoadLevel))
                                 {
                                     if ((k == 3 || k == 5 || k == 6) && i == 4)
-                                        priv = 4;
+                                        boja = 4;
                                     else if (i == 1 && (k == 3 || k == 5))
-                                        priv = 4;
+                                        boja = 4;
                                     else if ((i == 2 || i == 3) && k == 4)
-                                        priv = 4;
+                                        boja = 4;
                                     else
                                     {
                                         do
                                         {
-                                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
-                                        } while (priv == 4);
+                                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
+                                        } while (boja == 4);
                                     }
                                 }
 
@@ -160,15 +160,15 @@ public partial class InGameManager : MonoBehaviour
                                 if (LoadLevel == 4 && !PlayerPrefs.HasKey("tutorijalNivo" + LoadLevel))
                                 {
                                     if ((k == 2 || k == 3 || k == 5 || k == 6) && i == 7)
-                                        priv = 0;
+                                        boja = 0;
                                     else if (i == 8 && k == 4)
-                                        priv = 0;
+                                        boja = 0;
                                     else if (i > 4)
                                     {
                                         do
                                         {
-                                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
-                                        } while (priv == 0);
+                                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
+                                        } while (boja == 0);
                                     }
                                 }
 
@@ -193,19 +193,19 @@ public partial class InGameManager : MonoBehaviour
                                 if (LoadLevel == 6 && !PlayerPrefs.HasKey("tutorijalNivo" + LoadLevel))
                                 {
                                     if (i == 4 && k == 1)
-                                        priv = 1;
+                                        boja = 1;
                                     else if ((i == 3 || i == 5) && (k == 2))
-                                        priv = 1;
+                                        boja = 1;
                                     else if (i == 5 && k == 6)
-                                        priv = 1;
+                                        boja = 1;
                                     else if ((k == 5 || k == 7) && (i == 4))
-                                        priv = 1;
+                                        boja = 1;
                                     else
                                     {
                                         do
                                         {
-                                            priv = UnityEngine.Random.Range(0, brojRazlBoja);
-                                        } while (priv == 1);
+                                            boja = UnityEngine.Random.Range(0, brojRazlBoja);
+                                        } while (boja == 1);
                                     }
                                 }
                             }
@@ -213,21 +213,21 @@ public partial class InGameManager : MonoBehaviour
 
                             // These checks compare against the chosen colour. Null neighbours (the
                             // 'N' cells) never count.
-                            if ((k - 1) >= 0 && glavnaMatrica[k - 1, i] != null && (int)glavnaMatrica[k - 1, i].tipLoptice.GemColor == priv)
+                            if ((k - 1) >= 0 && glavnaMatrica[k - 1, i] != null && (int)glavnaMatrica[k - 1, i].tipLoptice.GemColor == boja)
                                 brojac++;
-                            if ((k - 2) >= 0 && glavnaMatrica[k - 2, i] != null && (int)glavnaMatrica[k - 2, i].tipLoptice.GemColor == priv)
+                            if ((k - 2) >= 0 && glavnaMatrica[k - 2, i] != null && (int)glavnaMatrica[k - 2, i].tipLoptice.GemColor == boja)
                                 brojac++;
 
-                            if ((i - 1) >= 0 && glavnaMatrica[k, i - 1] != null && (int)glavnaMatrica[k, i - 1].tipLoptice.GemColor == priv)
+                            if ((i - 1) >= 0 && glavnaMatrica[k, i - 1] != null && (int)glavnaMatrica[k, i - 1].tipLoptice.GemColor == boja)
                                 brojac++;
-                            if ((i - 2) >= 0 && glavnaMatrica[k, i - 2] != null && (int)glavnaMatrica[k, i - 2].tipLoptice.GemColor == priv)
+                            if ((i - 2) >= 0 && glavnaMatrica[k, i - 2] != null && (int)glavnaMatrica[k, i - 2].tipLoptice.GemColor == boja)
                                 brojac++;
                         } while (brojac >= 2);
                     }
 
                     // OfarbajSe receives the colour number and the raw layout character for the
                     // cell.
-                    klon.OfarbajSe(priv, trenutnaLinija[k].ToString());
+                    klon.OfarbajSe(boja, trenutnaLinija[k].ToString());
 
                     // This repeats the level 5 conversion after colouring, so it happens even when
                     // the reroll branch was skipped.
@@ -254,9 +254,9 @@ public partial class InGameManager : MonoBehaviour
                     // guarantees.
                     if (i > 0 && !glavnaMatrica[k, i].tipLoptice.IsDead() && glavnaMatrica[k, i - 1] != null && glavnaMatrica[k, i - 1].tipLoptice.IsDead())
                     {
-                        GameObject a = Instantiate(donjaIvice, new Vector3(k, i, 2), Quaternion.identity) as GameObject;
-                        a.transform.parent = iviceDonjeParent;
-                        a.name = "ivica" + k + "" + (i - 1);
+                        GameObject ivica = Instantiate(donjaIvice, new Vector3(k, i, 2), Quaternion.identity) as GameObject;
+                        ivica.transform.parent = iviceDonjeParent;
+                        ivica.name = "ivica" + k + "" + (i - 1);
                     }
                 }
 
@@ -474,7 +474,7 @@ public partial class InGameManager : MonoBehaviour
                     timeSoFar.GetComponent<Renderer>().enabled = false;
                     // timeSoFar is swapped to a different text object here. Later code that writes
                     // timeSoFar writes to this one.
-                    timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                    timeSoFar = GameObject.Find("timeText3").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     // The quad tag draws an inline icon after the number.
                     timeSoFar.text = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
@@ -488,25 +488,25 @@ public partial class InGameManager : MonoBehaviour
                     idx++; // Poteza
                     idx++; // Koordinate
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                    timeSoFar = GameObject.Find("timeText3").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
-                    string timeText = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
-                    var notNumbersText = new StringBuilder();
+                    string prefix = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
+                    var builder = new StringBuilder();
                     // The first value is secondsSoFar / 60 and the second is the remainder. For
                     // example, 125 seconds gives 2 and 5, shown as "02:05".
-                    int sec = secondsSoFar / 60;
-                    int minut = secondsSoFar % 60;
-                    if (sec < 10)
-                        notNumbersText.Append(timeText).Append("\n").Append("0").Append(sec); // prikaz na pocetku
+                    int minutes = secondsSoFar / 60;
+                    int seconds = secondsSoFar % 60;
+                    if (minutes < 10)
+                        builder.Append(prefix).Append("\n").Append("0").Append(minutes); // prikaz na pocetku
                     else
-                        notNumbersText.Append(timeText).Append("\n").Append(sec);
+                        builder.Append(prefix).Append("\n").Append(minutes);
 
-                    if (minut < 10)
-                        notNumbersText.Append(":").Append("0").Append(minut);
+                    if (seconds < 10)
+                        builder.Append(":").Append("0").Append(seconds);
                     else
-                        notNumbersText.Append(":").Append(minut);
+                        builder.Append(":").Append(seconds);
 
-                    timeSoFar.text = notNumbersText + "";// upis broja sekundi
+                    timeSoFar.text = builder + "";// upis broja sekundi
                 }
                 if (tipNivoa[v] == GameTypes.CollectTurns)
                 {
@@ -532,8 +532,8 @@ public partial class InGameManager : MonoBehaviour
 
                                 TutorialHandler2();
                             }
-                            char solution = capsule[i1][capsule[i1].Length - 1];
-                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             // The letter is removed before the count is parsed, so "15B" gives 15.
                             collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                         }
@@ -557,7 +557,7 @@ public partial class InGameManager : MonoBehaviour
                     startMoves = movesSoFar;
                     GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -608,8 +608,8 @@ public partial class InGameManager : MonoBehaviour
                                 TutorialHandler2();
                             }
 
-                            char solution = cap1[i1][cap1[i1].Length - 1];
-                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                         }
 
@@ -640,8 +640,8 @@ public partial class InGameManager : MonoBehaviour
                                 PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                 TutorialHandler2();
                             }
-                            char solution = cap2[i1][cap2[i1].Length - 1];
-                            collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                            collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                         }
 
@@ -683,7 +683,7 @@ public partial class InGameManager : MonoBehaviour
                     maxBalanceGap = int.Parse(linije[idx++]);
                     GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -763,8 +763,8 @@ public partial class InGameManager : MonoBehaviour
                                 PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                 TutorialHandler2();
                             }
-                            char solution = cap1[i1][cap1[i1].Length - 1];
-                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                         }
 
@@ -795,8 +795,8 @@ public partial class InGameManager : MonoBehaviour
                                 PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                 TutorialHandler2();
                             }
-                            char solution = cap2[i1][cap2[i1].Length - 1];
-                            collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                            collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                         }
 
@@ -833,7 +833,7 @@ public partial class InGameManager : MonoBehaviour
                     startMoves = movesSoFar;
                     GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -911,7 +911,7 @@ public partial class InGameManager : MonoBehaviour
                     startMoves = movesSoFar;
                     GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -954,7 +954,7 @@ public partial class InGameManager : MonoBehaviour
                     idx++; // Bodovi
                     idx++; // Digg level
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -999,8 +999,8 @@ public partial class InGameManager : MonoBehaviour
                                 timeSoFar.AdjustFontSize(false, true);
                                 TutorialHandler();
                             }
-                            char solution = capsule[i1][capsule[i1].Length - 1];
-                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                            char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                            collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                             collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                         }
                         // prima 20;B i parsira 
@@ -1021,7 +1021,7 @@ public partial class InGameManager : MonoBehaviour
                     idx++; // Bodovi
                     idx++; // Digg level
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                    timeSoFar = GameObject.Find("timeText2").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
 
@@ -1054,7 +1054,7 @@ public partial class InGameManager : MonoBehaviour
                     idx++; // Digg level
                     GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                    timeSoFar = GameObject.Find("timeText4").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
                 }
@@ -1065,7 +1065,7 @@ public partial class InGameManager : MonoBehaviour
                     idx++; // Bodovi
                     idx++; // Digg level
                     timeSoFar.GetComponent<Renderer>().enabled = false;
-                    timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                    timeSoFar = GameObject.Find("timeText4").TextMesh();
                     timeSoFar.GetComponent<Renderer>().enabled = true;
                     timeSoFar.text = "";
                 }
@@ -1271,7 +1271,7 @@ public partial class InGameManager : MonoBehaviour
                         GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                         idx++; // Vreme
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                        timeSoFar = GameObject.Find("timeText3").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
                     }
@@ -1284,24 +1284,24 @@ public partial class InGameManager : MonoBehaviour
                         startSeconds = secondsSoFar;
                         idx++; // Poteza
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                        timeSoFar = GameObject.Find("timeText3").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
-                        string timeText = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
-                        var notNumbersText = new StringBuilder();
+                        string prefix = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
+                        var builder = new StringBuilder();
                         // The same split as at one star: 125 seconds shows "02:05".
-                        int sec = secondsSoFar / 60;
-                        int minut = secondsSoFar % 60;
-                        if (sec < 10)
-                            notNumbersText.Append(timeText).Append("\n").Append("0").Append(sec); // prikaz na pocetku
+                        int minutes = secondsSoFar / 60;
+                        int seconds = secondsSoFar % 60;
+                        if (minutes < 10)
+                            builder.Append(prefix).Append("\n").Append("0").Append(minutes); // prikaz na pocetku
                         else
-                            notNumbersText.Append(timeText).Append("\n").Append(sec);
+                            builder.Append(prefix).Append("\n").Append(minutes);
 
-                        if (minut < 10)
-                            notNumbersText.Append(":").Append("0").Append(minut);
+                        if (seconds < 10)
+                            builder.Append(":").Append("0").Append(seconds);
                         else
-                            notNumbersText.Append(":").Append(minut);
+                            builder.Append(":").Append(seconds);
 
-                        timeSoFar.text = notNumbersText + "";// upis broja sekundi
+                        timeSoFar.text = builder + "";// upis broja sekundi
                     }
                     if (tipNivoa[v] == GameTypes.CollectTurns)
                     {
@@ -1316,8 +1316,8 @@ public partial class InGameManager : MonoBehaviour
                             {
                                 // At two and three stars, typed collect goals do not trigger the
                                 // special-pieces tutorial.
-                                char solution = capsule[i1][capsule[i1].Length - 1];
-                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                             }
                             // prima 20;B i parsira 
@@ -1340,7 +1340,7 @@ public partial class InGameManager : MonoBehaviour
                         startMoves = movesSoFar;
                         GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
                         for (int i = 0; i < collectCandy.Length; i++)
@@ -1362,8 +1362,8 @@ public partial class InGameManager : MonoBehaviour
                             collectCandy[i1].tip = CollectTypeEnum.All;
                             if (!int.TryParse(capsule[i1], out collectCandy[i1].number))
                             {
-                                char solution = capsule[i1][capsule[i1].Length - 1];
-                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                             }
 
@@ -1382,7 +1382,7 @@ public partial class InGameManager : MonoBehaviour
                         }
                         idx++; // Digg level
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
                         for (int i = 0; i < collectCandy.Length; i++)
@@ -1418,8 +1418,8 @@ public partial class InGameManager : MonoBehaviour
                                     PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                     TutorialHandler2();
                                 }
-                                char solution = cap1[i1][cap1[i1].Length - 1];
-                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                             }
 
@@ -1450,8 +1450,8 @@ public partial class InGameManager : MonoBehaviour
                                     PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                     TutorialHandler2();
                                 }
-                                char solution = cap2[i1][cap2[i1].Length - 1];
-                                collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                                collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                             }
 
@@ -1487,7 +1487,7 @@ public partial class InGameManager : MonoBehaviour
                         startSeconds = secondsSoFar;
                         GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
 
@@ -1560,8 +1560,8 @@ public partial class InGameManager : MonoBehaviour
                                     PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                     TutorialHandler2();
                                 }
-                                char solution = cap1[i1][cap1[i1].Length - 1];
-                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                                collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                             }
                             // prima 20;B i parsira 
@@ -1593,8 +1593,8 @@ public partial class InGameManager : MonoBehaviour
                                     PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                     TutorialHandler2();
                                 }
-                                char solution = cap2[i1][cap2[i1].Length - 1];
-                                collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                                collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                 collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                             }
 
@@ -1630,7 +1630,7 @@ public partial class InGameManager : MonoBehaviour
                         startMoves = movesSoFar;
                         GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
 
@@ -1696,7 +1696,7 @@ public partial class InGameManager : MonoBehaviour
                         startMoves = movesSoFar;
                         GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
 
@@ -1731,7 +1731,7 @@ public partial class InGameManager : MonoBehaviour
                             collectCandy[i].number = int.Parse(capsule[i]);
                         }
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                        timeSoFar = GameObject.Find("timeText2").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
 
@@ -1764,7 +1764,7 @@ public partial class InGameManager : MonoBehaviour
                         startMoves = movesSoFar;
                         idx++; // Digg level
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                        timeSoFar = GameObject.Find("timeText4").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
 
@@ -1777,7 +1777,7 @@ public partial class InGameManager : MonoBehaviour
                         startSeconds = secondsSoFar;
                         idx++; // Digg level
                         timeSoFar.GetComponent<Renderer>().enabled = false;
-                        timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                        timeSoFar = GameObject.Find("timeText4").TextMesh();
                         timeSoFar.GetComponent<Renderer>().enabled = true;
                         timeSoFar.text = "";
                     }
@@ -1966,7 +1966,7 @@ public partial class InGameManager : MonoBehaviour
                             startMoves = movesSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                            timeSoFar = GameObject.Find("timeText3").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
                         }
@@ -1979,23 +1979,23 @@ public partial class InGameManager : MonoBehaviour
                             startBringDown = bringDownNumber;
                             startSeconds = secondsSoFar;
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText3").TextMesh();
+                            timeSoFar = GameObject.Find("timeText3").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
-                            string timeText = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
-                            var notNumbersText = new StringBuilder();
-                            int sec = secondsSoFar / 60;
-                            int minut = secondsSoFar % 60;
-                            if (sec < 10)
-                                notNumbersText.Append(timeText).Append("\n").Append("0").Append(sec); // prikaz na pocetku
+                            string prefix = bringDownNumber + "<quad material=1 size=60 x=0 y=0 width=1 height=1 />";
+                            var builder = new StringBuilder();
+                            int minutes = secondsSoFar / 60;
+                            int seconds = secondsSoFar % 60;
+                            if (minutes < 10)
+                                builder.Append(prefix).Append("\n").Append("0").Append(minutes); // prikaz na pocetku
                             else
-                                notNumbersText.Append(timeText).Append("\n").Append(sec);
+                                builder.Append(prefix).Append("\n").Append(minutes);
 
-                            if (minut < 10)
-                                notNumbersText.Append(":").Append("0").Append(minut);
+                            if (seconds < 10)
+                                builder.Append(":").Append("0").Append(seconds);
                             else
-                                notNumbersText.Append(":").Append(minut);
+                                builder.Append(":").Append(seconds);
 
-                            timeSoFar.text = notNumbersText + "";// upis broja sekundi
+                            timeSoFar.text = builder + "";// upis broja sekundi
                         }
                         if (tipNivoa[v] == GameTypes.CollectTurns)
                         {
@@ -2009,8 +2009,8 @@ public partial class InGameManager : MonoBehaviour
                                 collectCandy[i1].tip = CollectTypeEnum.All;
                                 if (!int.TryParse(capsule[i1], out collectCandy[i1].number))
                                 {
-                                    char solution = capsule[i1][capsule[i1].Length - 1];
-                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                                 }
                                 // prima 20;B i parsira 
@@ -2032,7 +2032,7 @@ public partial class InGameManager : MonoBehaviour
                             startMoves = movesSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
                             for (int i = 0; i < collectCandy.Length; i++)
@@ -2054,8 +2054,8 @@ public partial class InGameManager : MonoBehaviour
                                 collectCandy[i1].tip = CollectTypeEnum.All;
                                 if (!int.TryParse(capsule[i1], out collectCandy[i1].number))
                                 {
-                                    char solution = capsule[i1][capsule[i1].Length - 1];
-                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = capsule[i1][capsule[i1].Length - 1];
+                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy[i1].number = int.Parse(capsule[i1].Remove(capsule[i1].Length - 1));
                                 }
                                 // prima 20;B i parsira 
@@ -2074,7 +2074,7 @@ public partial class InGameManager : MonoBehaviour
                                 } while (alreadyHave);
                             }
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
                             for (int i = 0; i < collectCandy.Length; i++)
@@ -2111,8 +2111,8 @@ public partial class InGameManager : MonoBehaviour
                                         PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                         TutorialHandler2();
                                     }
-                                    char solution = cap1[i1][cap1[i1].Length - 1];
-                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                                 }
 
@@ -2143,8 +2143,8 @@ public partial class InGameManager : MonoBehaviour
                                         PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                         TutorialHandler2();
                                     }
-                                    char solution = cap2[i1][cap2[i1].Length - 1];
-                                    collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                                    collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                                 }
 
@@ -2179,7 +2179,7 @@ public partial class InGameManager : MonoBehaviour
                             startSeconds = secondsSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
@@ -2253,8 +2253,8 @@ public partial class InGameManager : MonoBehaviour
                                         PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                         TutorialHandler2();
                                     }
-                                    char solution = cap1[i1][cap1[i1].Length - 1];
-                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = cap1[i1][cap1[i1].Length - 1];
+                                    collectCandy[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy[i1].number = int.Parse(cap1[i1].Remove(cap1[i1].Length - 1));
                                 }
                                 // prima 20;B i parsira 
@@ -2286,8 +2286,8 @@ public partial class InGameManager : MonoBehaviour
                                         PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
                                         TutorialHandler2();
                                     }
-                                    char solution = cap2[i1][cap2[i1].Length - 1];
-                                    collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(solution.ToString());
+                                    char typeLetter = cap2[i1][cap2[i1].Length - 1];
+                                    collectCandy2[i1].tip = Gem.ReverseTypeFromToChar(typeLetter.ToString());
                                     collectCandy2[i1].number = int.Parse(cap2[i1].Remove(cap2[i1].Length - 1));
                                 }
 
@@ -2322,7 +2322,7 @@ public partial class InGameManager : MonoBehaviour
                             startMoves = movesSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
@@ -2388,7 +2388,7 @@ public partial class InGameManager : MonoBehaviour
                             startMoves = movesSoFar;
                             GameObject.Find("movesText").GetComponent<TextMesh>().text = movesSoFar + "";// upis broja poteza
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
@@ -2425,7 +2425,7 @@ public partial class InGameManager : MonoBehaviour
                             }
 
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText2").TextMesh();
+                            timeSoFar = GameObject.Find("timeText2").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
@@ -2457,7 +2457,7 @@ public partial class InGameManager : MonoBehaviour
                             movesSoFar = int.Parse(linije[idx++]);
                             startMoves = movesSoFar;
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                            timeSoFar = GameObject.Find("timeText4").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
@@ -2470,7 +2470,7 @@ public partial class InGameManager : MonoBehaviour
                             secondsSoFar = int.Parse(linije[idx++]);
                             startSeconds = secondsSoFar;
                             timeSoFar.GetComponent<Renderer>().enabled = false;
-                            timeSoFar = UnityEngine.GameObject.Find("timeText4").TextMesh();
+                            timeSoFar = GameObject.Find("timeText4").TextMesh();
                             timeSoFar.GetComponent<Renderer>().enabled = true;
                             timeSoFar.text = "";
 
@@ -2692,13 +2692,13 @@ public partial class InGameManager : MonoBehaviour
             trenutnaLinija = linije[idx++];
             // Rocket entries have the form "x:y$". The trailing '$' leaves an empty last piece,
             // which Length - 1 skips. A y of "-1" is kept as -1.
-            string[] st = trenutnaLinija.Split('$');
+            string[] rocketEntries = trenutnaLinija.Split('$');
             // There is room for one rocket position per column, so more entries than columns
             // throw.
             rocketPositions = new Vector2[brojKolona];
-            for (int i = 0; i < st.Length - 1; i++)
+            for (int i = 0; i < rocketEntries.Length - 1; i++)
             {
-                rocketPositions[i] = new Vector2(float.Parse(st[i].Split(':')[0], CultureInfo.InvariantCulture), st[i].Split(':')[1] == "-1" ? -1 : float.Parse(st[i].Split(':')[1], CultureInfo.InvariantCulture));
+                rocketPositions[i] = new Vector2(float.Parse(rocketEntries[i].Split(':')[0], CultureInfo.InvariantCulture), rocketEntries[i].Split(':')[1] == "-1" ? -1 : float.Parse(rocketEntries[i].Split(':')[1], CultureInfo.InvariantCulture));
             }
             rocketRate = float.Parse(linije[idx], CultureInfo.InvariantCulture);
             idx++;
@@ -2724,22 +2724,22 @@ public partial class InGameManager : MonoBehaviour
                         // Dictionary.Add throws when the same column-row key appears twice, which
                         // ends the try block.
                         teleporteri.Add(k + "" + j, clas);
-                        GameObject a = null;
+                        GameObject ulaz = null;
                         // Top-row entrances in columns 0 and 8 use a different prefab, and column
                         // 0 is also rotated.
                         if (j == 8)
                         {
                             if (k == 0 || k == 8)
-                                a = Instantiate(Resources.Load("Tprter4")) as GameObject;
+                                ulaz = Instantiate(Resources.Load("Tprter4")) as GameObject;
                             else
-                                a = Instantiate(Resources.Load("Tprter")) as GameObject;
+                                ulaz = Instantiate(Resources.Load("Tprter")) as GameObject;
                         }
                         else
-                            a = Instantiate(Resources.Load("Tprter")) as GameObject;
+                            ulaz = Instantiate(Resources.Load("Tprter")) as GameObject;
 
-                        a.transform.position = new Vector3(k, j);
+                        ulaz.transform.position = new Vector3(k, j);
                         if (j == 8 && k == 0)
-                            a.transform.rotation = Quaternion.Euler(0, 180, 180);
+                            ulaz.transform.rotation = Quaternion.Euler(0, 180, 180);
                     }
                 i1++;
             }
@@ -2765,22 +2765,22 @@ public partial class InGameManager : MonoBehaviour
                                 ent.Value.y1 = p;
                             }
                         }
-                        GameObject a = null;
+                        GameObject izlaz = null;
                         // Bottom-row exits in columns 0 and 8 use a corner prefab, and column 8 is
                         // flipped.
                         if (p == 0)
                         {
                             if (k == 0 || k == 8)
-                                a = Instantiate(Resources.Load("Tprter3")) as GameObject;
+                                izlaz = Instantiate(Resources.Load("Tprter3")) as GameObject;
                             else
-                                a = Instantiate(Resources.Load("Tprter2")) as GameObject;
+                                izlaz = Instantiate(Resources.Load("Tprter2")) as GameObject;
                         }
                         else
-                            a = Instantiate(Resources.Load("Tprter2")) as GameObject;
+                            izlaz = Instantiate(Resources.Load("Tprter2")) as GameObject;
 
-                        a.transform.position = new Vector3(k, p);
+                        izlaz.transform.position = new Vector3(k, p);
                         if (k == 8 && p == 0)
-                            a.transform.rotation = Quaternion.Euler(0, 180, 0);
+                            izlaz.transform.rotation = Quaternion.Euler(0, 180, 0);
                     }
                 o++;
             }
