@@ -90,10 +90,7 @@ public partial class InGameManager : MonoBehaviour
                         // new one is spawned. If it contains "DEADEND", nothing fills the cell
                         // this pass.
                         string text2 = FindPathToFall3(j, i, smer);
-                        string[] array = text2.Split(new char[1]
-                        {
-                    '|'
-                        });
+                        string[] array = text2.Split('|');
                         // Only a path with neither marker names a real gem to move. Clearing
                         // flagdelux here stops a new gem also being spawned for the same cell.
                         if (!text2.Contains("NemaLoptice") && !text2.Contains("DEADEND"))
@@ -101,13 +98,7 @@ public partial class InGameManager : MonoBehaviour
                             brojac_kreirane_matrice--;
                             flagdelux = false;
                             // The source cell is parsed from entry 0 as column:row.
-                            gem = glavnaMatrica[int.Parse(array[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0]), int.Parse(array[0].Split(new char[1]
-                            {
-                        ':'
-                            })[1])];
+                            gem = glavnaMatrica[int.Parse(array[0].Split(':')[0]), int.Parse(array[0].Split(':')[1])];
                             // Stone-like pieces are never moved. The cell stays empty this pass,
                             // and because flagdelux is already false, nothing is spawned for it
                             // either.
@@ -129,25 +120,13 @@ public partial class InGameManager : MonoBehaviour
                                         // entry after it. That waypoint is stored with both
                                         // coordinates negated, which is how a teleport jump is
                                         // told apart from a normal step in Path.
-                                        gem.Path[num3] = new Vector2(0f - float.Parse(array[++k].Split(new char[1]
-                                        {
-                                    ':'
-                                        })[0], CultureInfo.InvariantCulture), 0f - float.Parse(array[k].Split(new char[1]
-                                        {
-                                    ':'
-                                        })[1], CultureInfo.InvariantCulture));
+                                        gem.Path[num3] = new Vector2(0f - float.Parse(array[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(array[k].Split(':')[1], CultureInfo.InvariantCulture));
                                     }
                                     else
                                     {
                                         // Coordinates are parsed with the invariant culture, so a
                                         // '.' decimal is read the same under any device locale.
-                                        gem.Path[num3] = new Vector2(float.Parse(array[k].Split(new char[1]
-                                        {
-                                    ':'
-                                        })[0], CultureInfo.InvariantCulture), float.Parse(array[k].Split(new char[1]
-                                        {
-                                    ':'
-                                        })[1], CultureInfo.InvariantCulture));
+                                        gem.Path[num3] = new Vector2(float.Parse(array[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(array[k].Split(':')[1], CultureInfo.InvariantCulture));
                                     }
 
                                     num3++;
@@ -184,13 +163,7 @@ public partial class InGameManager : MonoBehaviour
                                 // The source cell is emptied only after the gem is launched, so it
                                 // reads as a hole on the next refill pass. Its slot must be
                                 // cleared so the same gem is not held in two cells.
-                                glavnaMatrica[int.Parse(array[0].Split(new char[1]
-                                {
-                            ':'
-                                })[0]), int.Parse(array[0].Split(new char[1]
-                                {
-                            ':'
-                                })[1])] = null;
+                                glavnaMatrica[int.Parse(array[0].Split(':')[0]), int.Parse(array[0].Split(':')[1])] = null;
 
                                 pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, i);
                                 brojLopticaKojeSeKrecu.Add(gem);
@@ -206,29 +179,14 @@ public partial class InGameManager : MonoBehaviour
                             // gem. overTable then holds the count including it, so new gems stack
                             // above the board. Example with brojVrsta 9: the first spawn in a
                             // column starts at row 9, the second at row 10.
-                            int num = overTable[int.Parse(array[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0])]++;
+                            int num = overTable[int.Parse(array[0].Split(':')[0])]++;
                             // The pre-increment count is kept for the moved-gem record below.
                             int num4 = num;
                             // The new gem is parented under lopticeHolder. Its matrix position is
                             // the off-board spawn row, not a board cell.
-                            gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(array[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0]), brojVrsta + overTable[int.Parse(array[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0])] - 1, 0f), q) as GameObject)).GetComponent<GemScript>();
+                            gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(array[0].Split(':')[0]), brojVrsta + overTable[int.Parse(array[0].Split(':')[0])] - 1, 0f), q) as GameObject)).GetComponent<GemScript>();
                             gem.transform.parent = lopticeHolder;
-                            gem.polozajUmatrici = new Vector2(int.Parse(array[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0]), brojVrsta + overTable[int.Parse(array[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0])] - 1);
+                            gem.polozajUmatrici = new Vector2(int.Parse(array[0].Split(':')[0]), brojVrsta + overTable[int.Parse(array[0].Split(':')[0])] - 1);
                             gem.targetPolozajUmatrici = new Vector2(j, i);
                             gem.krecemSe = true;
                             int num5 = Regex.Matches(text2, "teleport").Count;
@@ -238,25 +196,13 @@ public partial class InGameManager : MonoBehaviour
                             {
                                 if (array[k].Contains("teleport"))
                                 {
-                                    gem.Path[num6++] = new Vector2(0f - float.Parse(array[++k].Split(new char[1]
-                                    {
-                                ':'
-                                    })[0], CultureInfo.InvariantCulture), 0f - float.Parse(array[k].Split(new char[1]
-                                    {
-                                ':'
-                                    })[1], CultureInfo.InvariantCulture));
+                                    gem.Path[num6++] = new Vector2(0f - float.Parse(array[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(array[k].Split(':')[1], CultureInfo.InvariantCulture));
                                 }
                                 else
                                 {
                                     // For a spawned gem, each plain waypoint's y is raised by 1.
                                     // Teleport waypoints are not raised; they are only negated.
-                                    gem.Path[num6++] = new Vector2(float.Parse(array[k].Split(new char[1]
-                                    {
-                                ':'
-                                    })[0], CultureInfo.InvariantCulture), float.Parse(array[k].Split(new char[1]
-                                    {
-                                ':'
-                                    })[1], CultureInfo.InvariantCulture) + 1f);
+                                    gem.Path[num6++] = new Vector2(float.Parse(array[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(array[k].Split(':')[1], CultureInfo.InvariantCulture) + 1f);
                                 }
                             }
 
@@ -654,23 +600,14 @@ public partial class InGameManager : MonoBehaviour
                         bool flag2 = true;
                         // Same path format and rules as the teleporter branch above.
                         string text = FindPathToFall3(j, i, smer);
-                        string[] array2 = text.Split(new char[1]
-                        {
-                    '|'
-                        });
+                        string[] array2 = text.Split('|');
                         // An existing gem moves only when neither marker is present, and that also
                         // blocks a spawn for this cell.
                         if (!text.Contains("NemaLoptice") && !text.Contains("DEADEND"))
                         {
                             brojac_kreirane_matrice--;
                             flag2 = false;
-                            gem = glavnaMatrica[int.Parse(array2[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0]), int.Parse(array2[0].Split(new char[1]
-                            {
-                        ':'
-                            })[1])];
+                            gem = glavnaMatrica[int.Parse(array2[0].Split(':')[0]), int.Parse(array2[0].Split(':')[1])];
                             // Stone-like gems stay put, and the cell is neither filled nor given a
                             // spawn.
                             if (!gem.tipLoptice.IsLikeStone())
@@ -685,23 +622,11 @@ public partial class InGameManager : MonoBehaviour
                                     {
                                         // The teleport marker is skipped and the next waypoint is
                                         // stored negated.
-                                        gem.Path[num8] = new Vector2(0f - float.Parse(array2[++k].Split(new char[1]
-                                        {
-                                    ':'
-                                        })[0], CultureInfo.InvariantCulture), 0f - float.Parse(array2[k].Split(new char[1]
-                                        {
-                                    ':'
-                                        })[1], CultureInfo.InvariantCulture));
+                                        gem.Path[num8] = new Vector2(0f - float.Parse(array2[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(array2[k].Split(':')[1], CultureInfo.InvariantCulture));
                                     }
                                     else
                                     {
-                                        gem.Path[num8] = new Vector2(float.Parse(array2[k].Split(new char[1]
-                                        {
-                                    ':'
-                                        })[0], CultureInfo.InvariantCulture), float.Parse(array2[k].Split(new char[1]
-                                        {
-                                    ':'
-                                        })[1], CultureInfo.InvariantCulture));
+                                        gem.Path[num8] = new Vector2(float.Parse(array2[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(array2[k].Split(':')[1], CultureInfo.InvariantCulture));
                                     }
 
                                     num8++;
@@ -731,13 +656,7 @@ public partial class InGameManager : MonoBehaviour
 
                                 // The source cell is emptied after launch so the gem is not held
                                 // in two cells.
-                                glavnaMatrica[int.Parse(array2[0].Split(new char[1]
-                                {
-                            ':'
-                                })[0]), int.Parse(array2[0].Split(new char[1]
-                                {
-                            ':'
-                                })[1])] = null;
+                                glavnaMatrica[int.Parse(array2[0].Split(':')[0]), int.Parse(array2[0].Split(':')[1])] = null;
 
                                 pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, i);
                                 brojLopticaKojeSeKrecu.Add(gem);
@@ -748,26 +667,11 @@ public partial class InGameManager : MonoBehaviour
                         {
                             // The post-increment stacks spawns above the board per column. The
                             // pre-increment value is kept for the moved record.
-                            int num = overTable[int.Parse(array2[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0])]++;
+                            int num = overTable[int.Parse(array2[0].Split(':')[0])]++;
                             int num9 = num;
-                            gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(array2[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0]), brojVrsta + overTable[int.Parse(array2[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0])] - 1, 0f), q) as GameObject)).GetComponent<GemScript>();
+                            gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(array2[0].Split(':')[0]), brojVrsta + overTable[int.Parse(array2[0].Split(':')[0])] - 1, 0f), q) as GameObject)).GetComponent<GemScript>();
                             gem.transform.parent = lopticeHolder;
-                            gem.polozajUmatrici = new Vector2(int.Parse(array2[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0]), brojVrsta + overTable[int.Parse(array2[0].Split(new char[1]
-                            {
-                        ':'
-                            })[0])] - 1);
+                            gem.polozajUmatrici = new Vector2(int.Parse(array2[0].Split(':')[0]), brojVrsta + overTable[int.Parse(array2[0].Split(':')[0])] - 1);
                             gem.targetPolozajUmatrici = new Vector2(j, i);
                             gem.krecemSe = true;
                             int num10 = Regex.Matches(text, "teleport").Count;
@@ -777,25 +681,13 @@ public partial class InGameManager : MonoBehaviour
                             {
                                 if (array2[k].Contains("teleport"))
                                 {
-                                    gem.Path[num11++] = new Vector2(0f - float.Parse(array2[++k].Split(new char[1]
-                                    {
-                                ':'
-                                    })[0], CultureInfo.InvariantCulture), 0f - float.Parse(array2[k].Split(new char[1]
-                                    {
-                                ':'
-                                    })[1], CultureInfo.InvariantCulture));
+                                    gem.Path[num11++] = new Vector2(0f - float.Parse(array2[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(array2[k].Split(':')[1], CultureInfo.InvariantCulture));
                                 }
                                 else
                                 {
                                     // The spawned gem's plain waypoints have y raised by 1, as in
                                     // the teleporter branch.
-                                    gem.Path[num11++] = new Vector2(float.Parse(array2[k].Split(new char[1]
-                                    {
-                                ':'
-                                    })[0], CultureInfo.InvariantCulture), float.Parse(array2[k].Split(new char[1]
-                                    {
-                                ':'
-                                    })[1], CultureInfo.InvariantCulture) + 1f);
+                                    gem.Path[num11++] = new Vector2(float.Parse(array2[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(array2[k].Split(':')[1], CultureInfo.InvariantCulture) + 1f);
                                 }
                             }
 
