@@ -32,7 +32,7 @@ public partial class InGameManager : MonoBehaviour
         GemScript.moveEnd = true;
 
         GemScript gem;
-        Quaternion q = Quaternion.identity;
+        Quaternion rotacija = Quaternion.identity;
 
         // Set again below only on every other teleporter pass.
         proveriRupe = false;
@@ -41,7 +41,7 @@ public partial class InGameManager : MonoBehaviour
 
         int i = 0;
         int j = 0;
-        bool flag = false;
+        bool preskociStvaranje = false;
         // Net count of empty cells that got no existing gem. It goes up for each empty cell and
         // back down when a gem is found to move in.
         int brojac_kreirane_matrice = 0;
@@ -71,65 +71,65 @@ public partial class InGameManager : MonoBehaviour
             {
                 proveriRupe = true;
             }
-            foreach (List<Vector2> item in _teleportList)
+            foreach (List<Vector2> niz in _teleportList)
             {
-                foreach (Vector2 item2 in item)
+                foreach (Vector2 polje in niz)
                 {
                     // List entries hold the column in x and the row in y.
-                    j = (int)item2.x;
-                    i = (int)item2.y;
+                    j = (int)polje.x;
+                    i = (int)polje.y;
 
                     if (!proveriPozicijuUMatrici(j, i))
                     {
                         brojac_kreirane_matrice++;
-                        flag = false;
-                        bool flagdelux = true;
+                        preskociStvaranje = false;
+                        bool stvoriNovu = true;
                         // The path comes back as "x:y" entries joined by '|'. Entry 0 is the
                         // source cell. A "teleport" entry means the entry after it is reached by
                         // teleport. If the text contains "NemaLoptice", no gem can fall in and a
                         // new one is spawned. If it contains "DEADEND", nothing fills the cell
                         // this pass.
-                        string text2 = FindPathToFall3(j, i, smer);
-                        string[] array = text2.Split('|');
+                        string putanja = FindPathToFall3(j, i, smer);
+                        string[] segmenti = putanja.Split('|');
                         // Only a path with neither marker names a real gem to move. Clearing
-                        // flagdelux here stops a new gem also being spawned for the same cell.
-                        if (!text2.Contains("NemaLoptice") && !text2.Contains("DEADEND"))
+                        // stvoriNovu here stops a new gem also being spawned for the same cell.
+                        if (!putanja.Contains("NemaLoptice") && !putanja.Contains("DEADEND"))
                         {
                             brojac_kreirane_matrice--;
-                            flagdelux = false;
+                            stvoriNovu = false;
                             // The source cell is parsed from entry 0 as column:row.
-                            gem = glavnaMatrica[int.Parse(array[0].Split(':')[0]), int.Parse(array[0].Split(':')[1])];
+                            gem = glavnaMatrica[int.Parse(segmenti[0].Split(':')[0]), int.Parse(segmenti[0].Split(':')[1])];
                             // Stone-like pieces are never moved. The cell stays empty this pass,
-                            // and because flagdelux is already false, nothing is spawned for it
+                            // and because stvoriNovu is already false, nothing is spawned for it
                             // either.
                             if (!gem.tipLoptice.IsLikeStone())
                             {
                                 gem.targetPolozajUmatrici = new Vector2(j, i);
-                                int num2 = Regex.Matches(text2, "teleport").Count;
+                                int brojTeleporta = Regex.Matches(putanja, "teleport").Count;
                                 // Path length is the entry count minus the teleport markers. The
                                 // loop skips entry 0, which leaves exactly one slot for the final
                                 // target. Example: "3:5|3:4|3:3" gives 3 entries and 0 markers, so
                                 // Path has 3 slots: Path[0]=(3,4), Path[1]=(3,3), Path[2]=(j,i).
-                                gem.Path = new Vector2[array.Length - num2];
-                                int num3 = 0;
-                                for (int k = 1; k < array.Length; k++)
+                                gem.Path = new Vector2[segmenti.Length - brojTeleporta];
+                                int korak = 0;
+                                for (int k = 1; k < segmenti.Length; k++)
                                 {
-                                    if (array[k].Contains("teleport"))
+                                    if (segmenti[k].Contains("teleport"))
                                     {
                                         // The pre-increment ++k consumes the marker and reads the
                                         // entry after it. That waypoint is stored with both
                                         // coordinates negated, which is how a teleport jump is
                                         // told apart from a normal step in Path.
-                                        gem.Path[num3] = new Vector2(0f - float.Parse(array[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(array[k].Split(':')[1], CultureInfo.InvariantCulture));
+                                        gem.Path[korak] = new Vector2(0f - float.Parse(segmenti[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(segmenti[k].Split(':')[1], CultureInfo.InvariantCulture));
                                     }
                                     else
                                     {
                                         // Coordinates are parsed with the invariant culture, so a
                                         // '.' decimal is read the same under any device locale.
-                                        gem.Path[num3] = new Vector2(float.Parse(array[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(array[k].Split(':')[1], CultureInfo.InvariantCulture));
+                                        gem.Path[korak] = new Vector2(float.Parse(segmenti[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(segmenti[k].Split(':')[1], CultureInfo.InvariantCulture));
                                     }
 
-                                    num3++;
+                                    korak++;
                                 }
 
                                 // The last slot always gets the target cell, so the end of the
@@ -163,46 +163,46 @@ public partial class InGameManager : MonoBehaviour
                                 // The source cell is emptied only after the gem is launched, so it
                                 // reads as a hole on the next refill pass. Its slot must be
                                 // cleared so the same gem is not held in two cells.
-                                glavnaMatrica[int.Parse(array[0].Split(':')[0]), int.Parse(array[0].Split(':')[1])] = null;
+                                glavnaMatrica[int.Parse(segmenti[0].Split(':')[0]), int.Parse(segmenti[0].Split(':')[1])] = null;
 
                                 pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, i);
                                 brojLopticaKojeSeKrecu.Add(gem);
                             }
                         }
 
-                        // Spawning happens only when no existing gem was taken (flagdelux still
+                        // Spawning happens only when no existing gem was taken (stvoriNovu still
                         // true) and the path is not a dead end. That means the path reported
                         // "NemaLoptice".
-                        if (!flag && flagdelux && !text2.Contains("DEADEND"))
+                        if (!preskociStvaranje && stvoriNovu && !putanja.Contains("DEADEND"))
                         {
                             // The post-increment returns this column's spawn count before this
                             // gem. overTable then holds the count including it, so new gems stack
                             // above the board. Example with brojVrsta 9: the first spawn in a
                             // column starts at row 9, the second at row 10.
-                            int num = overTable[int.Parse(array[0].Split(':')[0])]++;
+                            int brojStvorenih = overTable[int.Parse(segmenti[0].Split(':')[0])]++;
                             // The pre-increment count is kept for the moved-gem record below.
-                            int num4 = num;
+                            int num4 = brojStvorenih;
                             // The new gem is parented under lopticeHolder. Its matrix position is
                             // the off-board spawn row, not a board cell.
-                            gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(array[0].Split(':')[0]), brojVrsta + overTable[int.Parse(array[0].Split(':')[0])] - 1, 0f), q) as GameObject)).GetComponent<GemScript>();
+                            gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1, 0f), rotacija) as GameObject)).GetComponent<GemScript>();
                             gem.transform.parent = lopticeHolder;
-                            gem.polozajUmatrici = new Vector2(int.Parse(array[0].Split(':')[0]), brojVrsta + overTable[int.Parse(array[0].Split(':')[0])] - 1);
+                            gem.polozajUmatrici = new Vector2(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1);
                             gem.targetPolozajUmatrici = new Vector2(j, i);
                             gem.krecemSe = true;
-                            int num5 = Regex.Matches(text2, "teleport").Count;
-                            gem.Path = new Vector2[array.Length - num5];
-                            int num6 = 0;
-                            for (int k = 1; k < array.Length; k++)
+                            int brojTeleporta = Regex.Matches(putanja, "teleport").Count;
+                            gem.Path = new Vector2[segmenti.Length - brojTeleporta];
+                            int korak = 0;
+                            for (int k = 1; k < segmenti.Length; k++)
                             {
-                                if (array[k].Contains("teleport"))
+                                if (segmenti[k].Contains("teleport"))
                                 {
-                                    gem.Path[num6++] = new Vector2(0f - float.Parse(array[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(array[k].Split(':')[1], CultureInfo.InvariantCulture));
+                                    gem.Path[korak++] = new Vector2(0f - float.Parse(segmenti[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(segmenti[k].Split(':')[1], CultureInfo.InvariantCulture));
                                 }
                                 else
                                 {
                                     // For a spawned gem, each plain waypoint's y is raised by 1.
                                     // Teleport waypoints are not raised; they are only negated.
-                                    gem.Path[num6++] = new Vector2(float.Parse(array[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(array[k].Split(':')[1], CultureInfo.InvariantCulture) + 1f);
+                                    gem.Path[korak++] = new Vector2(float.Parse(segmenti[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(segmenti[k].Split(':')[1], CultureInfo.InvariantCulture) + 1f);
                                 }
                             }
 
@@ -596,40 +596,40 @@ public partial class InGameManager : MonoBehaviour
                     if (!proveriPozicijuUMatrici(j, i))
                     {
                         brojac_kreirane_matrice++;
-                        flag = false;
-                        bool flag2 = true;
+                        preskociStvaranje = false;
+                        bool stvoriNovu = true;
                         // Same path format and rules as the teleporter branch above.
-                        string text = FindPathToFall3(j, i, smer);
-                        string[] array2 = text.Split('|');
+                        string putanja = FindPathToFall3(j, i, smer);
+                        string[] segmenti = putanja.Split('|');
                         // An existing gem moves only when neither marker is present, and that also
                         // blocks a spawn for this cell.
-                        if (!text.Contains("NemaLoptice") && !text.Contains("DEADEND"))
+                        if (!putanja.Contains("NemaLoptice") && !putanja.Contains("DEADEND"))
                         {
                             brojac_kreirane_matrice--;
-                            flag2 = false;
-                            gem = glavnaMatrica[int.Parse(array2[0].Split(':')[0]), int.Parse(array2[0].Split(':')[1])];
+                            stvoriNovu = false;
+                            gem = glavnaMatrica[int.Parse(segmenti[0].Split(':')[0]), int.Parse(segmenti[0].Split(':')[1])];
                             // Stone-like gems stay put, and the cell is neither filled nor given a
                             // spawn.
                             if (!gem.tipLoptice.IsLikeStone())
                             {
                                 gem.targetPolozajUmatrici = new Vector2(j, i);
-                                int num7 = Regex.Matches(text, "teleport").Count;
-                                gem.Path = new Vector2[array2.Length - num7];
-                                int num8 = 0;
-                                for (int k = 1; k < array2.Length; k++)
+                                int brojTeleporta = Regex.Matches(putanja, "teleport").Count;
+                                gem.Path = new Vector2[segmenti.Length - brojTeleporta];
+                                int korak = 0;
+                                for (int k = 1; k < segmenti.Length; k++)
                                 {
-                                    if (array2[k].Contains("teleport"))
+                                    if (segmenti[k].Contains("teleport"))
                                     {
                                         // The teleport marker is skipped and the next waypoint is
                                         // stored negated.
-                                        gem.Path[num8] = new Vector2(0f - float.Parse(array2[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(array2[k].Split(':')[1], CultureInfo.InvariantCulture));
+                                        gem.Path[korak] = new Vector2(0f - float.Parse(segmenti[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(segmenti[k].Split(':')[1], CultureInfo.InvariantCulture));
                                     }
                                     else
                                     {
-                                        gem.Path[num8] = new Vector2(float.Parse(array2[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(array2[k].Split(':')[1], CultureInfo.InvariantCulture));
+                                        gem.Path[korak] = new Vector2(float.Parse(segmenti[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(segmenti[k].Split(':')[1], CultureInfo.InvariantCulture));
                                     }
 
-                                    num8++;
+                                    korak++;
                                 }
 
                                 gem.Path[gem.Path.Length - 1] = new Vector2(j, i);
@@ -656,38 +656,38 @@ public partial class InGameManager : MonoBehaviour
 
                                 // The source cell is emptied after launch so the gem is not held
                                 // in two cells.
-                                glavnaMatrica[int.Parse(array2[0].Split(':')[0]), int.Parse(array2[0].Split(':')[1])] = null;
+                                glavnaMatrica[int.Parse(segmenti[0].Split(':')[0]), int.Parse(segmenti[0].Split(':')[1])] = null;
 
                                 pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, i);
                                 brojLopticaKojeSeKrecu.Add(gem);
                             }
                         }
 
-                        if (!flag && flag2 && !text.Contains("DEADEND"))
+                        if (!preskociStvaranje && stvoriNovu && !putanja.Contains("DEADEND"))
                         {
                             // The post-increment stacks spawns above the board per column. The
                             // pre-increment value is kept for the moved record.
-                            int num = overTable[int.Parse(array2[0].Split(':')[0])]++;
-                            int num9 = num;
-                            gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(array2[0].Split(':')[0]), brojVrsta + overTable[int.Parse(array2[0].Split(':')[0])] - 1, 0f), q) as GameObject)).GetComponent<GemScript>();
+                            int brojStvorenih = overTable[int.Parse(segmenti[0].Split(':')[0])]++;
+                            int num9 = brojStvorenih;
+                            gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1, 0f), rotacija) as GameObject)).GetComponent<GemScript>();
                             gem.transform.parent = lopticeHolder;
-                            gem.polozajUmatrici = new Vector2(int.Parse(array2[0].Split(':')[0]), brojVrsta + overTable[int.Parse(array2[0].Split(':')[0])] - 1);
+                            gem.polozajUmatrici = new Vector2(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1);
                             gem.targetPolozajUmatrici = new Vector2(j, i);
                             gem.krecemSe = true;
-                            int num10 = Regex.Matches(text, "teleport").Count;
-                            gem.Path = new Vector2[array2.Length - num10];
-                            int num11 = 0;
-                            for (int k = 1; k < array2.Length; k++)
+                            int brojTeleporta = Regex.Matches(putanja, "teleport").Count;
+                            gem.Path = new Vector2[segmenti.Length - brojTeleporta];
+                            int korak = 0;
+                            for (int k = 1; k < segmenti.Length; k++)
                             {
-                                if (array2[k].Contains("teleport"))
+                                if (segmenti[k].Contains("teleport"))
                                 {
-                                    gem.Path[num11++] = new Vector2(0f - float.Parse(array2[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(array2[k].Split(':')[1], CultureInfo.InvariantCulture));
+                                    gem.Path[korak++] = new Vector2(0f - float.Parse(segmenti[++k].Split(':')[0], CultureInfo.InvariantCulture), 0f - float.Parse(segmenti[k].Split(':')[1], CultureInfo.InvariantCulture));
                                 }
                                 else
                                 {
                                     // The spawned gem's plain waypoints have y raised by 1, as in
                                     // the teleporter branch.
-                                    gem.Path[num11++] = new Vector2(float.Parse(array2[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(array2[k].Split(':')[1], CultureInfo.InvariantCulture) + 1f);
+                                    gem.Path[korak++] = new Vector2(float.Parse(segmenti[k].Split(':')[0], CultureInfo.InvariantCulture), float.Parse(segmenti[k].Split(':')[1], CultureInfo.InvariantCulture) + 1f);
                                 }
                             }
 
