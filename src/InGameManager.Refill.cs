@@ -180,8 +180,6 @@ public partial class InGameManager : MonoBehaviour
                             // above the board. Example with brojVrsta 9: the first spawn in a
                             // column starts at row 9, the second at row 10.
                             int brojStvorenih = overTable[int.Parse(segmenti[0].Split(':')[0])]++;
-                            // The pre-increment count is kept for the moved-gem record below.
-                            int num4 = brojStvorenih;
                             // The new gem is parented under lopticeHolder. Its matrix position is
                             // the off-board spawn row, not a board cell.
                             gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1, 0f), rotacija) as GameObject)).GetComponent<GemScript>();
@@ -578,7 +576,7 @@ public partial class InGameManager : MonoBehaviour
 
                             // The moved record for a spawned gem uses the column's spawn count,
                             // not the target row.
-                            pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, num4);
+                            pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, brojStvorenih);
                             brojLopticaKojeSeKrecu.Add(gem);
                         }
                     }
@@ -668,7 +666,6 @@ public partial class InGameManager : MonoBehaviour
                             // The post-increment stacks spawns above the board per column. The
                             // pre-increment value is kept for the moved record.
                             int brojStvorenih = overTable[int.Parse(segmenti[0].Split(':')[0])]++;
-                            int num9 = brojStvorenih;
                             gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1, 0f), rotacija) as GameObject)).GetComponent<GemScript>();
                             gem.transform.parent = lopticeHolder;
                             gem.polozajUmatrici = new Vector2(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1);
@@ -1052,7 +1049,7 @@ public partial class InGameManager : MonoBehaviour
                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                             }
 
-                            pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, num9);
+                            pomereneLoptice[brojPomerenihLoptica++] = new Vector2(j, brojStvorenih);
                             brojLopticaKojeSeKrecu.Add(gem);
                         }
                     }
