@@ -182,7 +182,7 @@ public partial class InGameManager : MonoBehaviour
                             int brojStvorenih = overTable[int.Parse(segmenti[0].Split(':')[0])]++;
                             // The new gem is parented under lopticeHolder. Its matrix position is
                             // the off-board spawn row, not a board cell.
-                            gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1, 0f), rotacija) as GameObject)).GetComponent<GemScript>();
+                            gem = (Instantiate(lopticaObjekat, new Vector3(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1, 0f), rotacija) as GameObject).GetComponent<GemScript>();
                             gem.transform.parent = lopticeHolder;
                             gem.polozajUmatrici = new Vector2(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1);
                             gem.targetPolozajUmatrici = new Vector2(j, i);
@@ -666,7 +666,7 @@ public partial class InGameManager : MonoBehaviour
                             // The post-increment stacks spawns above the board per column. The
                             // pre-increment value is kept for the moved record.
                             int brojStvorenih = overTable[int.Parse(segmenti[0].Split(':')[0])]++;
-                            gem = ((UnityEngine.Object.Instantiate(lopticaObjekat, new Vector3(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1, 0f), rotacija) as GameObject)).GetComponent<GemScript>();
+                            gem = (Instantiate(lopticaObjekat, new Vector3(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1, 0f), rotacija) as GameObject).GetComponent<GemScript>();
                             gem.transform.parent = lopticeHolder;
                             gem.polozajUmatrici = new Vector2(int.Parse(segmenti[0].Split(':')[0]), brojVrsta + overTable[int.Parse(segmenti[0].Split(':')[0])] - 1);
                             gem.targetPolozajUmatrici = new Vector2(j, i);
