@@ -249,18 +249,18 @@ public partial class InGameManager : MonoBehaviour
                                                 // give 1/6. The roll order is fixed: type 15 first,
                                                 // then bomb, then chameleon, else a plain gem (0).
                                                 // An earlier hit blocks the later ones.
-                                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + verovatnocaPadanja) >= (float)brojRazlBoja)
+                                                if (UnityEngine.Random.Range(0f, brojRazlBoja + verovatnocaPadanja) >= brojRazlBoja)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 15);
                                                 }
                                                 else if (bombDropRate != 0f && bombOnScreen < 2)
                                                 {
-                                                    if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                                    if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                                     {
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                         gem.ActivateBomb(bombDefault);
                                                     }
-                                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                     {
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                         gem.ActivateChameleon();
@@ -270,7 +270,7 @@ public partial class InGameManager : MonoBehaviour
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                                     }
                                                 }
-                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                     gem.ActivateChameleon();
@@ -282,12 +282,12 @@ public partial class InGameManager : MonoBehaviour
                                             }
                                             else if (bombDropRate != 0f && bombOnScreen < 2)
                                             {
-                                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                                if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                     gem.ActivateBomb(bombDefault);
                                                 }
-                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                     gem.ActivateChameleon();
@@ -297,7 +297,7 @@ public partial class InGameManager : MonoBehaviour
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                                 }
                                             }
-                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                 gem.ActivateChameleon();
@@ -323,18 +323,18 @@ public partial class InGameManager : MonoBehaviour
                                         {
                                             if (verovatnocaPadanja != 0f)
                                             {
-                                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + verovatnocaPadanja) >= (float)brojRazlBoja)
+                                                if (UnityEngine.Random.Range(0f, brojRazlBoja + verovatnocaPadanja) >= brojRazlBoja)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 15);
                                                 }
                                                 else if (bombDropRate != 0f && bombOnScreen < 2)
                                                 {
-                                                    if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                                    if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                                     {
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                         gem.ActivateBomb(bombDefault);
                                                     }
-                                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                     {
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                         gem.ActivateChameleon();
@@ -344,7 +344,7 @@ public partial class InGameManager : MonoBehaviour
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                                     }
                                                 }
-                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                     gem.ActivateChameleon();
@@ -356,12 +356,12 @@ public partial class InGameManager : MonoBehaviour
                                             }
                                             else if (bombDropRate != 0f && bombOnScreen < 2)
                                             {
-                                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                                if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                     gem.ActivateBomb(bombDefault);
                                                 }
-                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                     gem.ActivateChameleon();
@@ -371,7 +371,7 @@ public partial class InGameManager : MonoBehaviour
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                                 }
                                             }
-                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                 gem.ActivateChameleon();
@@ -388,18 +388,18 @@ public partial class InGameManager : MonoBehaviour
                                     {
                                         if (verovatnocaPadanja != 0f)
                                         {
-                                            if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + verovatnocaPadanja) >= (float)brojRazlBoja)
+                                            if (UnityEngine.Random.Range(0f, brojRazlBoja + verovatnocaPadanja) >= brojRazlBoja)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 15);
                                             }
                                             else if (bombDropRate != 0f && bombOnScreen < 2)
                                             {
-                                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                                if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                     gem.ActivateBomb(bombDefault);
                                                 }
-                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                     gem.ActivateChameleon();
@@ -409,7 +409,7 @@ public partial class InGameManager : MonoBehaviour
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                                 }
                                             }
-                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                 gem.ActivateChameleon();
@@ -421,12 +421,12 @@ public partial class InGameManager : MonoBehaviour
                                         }
                                         else if (bombDropRate != 0f && bombOnScreen < 2)
                                         {
-                                            if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                            if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                 gem.ActivateBomb(bombDefault);
                                             }
-                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                 gem.ActivateChameleon();
@@ -436,7 +436,7 @@ public partial class InGameManager : MonoBehaviour
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                             }
                                         }
-                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                         {
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                             gem.ActivateChameleon();
@@ -453,18 +453,18 @@ public partial class InGameManager : MonoBehaviour
                                 {
                                     if (verovatnocaPadanja != 0f)
                                     {
-                                        if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + verovatnocaPadanja) >= (float)brojRazlBoja)
+                                        if (UnityEngine.Random.Range(0f, brojRazlBoja + verovatnocaPadanja) >= brojRazlBoja)
                                         {
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 15);
                                         }
                                         else if (bombDropRate != 0f && bombOnScreen < 2)
                                         {
-                                            if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                            if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                 gem.ActivateBomb(bombDefault);
                                             }
-                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                 gem.ActivateChameleon();
@@ -474,7 +474,7 @@ public partial class InGameManager : MonoBehaviour
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                             }
                                         }
-                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                         {
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                             gem.ActivateChameleon();
@@ -486,12 +486,12 @@ public partial class InGameManager : MonoBehaviour
                                     }
                                     else if (bombDropRate != 0f && bombOnScreen < 2)
                                     {
-                                        if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                        if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                         {
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                             gem.ActivateBomb(bombDefault);
                                         }
-                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                         {
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                             gem.ActivateChameleon();
@@ -501,7 +501,7 @@ public partial class InGameManager : MonoBehaviour
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                         }
                                     }
-                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                     {
                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                         gem.ActivateChameleon();
@@ -516,18 +516,18 @@ public partial class InGameManager : MonoBehaviour
                             }
                             else if (verovatnocaPadanja != 0f)
                             {
-                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + verovatnocaPadanja) >= (float)brojRazlBoja)
+                                if (UnityEngine.Random.Range(0f, brojRazlBoja + verovatnocaPadanja) >= brojRazlBoja)
                                 {
                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 15);
                                 }
                                 else if (bombDropRate != 0f && bombOnScreen < 2)
                                 {
-                                    if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                    if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                     {
                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                         gem.ActivateBomb(bombDefault);
                                     }
-                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                     {
                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                         gem.ActivateChameleon();
@@ -537,7 +537,7 @@ public partial class InGameManager : MonoBehaviour
                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                     }
                                 }
-                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                 {
                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                     gem.ActivateChameleon();
@@ -549,12 +549,12 @@ public partial class InGameManager : MonoBehaviour
                             }
                             else if (bombDropRate != 0f && bombOnScreen < 2)
                             {
-                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                 {
                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                     gem.ActivateBomb(bombDefault);
                                 }
-                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                 {
                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                     gem.ActivateChameleon();
@@ -564,7 +564,7 @@ public partial class InGameManager : MonoBehaviour
                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                 }
                             }
-                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                             {
                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                 gem.ActivateChameleon();
@@ -726,18 +726,18 @@ public partial class InGameManager : MonoBehaviour
                                         {
                                             if (verovatnocaPadanja != 0f)
                                             {
-                                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + verovatnocaPadanja) >= (float)brojRazlBoja)
+                                                if (UnityEngine.Random.Range(0f, brojRazlBoja + verovatnocaPadanja) >= brojRazlBoja)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 15);
                                                 }
                                                 else if (bombDropRate != 0f && bombOnScreen < 2)
                                                 {
-                                                    if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                                    if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                                     {
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                         gem.ActivateBomb(bombDefault);
                                                     }
-                                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                     {
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                         gem.ActivateChameleon();
@@ -747,7 +747,7 @@ public partial class InGameManager : MonoBehaviour
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                                     }
                                                 }
-                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                     gem.ActivateChameleon();
@@ -759,12 +759,12 @@ public partial class InGameManager : MonoBehaviour
                                             }
                                             else if (bombDropRate != 0f && bombOnScreen < 2)
                                             {
-                                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                                if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                     gem.ActivateBomb(bombDefault);
                                                 }
-                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                     gem.ActivateChameleon();
@@ -774,7 +774,7 @@ public partial class InGameManager : MonoBehaviour
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                                 }
                                             }
-                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                 gem.ActivateChameleon();
@@ -798,18 +798,18 @@ public partial class InGameManager : MonoBehaviour
                                         {
                                             if (verovatnocaPadanja != 0f)
                                             {
-                                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + verovatnocaPadanja) >= (float)brojRazlBoja)
+                                                if (UnityEngine.Random.Range(0f, brojRazlBoja + verovatnocaPadanja) >= brojRazlBoja)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 15);
                                                 }
                                                 else if (bombDropRate != 0f && bombOnScreen < 2)
                                                 {
-                                                    if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                                    if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                                     {
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                         gem.ActivateBomb(bombDefault);
                                                     }
-                                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                     {
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                         gem.ActivateChameleon();
@@ -819,7 +819,7 @@ public partial class InGameManager : MonoBehaviour
                                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                                     }
                                                 }
-                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                     gem.ActivateChameleon();
@@ -831,12 +831,12 @@ public partial class InGameManager : MonoBehaviour
                                             }
                                             else if (bombDropRate != 0f && bombOnScreen < 2)
                                             {
-                                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                                if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                     gem.ActivateBomb(bombDefault);
                                                 }
-                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                     gem.ActivateChameleon();
@@ -846,7 +846,7 @@ public partial class InGameManager : MonoBehaviour
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                                 }
                                             }
-                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                 gem.ActivateChameleon();
@@ -863,18 +863,18 @@ public partial class InGameManager : MonoBehaviour
                                     {
                                         if (verovatnocaPadanja != 0f)
                                         {
-                                            if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + verovatnocaPadanja) >= (float)brojRazlBoja)
+                                            if (UnityEngine.Random.Range(0f, brojRazlBoja + verovatnocaPadanja) >= brojRazlBoja)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 15);
                                             }
                                             else if (bombDropRate != 0f && bombOnScreen < 2)
                                             {
-                                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                                if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                     gem.ActivateBomb(bombDefault);
                                                 }
-                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                                 {
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                     gem.ActivateChameleon();
@@ -884,7 +884,7 @@ public partial class InGameManager : MonoBehaviour
                                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                                 }
                                             }
-                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                 gem.ActivateChameleon();
@@ -896,12 +896,12 @@ public partial class InGameManager : MonoBehaviour
                                         }
                                         else if (bombDropRate != 0f && bombOnScreen < 2)
                                         {
-                                            if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                            if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                 gem.ActivateBomb(bombDefault);
                                             }
-                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                 gem.ActivateChameleon();
@@ -911,7 +911,7 @@ public partial class InGameManager : MonoBehaviour
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                             }
                                         }
-                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                         {
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                             gem.ActivateChameleon();
@@ -928,18 +928,18 @@ public partial class InGameManager : MonoBehaviour
                                 {
                                     if (verovatnocaPadanja != 0f)
                                     {
-                                        if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + verovatnocaPadanja) >= (float)brojRazlBoja)
+                                        if (UnityEngine.Random.Range(0f, brojRazlBoja + verovatnocaPadanja) >= brojRazlBoja)
                                         {
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 15);
                                         }
                                         else if (bombDropRate != 0f && bombOnScreen < 2)
                                         {
-                                            if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                            if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                                 gem.ActivateBomb(bombDefault);
                                             }
-                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                             {
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                                 gem.ActivateChameleon();
@@ -949,7 +949,7 @@ public partial class InGameManager : MonoBehaviour
                                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                             }
                                         }
-                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                         {
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                             gem.ActivateChameleon();
@@ -961,12 +961,12 @@ public partial class InGameManager : MonoBehaviour
                                     }
                                     else if (bombDropRate != 0f && bombOnScreen < 2)
                                     {
-                                        if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                        if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                         {
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                             gem.ActivateBomb(bombDefault);
                                         }
-                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                        else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                         {
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                             gem.ActivateChameleon();
@@ -976,7 +976,7 @@ public partial class InGameManager : MonoBehaviour
                                             gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                         }
                                     }
-                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                     {
                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                         gem.ActivateChameleon();
@@ -991,18 +991,18 @@ public partial class InGameManager : MonoBehaviour
                             }
                             else if (verovatnocaPadanja != 0f)
                             {
-                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + verovatnocaPadanja) >= (float)brojRazlBoja)
+                                if (UnityEngine.Random.Range(0f, brojRazlBoja + verovatnocaPadanja) >= brojRazlBoja)
                                 {
                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 15);
                                 }
                                 else if (bombDropRate != 0f && bombOnScreen < 2)
                                 {
-                                    if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                    if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                     {
                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                         gem.ActivateBomb(bombDefault);
                                     }
-                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                    else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                     {
                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                         gem.ActivateChameleon();
@@ -1012,7 +1012,7 @@ public partial class InGameManager : MonoBehaviour
                                         gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                     }
                                 }
-                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                 {
                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                     gem.ActivateChameleon();
@@ -1024,12 +1024,12 @@ public partial class InGameManager : MonoBehaviour
                             }
                             else if (bombDropRate != 0f && bombOnScreen < 2)
                             {
-                                if (UnityEngine.Random.Range(0f, (float)brojRazlBoja + bombDropRate) >= (float)brojRazlBoja)
+                                if (UnityEngine.Random.Range(0f, brojRazlBoja + bombDropRate) >= brojRazlBoja)
                                 {
                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 17);
                                     gem.ActivateBomb(bombDefault);
                                 }
-                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                                else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                                 {
                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                     gem.ActivateChameleon();
@@ -1039,7 +1039,7 @@ public partial class InGameManager : MonoBehaviour
                                     gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 0);
                                 }
                             }
-                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, (float)brojRazlBoja + chameleonRate) >= (float)brojRazlBoja) || chameleonRate > 99f)
+                            else if ((chameleonRate != 0f && UnityEngine.Random.Range(0f, brojRazlBoja + chameleonRate) >= brojRazlBoja) || chameleonRate > 99f)
                             {
                                 gem.OfarbajSe(UnityEngine.Random.Range(0, brojRazlBoja), 20);
                                 gem.ActivateChameleon();
