@@ -196,13 +196,13 @@ public partial class InGameManager : MonoBehaviour
 	{
 		checkForMoves = false;
 
-		// In this loop loptica is the column and vrsta the row. Each vertical pair is tried; the
+		// In both loops kolona is the column and vrsta the row. Each vertical pair is tried; the
 		// next loop tries horizontal pairs.
-		for (int loptica = 0; loptica < brojKolona; loptica++)
+		for (int kolona = 0; kolona < brojKolona; kolona++)
 		{
 			for (int vrsta = 0; vrsta < brojVrsta - 1; vrsta++)
 			{
-				if (this.checkLanac(new Vector2(loptica, vrsta), new Vector2(loptica, vrsta + 1)) == true)
+				if (this.checkLanac(new Vector2(kolona, vrsta), new Vector2(kolona, vrsta + 1)) == true)
 				{
 					toRememberShuffle = 0;
 					return (true);
@@ -210,11 +210,11 @@ public partial class InGameManager : MonoBehaviour
 			}
 		}
 		
-		for (int vrsta = 0; vrsta < brojKolona - 1; vrsta++)
+		for (int kolona = 0; kolona < brojKolona - 1; kolona++)
 		{
-			for (int loptica = 0; loptica < brojVrsta; loptica++)
+			for (int vrsta = 0; vrsta < brojVrsta; vrsta++)
 			{
-				if (this.checkLanac(new Vector2(vrsta, loptica), new Vector2(vrsta + 1, loptica)) == true)
+				if (this.checkLanac(new Vector2(kolona, vrsta), new Vector2(kolona + 1, vrsta)) == true)
 				{
 					toRememberShuffle = 0;
 					return (true);
