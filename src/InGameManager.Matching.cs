@@ -496,8 +496,8 @@ public partial class InGameManager : MonoBehaviour
 		{
 			// The bar fill is score over levelScoreCap, capped at 1. For example, 1500 of 2000
 			// gives 0.75. levelScoreCap must be positive.
-			float newHeight = (float)(score * 1f / this.levelScoreCap);
-			float newHeight2 = (float)(score * 1f / this.levelScoreCap);
+			float newHeight = score * 1f / this.levelScoreCap;
+			float newHeight2 = score * 1f / this.levelScoreCap;
 			if (newHeight > 1)
 				newHeight = 1;
 			if (newHeight2 > 1)
@@ -527,8 +527,8 @@ public partial class InGameManager : MonoBehaviour
 		score += finalPoints;
 		if (this.LevelTypeContains(GameTypes.PointsTurns) == true || this.LevelTypeContains(GameTypes.PointsTime) == true)
 		{
-			float newHeight = (float)(score * 1f / this.levelScoreCap);
-			float newHeight2 = (float)(score * 1f / this.levelScoreCap);
+			float newHeight = score * 1f / this.levelScoreCap;
+			float newHeight2 = score * 1f / this.levelScoreCap;
 			if (newHeight > 1)
 				newHeight = 1;
 			if (newHeight2 > 1)
@@ -556,8 +556,8 @@ public partial class InGameManager : MonoBehaviour
 		score += finalPoints;
 		if (this.LevelTypeContains(GameTypes.PointsTurns) == true || this.LevelTypeContains(GameTypes.PointsTime) == true)
 		{
-			float newHeight = (float)(score * 1f / this.levelScoreCap);
-			float newHeight2 = (float)(score * 1f / this.levelScoreCap);
+			float newHeight = score * 1f / this.levelScoreCap;
+			float newHeight2 = score * 1f / this.levelScoreCap;
 			if (newHeight > 1)
 				newHeight = 1;
 			if (newHeight2 > 1)
