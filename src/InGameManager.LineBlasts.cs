@@ -8,15 +8,15 @@ public partial class InGameManager : MonoBehaviour {
 	/// are read without a null check.
 	/// </summary>
 	public void DestroyHorizontal(Vector2 pozition, int brojka, bool noSound){
-		bool kliknuo = true;
+		bool pustiZvuk = true;
 		// The striped sound is skipped when the piece is still on the board, not marked for
 		// destroy and has soundPusten set. noSound silences it in every case.
 		if (glavnaMatrica[(int)pozition.x, (int)pozition.y] != null && !glavnaMatrica[(int)pozition.x, (int)pozition.y].markedForDestroy
 				&& glavnaMatrica[(int)pozition.x, (int)pozition.y].soundPusten) {
-						kliknuo = false;
+						pustiZvuk = false;
 		}
 
-		if (!noSound && SoundManager.soundOn && kliknuo) {
+		if (!noSound && SoundManager.soundOn && pustiZvuk) {
 			soundDestroyStriped.PlayOneShot(soundDestroyStriped.clip);
 		}
 
@@ -27,18 +27,18 @@ public partial class InGameManager : MonoBehaviour {
 		}
 		// The colour a super piece clears is this striped piece's colour, not the super's own
 		// colour.
-		Gem novi = glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice;
+		Gem tipPrugaste = glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice;
 		GemScript susedniGS;
 		int redBrojUlancuA = 0;
-		int sort = 0;
-		int flag = 0;
-		int flag2 = 0;
+		int zbirPoena = 0;
+		int levi = 0;
+		int desni = 0;
 		// Right-hand sweep, from the striped piece to the last column. The origin cell itself is
 		// skipped.
 		for (int i = (int)pozition.x; i < brojKolona; ++i) {
-			// After the loop, flag2 holds the far end of the blast. That is either the last column
+			// After the loop, desni holds the far end of the blast. That is either the last column
 			// or the column of a breaker that stopped the sweep.
-			flag2 = i;
+			desni = i;
 			if ((i != (int)pozition.x) && glavnaMatrica [i, (int)pozition.y] != null &&
 			    !glavnaMatrica [i, (int)pozition.y].markedForDestroy) {
 				susedniGS = glavnaMatrica [i, (int)pozition.y];
@@ -57,7 +57,7 @@ public partial class InGameManager : MonoBehaviour {
 									susedniGS.vecProverena = true;
 									susedniGS.dontNotifyNeighbours = true;
 									susedniGS.vecProverena = true;
-									sort += susedniGS.pointValue;
+									zbirPoena += susedniGS.pointValue;
 									susedniGS.krecemSe = true;
 									// Chain order counts outward from the striped piece and starts
 									// again at 0 on each side.
@@ -89,7 +89,7 @@ public partial class InGameManager : MonoBehaviour {
 											for(int ii = 0; ii < brojVrsta; ++ii){
 												if (glavnaMatrica[r, ii] != null && !glavnaMatrica[r, ii].markedForDestroy) {
 													gs = glavnaMatrica[r, ii];
-													if (gs.tipLoptice.GemColor == novi.GemColor && !gs.vecProverena) {
+													if (gs.tipLoptice.GemColor == tipPrugaste.GemColor && !gs.vecProverena) {
 														gs.vecProverena = true;
 														gs.krecemSe = true;
 														gs.redniBrojUlancu = brojUlanca;
@@ -102,12 +102,12 @@ public partial class InGameManager : MonoBehaviour {
 											}
 										}
 
-										int sajber = 0;
-										GemColorEnum narednaBoja = novi.gemColor;
+										int brojac = 0;
+										GemColorEnum narednaBoja = tipPrugaste.gemColor;
 										// If the striped colour left nothing to claim, other
 										// colours are tried in turn, at most 12 times, until one
 										// yields a piece.
-										while (brojUlanca == 0 && sajber++ < 12) { // Pretraga za novom bojom ako nema nijedna.
+										while (brojUlanca == 0 && brojac++ < 12) { // Pretraga za novom bojom ako nema nijedna.
 											do {
 												narednaBoja += 1;
 												// Colours cycle through the values below
@@ -116,7 +116,7 @@ public partial class InGameManager : MonoBehaviour {
 												if (narednaBoja >= (GemColorEnum) brojRazlBoja) {
 													narednaBoja = GemColorEnum.Red;
 												}
-											} while (narednaBoja == novi.gemColor || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White);
+											} while (narednaBoja == tipPrugaste.gemColor || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White);
 
 											for (int r = 0; r < brojKolona; ++r) {
 												for (int ii = 0; ii < brojVrsta; ++ii) {
@@ -154,10 +154,10 @@ public partial class InGameManager : MonoBehaviour {
 
 		// The second side restarts chain order at 0.
 		redBrojUlancuA = 0;
-		// Left-hand sweep, from the striped piece down to column 0. Its end, flag, and flag2 bound
+		// Left-hand sweep, from the striped piece down to column 0. Its end, levi, and desni bound
 		// the row form (true) of PlayRowOrColumnBlast.
 		for (int i = (int)pozition.x; i >= 0; --i) {
-			flag = i;
+			levi = i;
 			if ((i != (int)pozition.x) && glavnaMatrica [i, (int)pozition.y] != null &&
 			    !glavnaMatrica [i, (int)pozition.y].markedForDestroy) {
 				susedniGS = glavnaMatrica [i, (int)pozition.y];	
@@ -170,7 +170,7 @@ public partial class InGameManager : MonoBehaviour {
 							} else if (!susedniGS.vecProverena) {
 									susedniGS.vecProverena = true;
 									susedniGS.dontNotifyNeighbours = true;
-									sort += susedniGS.pointValue;
+									zbirPoena += susedniGS.pointValue;
 									susedniGS.krecemSe = true;
 									susedniGS.redniBrojUlancu = redBrojUlancuA++;
 									susedniGS.lanacUspesan = true;
@@ -194,7 +194,7 @@ public partial class InGameManager : MonoBehaviour {
 									for(int ii = 0; ii < brojVrsta; ++ii){
 										if (glavnaMatrica[r, ii] != null && !glavnaMatrica[r, ii].markedForDestroy) {
 											gs = glavnaMatrica[r, ii];
-											if (gs.tipLoptice.GemColor == novi.GemColor && !gs.vecProverena) {
+											if (gs.tipLoptice.GemColor == tipPrugaste.GemColor && !gs.vecProverena) {
 												gs.vecProverena = true;
 												gs.krecemSe = true;
 												gs.redniBrojUlancu = brojUlanca;
@@ -210,15 +210,15 @@ public partial class InGameManager : MonoBehaviour {
 									}
 								}
 
-								int sajber = 0;
-								GemColorEnum narednaBoja = novi.gemColor;
-								while (brojUlanca == 0 && sajber++ < 12) { // Pretraga za novom bojom ako nema nijedna.
+								int brojac = 0;
+								GemColorEnum narednaBoja = tipPrugaste.gemColor;
+								while (brojUlanca == 0 && brojac++ < 12) { // Pretraga za novom bojom ako nema nijedna.
 									do {
 										narednaBoja += 1;
 										if (narednaBoja >= (GemColorEnum) brojRazlBoja) {
 											narednaBoja = GemColorEnum.Red;
 										}
-									} while (narednaBoja == novi.gemColor || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White);
+									} while (narednaBoja == tipPrugaste.gemColor || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White);
 
 									for (int r = 0; r < brojKolona; ++r) {
 										for (int ii = 0; ii < brojVrsta; ++ii) {
@@ -251,10 +251,10 @@ public partial class InGameManager : MonoBehaviour {
 		 //levo
 
 
-		 PlayRowOrColumnBlast (pozition, flag, flag2, true, brojka);
-		// The row blast awards sort, the summed pointValue of pieces claimed by the two sweeps,
+		 PlayRowOrColumnBlast (pozition, levi, desni, true, brojka);
+		// The row blast awards zbirPoena, the summed pointValue of pieces claimed by the two sweeps,
 		// in the colour VratiBoju returns.
-		AddPoints (pozition, sort,
+		AddPoints (pozition, zbirPoena,
 			glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice.VratiBoju(), true, true);
 	}
 
@@ -264,29 +264,29 @@ public partial class InGameManager : MonoBehaviour {
 	/// super pieces.
 	/// </summary>
 	public void DestroyVertical(Vector2 pozition, int brojka, bool noSound){
-		bool kliknuo = true;
+		bool pustiZvuk = true;
 		if (glavnaMatrica[(int)pozition.x, (int)pozition.y] != null && !glavnaMatrica[(int)pozition.x, (int)pozition.y].markedForDestroy
 				&& glavnaMatrica[(int)pozition.x, (int)pozition.y].soundPusten) {
-						kliknuo = false;
+						pustiZvuk = false;
 		}
 
-		if (!noSound && SoundManager.soundOn && kliknuo) {
+		if (!noSound && SoundManager.soundOn && pustiZvuk) {
 			soundDestroyStriped.PlayOneShot(soundDestroyStriped.clip);
 		}
 
 		if (!Camera.main.GetComponent<Animation>().isPlaying) {
 			Camera.main.GetComponent<Animation>().Play("Kamera Bomba");
 		}
-		Gem novi = glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice;
+		Gem tipPrugaste = glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice;
 		GemScript susedniGS;
 		int redBrojUlancuA = 0;
-		int sort = 0;
-		int flag = 0;
-		int flag2 = 0;
+		int zbirPoena = 0;
+		int donji = 0;
+		int gornji = 0;
 		for (int i = (int)pozition.y; i < brojVrsta; ++i) {
-			// flag2 ends as the far row of the blast: the last row, or the row of a breaker that
+			// gornji ends as the far row of the blast: the last row, or the row of a breaker that
 			// stopped the sweep.
-			flag2 = i;
+			gornji = i;
 			if ((i != (int)pozition.y) && glavnaMatrica [(int)pozition.x, i] != null &&
 			    !glavnaMatrica [(int)pozition.x, i].markedForDestroy) {
 				susedniGS = glavnaMatrica [(int)pozition.x, i];
@@ -300,7 +300,7 @@ public partial class InGameManager : MonoBehaviour {
 							} else if (!susedniGS.vecProverena) {
 								susedniGS.vecProverena = true;
 								susedniGS.dontNotifyNeighbours = true;
-								sort += susedniGS.pointValue;
+								zbirPoena += susedniGS.pointValue;
 								susedniGS.krecemSe = true;
 								susedniGS.redniBrojUlancu = redBrojUlancuA++;
 								susedniGS.lanacUspesan = true;
@@ -323,7 +323,7 @@ public partial class InGameManager : MonoBehaviour {
 									for (int ii = 0; ii < brojVrsta; ++ii) {
 										if (glavnaMatrica [r, ii] != null && !glavnaMatrica [r, ii].markedForDestroy) {
 											gs = glavnaMatrica [r, ii];
-											if (gs.tipLoptice.GemColor == novi.GemColor && !gs.vecProverena) {
+											if (gs.tipLoptice.GemColor == tipPrugaste.GemColor && !gs.vecProverena) {
 												gs.vecProverena = true;
 												susedniGS.dontNotifyNeighbours = true;
 												gs.krecemSe = true;
@@ -339,15 +339,15 @@ public partial class InGameManager : MonoBehaviour {
 									}
 								}
 
-								int sajber = 0;
-								GemColorEnum narednaBoja = novi.gemColor;
-								while (brojUlanca == 0 && sajber++ < 12) { // Pretraga za novom bojom ako nema nijedna.
+								int brojac = 0;
+								GemColorEnum narednaBoja = tipPrugaste.gemColor;
+								while (brojUlanca == 0 && brojac++ < 12) { // Pretraga za novom bojom ako nema nijedna.
 									do {
 										narednaBoja += 1;
 										if (narednaBoja >= (GemColorEnum) brojRazlBoja) {
 											narednaBoja = GemColorEnum.Red;
 										}
-									} while (narednaBoja == novi.gemColor || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White);
+									} while (narednaBoja == tipPrugaste.gemColor || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White);
 
 									for (int r = 0; r < brojKolona; ++r) {
 										for (int ii = 0; ii < brojVrsta; ++ii) {
@@ -377,11 +377,11 @@ public partial class InGameManager : MonoBehaviour {
 		} //dole
 
 
-		// The second side restarts chain order at 0. flag ends as 0 or as the row of the breaker
+		// The second side restarts chain order at 0. donji ends as 0 or as the row of the breaker
 		// that stopped the sweep.
 		redBrojUlancuA = 0;
 		for (int i = (int)pozition.y; i >= 0; --i) {
-			flag = i;
+			donji = i;
 			if ((i != (int)pozition.y) && glavnaMatrica [(int)pozition.x, i] != null &&
 			    !glavnaMatrica [(int)pozition.x, i].markedForDestroy) {
 				susedniGS = glavnaMatrica [(int)pozition.x, i];
@@ -395,7 +395,7 @@ public partial class InGameManager : MonoBehaviour {
 								susedniGS.vecProverena = true;
 								susedniGS.dontNotifyNeighbours = true;
 								susedniGS.vecProverena = true;
-								sort += susedniGS.pointValue;
+								zbirPoena += susedniGS.pointValue;
 								susedniGS.krecemSe = true;
 								susedniGS.redniBrojUlancu = redBrojUlancuA++;
 								susedniGS.lanacUspesan = true;
@@ -418,7 +418,7 @@ public partial class InGameManager : MonoBehaviour {
 									for (int ii = 0; ii < brojVrsta; ++ii) {
 										if (glavnaMatrica [r, ii] != null && !glavnaMatrica [r, ii].markedForDestroy) {
 											gs = glavnaMatrica [r, ii];
-											if (gs.tipLoptice.GemColor == novi.GemColor && !gs.vecProverena) {
+											if (gs.tipLoptice.GemColor == tipPrugaste.GemColor && !gs.vecProverena) {
 												gs.vecProverena = true;
 												susedniGS.dontNotifyNeighbours = true;
 												gs.krecemSe = true;
@@ -435,15 +435,15 @@ public partial class InGameManager : MonoBehaviour {
 									}
 								}
 
-								int sajber = 0;
-								GemColorEnum narednaBoja = novi.gemColor;
-								while (brojUlanca == 0 && sajber++ < 12) { // Pretraga za novom bojom ako nema nijedna.
+								int brojac = 0;
+								GemColorEnum narednaBoja = tipPrugaste.gemColor;
+								while (brojUlanca == 0 && brojac++ < 12) { // Pretraga za novom bojom ako nema nijedna.
 									do {
 										narednaBoja += 1;
 										if (narednaBoja >= (GemColorEnum) brojRazlBoja) {
 											narednaBoja = GemColorEnum.Red;
 										}
-									} while (narednaBoja == novi.gemColor || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White);
+									} while (narednaBoja == tipPrugaste.gemColor || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White || narednaBoja == GemColorEnum.Black || narednaBoja == GemColorEnum.White);
 
 									for (int r = 0; r < brojKolona; ++r) {
 										for (int ii = 0; ii < brojVrsta; ++ii) {
@@ -474,11 +474,11 @@ public partial class InGameManager : MonoBehaviour {
 				}
 			}
 		}//gore
-		// false selects the column form of the blast, spanning rows flag to flag2.
-		PlayRowOrColumnBlast (pozition, flag, flag2, false, brojka);
-		// The points here are sort, the summed pointValue of pieces claimed by the two sweeps.
+		// false selects the column form of the blast, spanning rows donji to gornji.
+		PlayRowOrColumnBlast (pozition, donji, gornji, false, brojka);
+		// The points here are zbirPoena, the summed pointValue of pieces claimed by the two sweeps.
 		// Broken stones and pieces taken by a super clear add nothing.
-		AddPoints (pozition, sort,
+		AddPoints (pozition, zbirPoena,
 			glavnaMatrica [(int)pozition.x, (int)pozition.y].tipLoptice.VratiBoju (), true, true);
 	}
 
