@@ -222,10 +222,7 @@ public partial class InGameManager : MonoBehaviour {
 		int lineIndex = 0;
 		// The table is split into lines. The header is column count, row count and colour count,
 		// then an optional "#" mission count, then the layout rows and the mission blocks.
-		string[] lines = levelTable.text.Split(new char[]
-		{
-			'\n'
-		});
+		string[] lines = levelTable.text.Split('\n');
 		brojKolona = int.Parse(lines[lineIndex++]);
 		brojVrsta = int.Parse(lines[lineIndex++]);
 		brojRazlBoja = int.Parse(lines[lineIndex++]);
@@ -468,18 +465,9 @@ public partial class InGameManager : MonoBehaviour {
 					// A balance goal line holds two groups split by "/", and each group lists
 					// counts split by ";". The line must contain a "/", or parts[1] does not
 					// exist.
-					string[] parts = lines[lineIndex++].Split(new char[]
-					{
-						'/'
-					});
-					string[] first = parts[0].Split(new char[]
-					{
-						';'
-					});
-					string[] second = parts[1].Split(new char[]
-					{
-						';'
-					});
+					string[] parts = lines[lineIndex++].Split('/');
+					string[] first = parts[0].Split(';');
+					string[] second = parts[1].Split(';');
 					// collectCandy must have at least as many entries as the first group, and
 					// collectCandy2 as many as the second. Extra entries keep their earlier
 					// numbers and are still drawn.
@@ -618,22 +606,13 @@ public partial class InGameManager : MonoBehaviour {
 				}
 				if (type == GameTypes.BalanceTurns)
 				{
-					string[] parts = lines[lineIndex++].Split(new char[]
-					{
-						'/'
-					});
+					string[] parts = lines[lineIndex++].Split('/');
 					if (numberOfMissions < 2)
 					{
 						UnityEngine.Debug.Log(lines[lineIndex - 1]);
 					}
-					string[] first = parts[0].Split(new char[]
-					{
-						';'
-					});
-					string[] second = parts[1].Split(new char[]
-					{
-						';'
-					});
+					string[] first = parts[0].Split(';');
+					string[] second = parts[1].Split(';');
 					for (int i = 0; i < first.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.All;
@@ -761,10 +740,7 @@ public partial class InGameManager : MonoBehaviour {
 					// A collect line lists counts split by ";". A plain number means any gem. A
 					// number followed by one character means that gem type, and the character is
 					// mapped by Gem.ReverseTypeFromToChar.
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.All;
@@ -830,10 +806,7 @@ public partial class InGameManager : MonoBehaviour {
 				// turn missions. The size is not changed here for tier 1.
 				if (type == GameTypes.CollectTime)
 				{
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.All;
@@ -876,10 +849,7 @@ public partial class InGameManager : MonoBehaviour {
 				}
 				if (type == GameTypes.RocketTurns)
 				{
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						// Every entry in a rocket line must be a plain integer, because int.Parse
@@ -936,10 +906,7 @@ public partial class InGameManager : MonoBehaviour {
 				}
 				if (type == GameTypes.RocketTime)
 				{
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.Rocket;
@@ -1064,18 +1031,9 @@ public partial class InGameManager : MonoBehaviour {
 				if (type == GameTypes.BalanceTime)
 				{
 					lineIndex++;
-					string[] parts = lines[lineIndex++].Split(new char[]
-					{
-						'/'
-					});
-					string[] first = parts[0].Split(new char[]
-					{
-						';'
-					});
-					string[] second = parts[1].Split(new char[]
-					{
-						';'
-					});
+					string[] parts = lines[lineIndex++].Split('/');
+					string[] first = parts[0].Split(';');
+					string[] second = parts[1].Split(';');
 					for (int i = 0; i < first.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.All;
@@ -1197,22 +1155,13 @@ public partial class InGameManager : MonoBehaviour {
 				if (type == GameTypes.BalanceTurns)
 				{
 					lineIndex++;
-					string[] parts = lines[lineIndex++].Split(new char[]
-					{
-						'/'
-					});
+					string[] parts = lines[lineIndex++].Split('/');
 					if (numberOfMissions < 2)
 					{
 						UnityEngine.Debug.Log(lines[lineIndex - 1]);
 					}
-					string[] first = parts[0].Split(new char[]
-					{
-						';'
-					});
-					string[] second = parts[1].Split(new char[]
-					{
-						';'
-					});
+					string[] first = parts[0].Split(';');
+					string[] second = parts[1].Split(';');
 					for (int i = 0; i < first.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.All;
@@ -1370,10 +1319,7 @@ public partial class InGameManager : MonoBehaviour {
 				if (type == GameTypes.CollectTurns)
 				{
 					lineIndex++;
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.All;
@@ -1433,10 +1379,7 @@ public partial class InGameManager : MonoBehaviour {
 				if (type == GameTypes.CollectTime)
 				{
 					lineIndex++;
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.All;
@@ -1495,10 +1438,7 @@ public partial class InGameManager : MonoBehaviour {
 				if (type == GameTypes.RocketTurns)
 				{
 					lineIndex++;
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.Rocket;
@@ -1553,10 +1493,7 @@ public partial class InGameManager : MonoBehaviour {
 				if (type == GameTypes.RocketTime)
 				{
 					lineIndex++;
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.Rocket;
@@ -1662,18 +1599,9 @@ public partial class InGameManager : MonoBehaviour {
 				{
 					lineIndex++;
 					lineIndex++;
-					string[] parts = lines[lineIndex++].Split(new char[]
-					{
-						'/'
-					});
-					string[] first = parts[0].Split(new char[]
-					{
-						';'
-					});
-					string[] second = parts[1].Split(new char[]
-					{
-						';'
-					});
+					string[] parts = lines[lineIndex++].Split('/');
+					string[] first = parts[0].Split(';');
+					string[] second = parts[1].Split(';');
 					for (int i = 0; i < first.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.All;
@@ -1799,22 +1727,13 @@ public partial class InGameManager : MonoBehaviour {
 				{
 					lineIndex++;
 					lineIndex++;
-					string[] parts = lines[lineIndex++].Split(new char[]
-					{
-						'/'
-					});
+					string[] parts = lines[lineIndex++].Split('/');
 					if (numberOfMissions < 2)
 					{
 						UnityEngine.Debug.Log(lines[lineIndex - 1]);
 					}
-					string[] first = parts[0].Split(new char[]
-					{
-						';'
-					});
-					string[] second = parts[1].Split(new char[]
-					{
-						';'
-					});
+					string[] first = parts[0].Split(';');
+					string[] second = parts[1].Split(';');
 					for (int i = 0; i < first.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.All;
@@ -2001,10 +1920,7 @@ public partial class InGameManager : MonoBehaviour {
 				{
 					lineIndex++;
 					lineIndex++;
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.All;
@@ -2064,10 +1980,7 @@ public partial class InGameManager : MonoBehaviour {
 				{
 					lineIndex++;
 					lineIndex++;
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.All;
@@ -2126,10 +2039,7 @@ public partial class InGameManager : MonoBehaviour {
 				{
 					lineIndex++;
 					lineIndex++;
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.Rocket;
@@ -2184,10 +2094,7 @@ public partial class InGameManager : MonoBehaviour {
 				{
 					lineIndex++;
 					lineIndex++;
-					string[] items = lines[lineIndex++].Split(new char[]
-					{
-						';'
-					});
+					string[] items = lines[lineIndex++].Split(';');
 					for (int i = 0; i < items.Length; i++)
 					{
 						collectCandy[i].tip = CollectTypeEnum.Rocket;
@@ -2387,19 +2294,13 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					// The rockets line holds "x:y" pairs split by "$". The last piece is ignored,
 					// so the line is expected to end with "$". A y of "-1" is kept as -1.
-					string[] rockets = lines[lineIndex++].Split(new char[]
-					{
-						'$'
-					});
+					string[] rockets = lines[lineIndex++].Split('$');
 					// The array has one slot per column, so a line may list at most brojKolona
 					// rockets.
 					rocketPositions = new Vector2[brojKolona];
 					for (int i = 0; i < rockets.Length - 1; i++)
 					{
-						string[] coordinates = rockets[i].Split(new char[]
-						{
-							':'
-						});
+						string[] coordinates = rockets[i].Split(':');
 						rocketPositions[i] = new Vector2(float.Parse(coordinates[0], CultureInfo.InvariantCulture), (coordinates[1] == "-1") ? -1f : float.Parse(coordinates[1], CultureInfo.InvariantCulture));
 					}
 					if (lines.Length > lineIndex)
