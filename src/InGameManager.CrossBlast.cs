@@ -19,7 +19,7 @@ public partial class InGameManager : MonoBehaviour{
 		Gem gemKojaJePovucena=glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice;
 		GemScript glp;
 		//horizontal
-		int esse1=0;
+		int redBrojUlancuA=0;
 		int poinVal=0;
 		int desni=0;
 		int levi=0;
@@ -49,7 +49,7 @@ public partial class InGameManager : MonoBehaviour{
 									glp.krecemSe=true;
 									// Chain numbers restart at 0 for each direction, so tiles in
 									// different directions can share an order number.
-									glp.redniBrojUlancu=esse1++;
+									glp.redniBrojUlancu=redBrojUlancuA++;
 									glp.lanacUspesan=true;
 									glp.vecProverena=true;
 									brojLopticaKojeSeKrecu.Add(glp);
@@ -68,9 +68,9 @@ public partial class InGameManager : MonoBehaviour{
 								if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
 									glp.superRegularDestroy=true;
 									//znaci mors da da sve te boje koje su istog tipa eksplodiraju
-									int ees=0;
+									int brojUlanca=0;
 									// Every live tile on the board with the origin's colour joins
-									// the chain, numbered with its own counter ees.
+									// the chain, numbered with its own counter brojUlanca.
 									for(int c=0; c<this.brojKolona; c++){
 										for (int cc=0; cc<this.brojVrsta; cc++){
 											if(glavnaMatrica[c,cc]!=null&&
@@ -80,7 +80,7 @@ public partial class InGameManager : MonoBehaviour{
 													if(!gemke.vecProverena){
 														gemke.vecProverena=true;
 														gemke.krecemSe=true;
-														gemke.redniBrojUlancu=ees++;
+														gemke.redniBrojUlancu=brojUlanca++;
 														gemke.lanacUspesan=true;
 														if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
 															destroyedContagious=true;
@@ -98,7 +98,7 @@ public partial class InGameManager : MonoBehaviour{
 									// brojRazlBoja, and skips the origin colour, Black and White.
 									// There are at most 12 attempts, and it ends as soon as one
 									// colour yields a tile.
-									while(ees==0&&brojac++<12){
+									while(brojUlanca==0&&brojac++<12){
 									// Each outer attempt moves on from the colour the last attempt
 									// tried, so no colour is retried before the cycle wraps.
 									do{
@@ -120,7 +120,7 @@ public partial class InGameManager : MonoBehaviour{
 														if(!gemke.vecProverena){
 															gemke.vecProverena=true;
 															gemke.krecemSe=true;
-															gemke.redniBrojUlancu=ees++;
+															gemke.redniBrojUlancu=brojUlanca++;
 															gemke.lanacUspesan=true;
 															brojLopticaKojeSeKrecu.Add(gemke);
 														}
@@ -141,7 +141,7 @@ public partial class InGameManager : MonoBehaviour{
 			}
 		}
 		// The left pass reuses the same counter, reset so its chain also starts at 0.
-		esse1=0;
+		redBrojUlancuA=0;
 		// Starting at the origin and skipping it by the a!=x test still sets levi; with no break,
 		// levi ends at 0.
 		for (int a=(int)pozition.x; a>=0; a--)
@@ -163,7 +163,7 @@ public partial class InGameManager : MonoBehaviour{
 								glp.dontNotifyNeighbours=true;
 								poinVal=poinVal+glp.pointValue;
 								glp.krecemSe=true;
-								glp.redniBrojUlancu=esse1++;
+								glp.redniBrojUlancu=redBrojUlancuA++;
 								glp.lanacUspesan=true;
 								brojLopticaKojeSeKrecu.Add(glp);
 								if(glp.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
@@ -176,7 +176,7 @@ public partial class InGameManager : MonoBehaviour{
 							if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
 								glp.superRegularDestroy=true;
 								//znaci mors da da sve te boje koje su istog tipa eksplodiraju
-								int ees=0;
+								int brojUlanca=0;
 								for(int c=0; c<this.brojKolona; c++){
 									for (int cc=0; cc<this.brojVrsta; cc++){
 										if(glavnaMatrica[c,cc]!=null&&
@@ -186,7 +186,7 @@ public partial class InGameManager : MonoBehaviour{
 												if(!gemke.vecProverena){
 													gemke.vecProverena=true;
 													gemke.krecemSe=true;
-													gemke.redniBrojUlancu=ees++;
+													gemke.redniBrojUlancu=brojUlanca++;
 													gemke.lanacUspesan=true;
 													brojLopticaKojeSeKrecu.Add(gemke);
 													if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
@@ -199,7 +199,7 @@ public partial class InGameManager : MonoBehaviour{
 								}
 								int brojac=0;
 								GemColorEnum nasumicnaBoja=gemKojaJePovucena.gemColor;
-								while(ees==0&&brojac++<12){
+								while(brojUlanca==0&&brojac++<12){
 								do{
 								nasumicnaBoja=(GemColorEnum)((int)nasumicnaBoja+1);
 								if ((int)nasumicnaBoja>=this.brojRazlBoja){
@@ -219,7 +219,7 @@ public partial class InGameManager : MonoBehaviour{
 													if(!gemke.vecProverena){
 														gemke.vecProverena=true;
 														gemke.krecemSe=true;
-														gemke.redniBrojUlancu=ees++;
+														gemke.redniBrojUlancu=brojUlanca++;
 														gemke.lanacUspesan=true;
 														brojLopticaKojeSeKrecu.Add(gemke);
 													}
@@ -248,7 +248,7 @@ public partial class InGameManager : MonoBehaviour{
 		gemKojaJePovucena=glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice;
 		// All scan state is cleared so the column extent and points count only column tiles.
 		poinVal=0;
-		esse1=0;
+		redBrojUlancuA=0;
 		desni=0;
 		levi=0;
 		for (int a=(int)pozition.y; a<this.brojVrsta; a++)
@@ -270,7 +270,7 @@ public partial class InGameManager : MonoBehaviour{
 								glp.dontNotifyNeighbours=true;
 								poinVal=poinVal+glp.pointValue;
 								glp.krecemSe=true;
-								glp.redniBrojUlancu=esse1++;
+								glp.redniBrojUlancu=redBrojUlancuA++;
 								glp.lanacUspesan=true;
 								brojLopticaKojeSeKrecu.Add(glp);
 								if(glp.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
@@ -283,7 +283,7 @@ public partial class InGameManager : MonoBehaviour{
 							if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
 								glp.superRegularDestroy=true;
 								//znaci mors da da sve te boje koje su istog tipa eksplodiraju
-								int ees=0;
+								int brojUlanca=0;
 								for(int c=0; c<this.brojKolona; c++){
 									for (int cc=0; cc<this.brojVrsta; cc++){
 										if(glavnaMatrica[c,cc]!=null&&
@@ -294,7 +294,7 @@ public partial class InGameManager : MonoBehaviour{
 													gemke.vecProverena=true;
 													glp.dontNotifyNeighbours=true;
 													gemke.krecemSe=true;
-													gemke.redniBrojUlancu=ees++;
+													gemke.redniBrojUlancu=brojUlanca++;
 													gemke.lanacUspesan=true;
 													brojLopticaKojeSeKrecu.Add(gemke);
 													if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
@@ -307,7 +307,7 @@ public partial class InGameManager : MonoBehaviour{
 								}
 								int brojac=0;
 								GemColorEnum nasumicnaBoja=gemKojaJePovucena.gemColor;
-								while(ees==0&&brojac++<12){
+								while(brojUlanca==0&&brojac++<12){
 								do{
 								nasumicnaBoja=(GemColorEnum)((int)nasumicnaBoja+1);
 								if ((int)nasumicnaBoja>=this.brojRazlBoja){
@@ -327,7 +327,7 @@ public partial class InGameManager : MonoBehaviour{
 													if(!gemke.vecProverena){
 														gemke.vecProverena=true;
 														gemke.krecemSe=true;
-														gemke.redniBrojUlancu=ees++;
+														gemke.redniBrojUlancu=brojUlanca++;
 														gemke.lanacUspesan=true;
 														brojLopticaKojeSeKrecu.Add(gemke);
 													}
@@ -346,7 +346,7 @@ public partial class InGameManager : MonoBehaviour{
 				}
 			}
 		}
-		esse1=0;
+		redBrojUlancuA=0;
 		for (int a=(int)pozition.y; a>=0; a--)
 		{
 			levi=a;
@@ -367,7 +367,7 @@ public partial class InGameManager : MonoBehaviour{
 								glp.vecProverena=true;
 								poinVal=poinVal+glp.pointValue;
 								glp.krecemSe=true;
-								glp.redniBrojUlancu=esse1++;
+								glp.redniBrojUlancu=redBrojUlancuA++;
 								glp.lanacUspesan=true;
 								brojLopticaKojeSeKrecu.Add(glp);
 								if(glp.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
@@ -380,7 +380,7 @@ public partial class InGameManager : MonoBehaviour{
 							if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
 								glp.superRegularDestroy=true;
 								//znaci mors da da sve te boje koje su istog tipa eksplodiraju
-								int ees=0;
+								int brojUlanca=0;
 								for(int c=0; c<this.brojKolona; c++){
 									for (int cc=0; cc<this.brojVrsta; cc++){
 										if(glavnaMatrica[c,cc]!=null&&
@@ -391,7 +391,7 @@ public partial class InGameManager : MonoBehaviour{
 													gemke.vecProverena=true;
 													glp.dontNotifyNeighbours=true;
 													gemke.krecemSe=true;
-													gemke.redniBrojUlancu=ees++;
+													gemke.redniBrojUlancu=brojUlanca++;
 													gemke.lanacUspesan=true;
 													if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
 														destroyedContagious=true;
@@ -404,7 +404,7 @@ public partial class InGameManager : MonoBehaviour{
 								}
 								int brojac=0;
 								GemColorEnum nasumicnaBoja=gemKojaJePovucena.gemColor;
-								while(ees==0&&brojac++<12){
+								while(brojUlanca==0&&brojac++<12){
 								do{
 								nasumicnaBoja=(GemColorEnum)((int)nasumicnaBoja+1);
 								if ((int)nasumicnaBoja>=this.brojRazlBoja){
@@ -424,7 +424,7 @@ public partial class InGameManager : MonoBehaviour{
 													if(!gemke.vecProverena){
 														gemke.vecProverena=true;
 														gemke.krecemSe=true;
-														gemke.redniBrojUlancu=ees++;
+														gemke.redniBrojUlancu=brojUlanca++;
 														gemke.lanacUspesan=true;
 														brojLopticaKojeSeKrecu.Add(gemke);
 													}
