@@ -471,7 +471,7 @@ public partial class InGameManager : MonoBehaviour{
 				// This is the fraction cleared, scaled to 0.6. Example: startJelly 10 and
 				// totalJelly 4 give a=0.36, so the holder's y scale is 0.76. The scale runs from
 				// 0.4 when nothing is cleared to 1.0 when everything is.
-				float a=0.6f*(((float)(this.startJelly-totalJelly))/(float)(this.startJelly));
+				float a=0.6f*((float)(this.startJelly-totalJelly)/this.startJelly);
 				GameObject.Find("holder jelly").transform.localScale=new Vector2(1f,0.4f+a);
 				GameObject.Find("JELLY").GetComponent<Animation>().Play();
 				// The win check runs only once the count reaches zero or below, before the jelly

@@ -153,7 +153,7 @@ public partial class InGameManager : MonoBehaviour {
 			{
 				if (glavnaMatrica[x, y] != null && !glavnaMatrica[x, y].markedForDestroy && glavnaMatrica[x, y].tipLoptice.GemType != GemTypeEnum.Dead && glavnaMatrica[x, y].tipLoptice.GemType != GemTypeEnum.DeadMoveThrough)
 				{
-					pozicijeZaShuffle.Add(new Vector2((float)x, (float)y));
+					pozicijeZaShuffle.Add(new Vector2(x, y));
 					listaZaShuffle.Add(glavnaMatrica[x, y]);
 					glavnaMatrica[x, y].MoveOutRestart();
 					glavnaMatrica[x, y] = null;
@@ -199,7 +199,7 @@ public partial class InGameManager : MonoBehaviour {
 				{
 					if (jellyMatrica[x, y] != null && jellyMatrica[x, y].tipLoptice.GemType != GemTypeEnum.Dead && jellyMatrica[x, y].tipLoptice.GemType != GemTypeEnum.DeadMoveThrough)
 					{
-						pozicijeZaShuffle.Add(new Vector2((float)x, (float)y));
+						pozicijeZaShuffle.Add(new Vector2(x, y));
 						listaZaShuffle.Add(jellyMatrica[x, y]);
 						jellyMatrica[x, y].MoveOutRestart();
 						jellyMatrica[x, y] = null;
@@ -253,8 +253,8 @@ public partial class InGameManager : MonoBehaviour {
 					// MoveBackRestart then moves it in from outside.
 					GemScript gem = (Instantiate(lopticaObjekat, pozitionOutside, Quaternion.identity) as GameObject).GetComponent<GemScript>();
 					gem.transform.parent = lopticeHolder;
-					gem.polozajUmatrici = new Vector2((float)column, (float)row);
-					gem.targetPolozajUmatrici = new Vector2((float)column, (float)row);
+					gem.polozajUmatrici = new Vector2(column, row);
+					gem.targetPolozajUmatrici = new Vector2(column, row);
 					gem.krecemSe = false;
 					gem.brzinaKretanja = brzinaPada;
 					gem.smerKretanja = new Vector2(0f, -1f);
@@ -307,10 +307,10 @@ public partial class InGameManager : MonoBehaviour {
 				{
 					// Dead-dig cells are created straight at their grid position. They skip the
 					// move-in, and their colour is not checked against neighbours.
-					GemScript gem = (Instantiate(lopticaObjekat, new Vector3((float)column, (float)row, 0f), Quaternion.identity) as GameObject).GetComponent<GemScript>();
+					GemScript gem = (Instantiate(lopticaObjekat, new Vector3(column, row, 0f), Quaternion.identity) as GameObject).GetComponent<GemScript>();
 					gem.transform.parent = lopticeHolder;
-					gem.polozajUmatrici = new Vector2((float)column, (float)row);
-					gem.targetPolozajUmatrici = new Vector2((float)column, (float)row);
+					gem.polozajUmatrici = new Vector2(column, row);
+					gem.targetPolozajUmatrici = new Vector2(column, row);
 					gem.krecemSe = false;
 					gem.brzinaKretanja = brzinaPada;
 					gem.smerKretanja = new Vector2(0f, -1f);
@@ -2187,8 +2187,8 @@ public partial class InGameManager : MonoBehaviour {
 						{
 							GemScript gem = (Instantiate(lopticaObjekat, pozitionOutside, Quaternion.identity) as GameObject).GetComponent<GemScript>();
 							gem.transform.parent = lopticeHolder;
-							gem.polozajUmatrici = new Vector2((float)column, (float)jellyRow);
-							gem.targetPolozajUmatrici = new Vector2((float)column, (float)jellyRow);
+							gem.polozajUmatrici = new Vector2(column, jellyRow);
+							gem.targetPolozajUmatrici = new Vector2(column, jellyRow);
 							gem.cuSeKrecem = (gem.krecemSe = false);
 							gem.brzinaKretanja = brzinaPada;
 							gem.smerKretanja = new Vector2(0f, -1f);
