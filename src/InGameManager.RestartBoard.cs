@@ -89,8 +89,8 @@ public partial class InGameManager : MonoBehaviour {
 		// the board is read.
 		yield return null;
 
-		Extensions.Animator(GameObject.Find("Shuffler_0")).StopPlayback();
-		Extensions.Animator(GameObject.Find("Shuffler_0")).Play("Shuffle izlazi");
+		GameObject.Find("Shuffler_0").Animator().StopPlayback();
+		GameObject.Find("Shuffler_0").Animator().Play("Shuffle izlazi");
 		// Only the first mission type decides which goal gauge is reset. Scale y 0 empties a bar,
 		// a texture scale of 0 hides its fill, and the _Cutoff values set how much of an
 		// alpha-cutout icon shows.
@@ -2189,7 +2189,7 @@ public partial class InGameManager : MonoBehaviour {
 							gem.transform.parent = lopticeHolder;
 							gem.polozajUmatrici = new Vector2(column, jellyRow);
 							gem.targetPolozajUmatrici = new Vector2(column, jellyRow);
-							gem.cuSeKrecem = (gem.krecemSe = false);
+							gem.cuSeKrecem = gem.krecemSe = false;
 							gem.brzinaKretanja = brzinaPada;
 							gem.smerKretanja = new Vector2(0f, -1f);
 							gem.Path = null;
