@@ -244,11 +244,11 @@ public partial class InGameManager : MonoBehaviour {
 				}
 
 		} else {
-				    GemScript trecaLoptica = glavnaMatrica[(int)selekcija.x, (int)selekcija.y];
-					if (trecaLoptica.tipLoptice.GemType == GemTypeEnum.FrozenKillerBomb ||
-						trecaLoptica.tipLoptice.GemType == GemTypeEnum.Frozen ||
-						trecaLoptica.tipLoptice.IsLikeStone () || 
-						trecaLoptica.tipLoptice.GemType == GemTypeEnum.Contagious) {
+				    GemScript drugaLoptica = glavnaMatrica[(int)selekcija.x, (int)selekcija.y];
+					if (drugaLoptica.tipLoptice.GemType == GemTypeEnum.FrozenKillerBomb ||
+						drugaLoptica.tipLoptice.GemType == GemTypeEnum.Frozen ||
+						drugaLoptica.tipLoptice.IsLikeStone () || 
+						drugaLoptica.tipLoptice.GemType == GemTypeEnum.Contagious) {
 									selektovanaLoptica = new Vector2(-1,-1);
 								return false;
 							}
@@ -297,22 +297,22 @@ public partial class InGameManager : MonoBehaviour {
 							// knows where to look first.
 							objectToCheck1 = new Vector2(selektovanaLoptica.x, selektovanaLoptica.y);
 							objectToCheck2 = new Vector2(selekcija.x, selekcija.y);
-							GemScript drugaLoptica;
+							GemScript prvaLoptica;
 							Vector2 smer = new Vector2(0,0);
 						
-							drugaLoptica = glavnaMatrica[(int)selektovanaLoptica.x, (int)selektovanaLoptica.y];
-							drugaLoptica.Path = null;
-							trecaLoptica.Path = null;	
+							prvaLoptica = glavnaMatrica[(int)selektovanaLoptica.x, (int)selektovanaLoptica.y];
+							prvaLoptica.Path = null;
+							drugaLoptica.Path = null;	
 
 							
 
-							drugaLoptica.targetPolozajUmatrici = selekcija;
+							prvaLoptica.targetPolozajUmatrici = selekcija;
+							prvaLoptica.krecemSe = true;
+							prvaLoptica.brzinaKretanja = brzinaRokade;
+
+							drugaLoptica.targetPolozajUmatrici = selektovanaLoptica;
 							drugaLoptica.krecemSe = true;
 							drugaLoptica.brzinaKretanja = brzinaRokade;
-
-							trecaLoptica.targetPolozajUmatrici = selektovanaLoptica;
-							trecaLoptica.krecemSe = true;
-							trecaLoptica.brzinaKretanja = brzinaRokade;
 						
 							// smer is the unit step from the first cell to the second, for example
 							// (1,0) when the second tap is to the right. The two pieces move in
@@ -326,14 +326,14 @@ public partial class InGameManager : MonoBehaviour {
 							else if (selekcija.y < selektovanaLoptica.y)
 								smer.y=-1;
 						
-							trecaLoptica.smerKretanja = -smer;
-							drugaLoptica.smerKretanja = smer;
+							drugaLoptica.smerKretanja = -smer;
+							prvaLoptica.smerKretanja = smer;
 
 							// The matrix is swapped right away, while the pieces are still
 							// animating. From here on, each piece's cell matches its
 							// targetPolozajUmatrici.
-							glavnaMatrica[(int)selektovanaLoptica.x, (int)selektovanaLoptica.y] = trecaLoptica;
-							glavnaMatrica [(int)selekcija.x, (int)selekcija.y] = drugaLoptica;
+							glavnaMatrica[(int)selektovanaLoptica.x, (int)selektovanaLoptica.y] = drugaLoptica;
+							glavnaMatrica [(int)selekcija.x, (int)selekcija.y] = prvaLoptica;
 
 							// pomereneLoptice is filled from index 0 after brojPomerenihLoptica is
 							// reset, so one swap always writes slots 0 and 1.
@@ -344,7 +344,7 @@ public partial class InGameManager : MonoBehaviour {
 							pomereneLoptice[brojPomerenihLoptica] = selekcija;
 							brojPomerenihLoptica++;
 							brojLopticaKojeSeKrecu.Add(glavnaMatrica[(int)selekcija.x, (int)selekcija.y]);
-							drugaLoptica.SelektujSe (false);
+							prvaLoptica.SelektujSe (false);
 							selektovanaLoptica = new Vector2 (-1, -1);
 							// Input stays locked until the move settles, and proveriLanceSmall
 							// asks for the quick chain check on the swapped cells.
@@ -362,25 +362,25 @@ public partial class InGameManager : MonoBehaviour {
 							
 					Vector2 smer = new Vector2(0,0);
 					GemScript prvaLoptica = glavnaMatrica[(int)selektovanaLoptica.x, (int)selektovanaLoptica.y];
-					trecaLoptica = glavnaMatrica[(int)selekcija.x, (int)selekcija.y];
+					drugaLoptica = glavnaMatrica[(int)selekcija.x, (int)selekcija.y];
 					
 					prvaLoptica.SelektujSe(false);
-					trecaLoptica.SelektujSe(false);
+					drugaLoptica.SelektujSe(false);
 					prvaLoptica.brzinaKretanja = brzinaRokade;
-					trecaLoptica.brzinaKretanja = brzinaRokade;
+					drugaLoptica.brzinaKretanja = brzinaRokade;
 						
-						trecaLoptica.krecemSe = true;
-						trecaLoptica.lanacUspesan = false;
+						drugaLoptica.krecemSe = true;
+						drugaLoptica.lanacUspesan = false;
 						// A two-point path sends each piece to the other's cell and back to its
 						// own. polozajUmatrici is left unchanged, so the board is unaffected.
-						trecaLoptica.Path = new Vector2[2];
-						trecaLoptica.Path[0] = new Vector2(prvaLoptica.polozajUmatrici.x, prvaLoptica.polozajUmatrici.y);
-						trecaLoptica.Path[1] = new Vector2(trecaLoptica.polozajUmatrici.x, trecaLoptica.polozajUmatrici.y);
+						drugaLoptica.Path = new Vector2[2];
+						drugaLoptica.Path[0] = new Vector2(prvaLoptica.polozajUmatrici.x, prvaLoptica.polozajUmatrici.y);
+						drugaLoptica.Path[1] = new Vector2(drugaLoptica.polozajUmatrici.x, drugaLoptica.polozajUmatrici.y);
 						
 						prvaLoptica.krecemSe = true;
 						prvaLoptica.lanacUspesan = false;
 						prvaLoptica.Path = new Vector2[2];
-						prvaLoptica.Path[0] = new Vector2(trecaLoptica.polozajUmatrici.x, trecaLoptica.polozajUmatrici.y);
+						prvaLoptica.Path[0] = new Vector2(drugaLoptica.polozajUmatrici.x, drugaLoptica.polozajUmatrici.y);
 						prvaLoptica.Path[1] = new Vector2(prvaLoptica.polozajUmatrici.x, prvaLoptica.polozajUmatrici.y);
 						
 
@@ -394,10 +394,10 @@ public partial class InGameManager : MonoBehaviour {
 						else if (selekcija.y < selektovanaLoptica.y)
 							smer.y=-1;
 						
-						trecaLoptica.smerKretanja = -smer;
+						drugaLoptica.smerKretanja = -smer;
 						prvaLoptica.smerKretanja = smer;
 						
-						brojLopticaKojeSeKrecu.Add(trecaLoptica);
+						brojLopticaKojeSeKrecu.Add(drugaLoptica);
 						brojLopticaKojeSeKrecu.Add(prvaLoptica);
 							
 						selektovanaLoptica = new Vector2(-1,-1);
