@@ -92,7 +92,7 @@ public partial class InGameManager : MonoBehaviour{
 										}
 									}
 									int brojac=0;
-									GemColorEnum nasumicnaBoja=gemKojaJePovucena.gemColor;
+									GemColorEnum narednaBoja=gemKojaJePovucena.gemColor;
 									// This runs only when no tile of the origin colour was found.
 									// It steps to the next colour index, wrapping to Red at
 									// brojRazlBoja, and skips the origin colour, Black and White.
@@ -102,21 +102,21 @@ public partial class InGameManager : MonoBehaviour{
 									// Each outer attempt moves on from the colour the last attempt
 									// tried, so no colour is retried before the cycle wraps.
 									do{
-									nasumicnaBoja=(GemColorEnum)((int)nasumicnaBoja+1);
-									if ((int)nasumicnaBoja>=this.brojRazlBoja){
-										nasumicnaBoja=GemColorEnum.Red;
+									narednaBoja=(GemColorEnum)((int)narednaBoja+1);
+									if ((int)narednaBoja>=this.brojRazlBoja){
+										narednaBoja=GemColorEnum.Red;
 									}
-									}while(nasumicnaBoja==gemKojaJePovucena.gemColor||
-									       nasumicnaBoja==GemColorEnum.Black||
-									       nasumicnaBoja==GemColorEnum.White||
-									       nasumicnaBoja==GemColorEnum.Black||
-									       nasumicnaBoja==GemColorEnum.White);
+									}while(narednaBoja==gemKojaJePovucena.gemColor||
+									       narednaBoja==GemColorEnum.Black||
+									       narednaBoja==GemColorEnum.White||
+									       narednaBoja==GemColorEnum.Black||
+									       narednaBoja==GemColorEnum.White);
 										for(int c=0; c<this.brojKolona; c++){
 											for (int cc=0; cc<this.brojVrsta; cc++){
 												if(glavnaMatrica[c,cc]!=null&&
 												   !glavnaMatrica[c,cc].markedForDestroy){
 													GemScript gemke=glavnaMatrica[c,cc];
-													if(gemke.tipLoptice.GemColor==nasumicnaBoja){
+													if(gemke.tipLoptice.GemColor==narednaBoja){
 														if(!gemke.vecProverena){
 															gemke.vecProverena=true;
 															gemke.krecemSe=true;
@@ -198,24 +198,24 @@ public partial class InGameManager : MonoBehaviour{
 									}
 								}
 								int brojac=0;
-								GemColorEnum nasumicnaBoja=gemKojaJePovucena.gemColor;
+								GemColorEnum narednaBoja=gemKojaJePovucena.gemColor;
 								while(brojUlanca==0&&brojac++<12){
 								do{
-								nasumicnaBoja=(GemColorEnum)((int)nasumicnaBoja+1);
-								if ((int)nasumicnaBoja>=this.brojRazlBoja){
-									nasumicnaBoja=GemColorEnum.Red;
+								narednaBoja=(GemColorEnum)((int)narednaBoja+1);
+								if ((int)narednaBoja>=this.brojRazlBoja){
+									narednaBoja=GemColorEnum.Red;
 								}
-								}while(nasumicnaBoja==gemKojaJePovucena.gemColor||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White);
+								}while(narednaBoja==gemKojaJePovucena.gemColor||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White);
 									for(int c=0; c<this.brojKolona; c++){
 										for (int cc=0; cc<this.brojVrsta; cc++){
 											if(glavnaMatrica[c,cc]!=null&&
 											   !glavnaMatrica[c,cc].markedForDestroy){
 												GemScript gemke=glavnaMatrica[c,cc];
-												if(gemke.tipLoptice.GemColor==nasumicnaBoja){
+												if(gemke.tipLoptice.GemColor==narednaBoja){
 													if(!gemke.vecProverena){
 														gemke.vecProverena=true;
 														gemke.krecemSe=true;
@@ -306,24 +306,24 @@ public partial class InGameManager : MonoBehaviour{
 									}
 								}
 								int brojac=0;
-								GemColorEnum nasumicnaBoja=gemKojaJePovucena.gemColor;
+								GemColorEnum narednaBoja=gemKojaJePovucena.gemColor;
 								while(brojUlanca==0&&brojac++<12){
 								do{
-								nasumicnaBoja=(GemColorEnum)((int)nasumicnaBoja+1);
-								if ((int)nasumicnaBoja>=this.brojRazlBoja){
-									nasumicnaBoja=GemColorEnum.Red;
+								narednaBoja=(GemColorEnum)((int)narednaBoja+1);
+								if ((int)narednaBoja>=this.brojRazlBoja){
+									narednaBoja=GemColorEnum.Red;
 								}
-								}while(nasumicnaBoja==gemKojaJePovucena.gemColor||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White);
+								}while(narednaBoja==gemKojaJePovucena.gemColor||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White);
 									for(int c=0; c<this.brojKolona; c++){
 										for (int cc=0; cc<this.brojVrsta; cc++){
 											if(glavnaMatrica[c,cc]!=null&&
 											   !glavnaMatrica[c,cc].markedForDestroy){
 												GemScript gemke=glavnaMatrica[c,cc];
-												if(gemke.tipLoptice.GemColor==nasumicnaBoja){
+												if(gemke.tipLoptice.GemColor==narednaBoja){
 													if(!gemke.vecProverena){
 														gemke.vecProverena=true;
 														gemke.krecemSe=true;
@@ -403,24 +403,24 @@ public partial class InGameManager : MonoBehaviour{
 									}
 								}
 								int brojac=0;
-								GemColorEnum nasumicnaBoja=gemKojaJePovucena.gemColor;
+								GemColorEnum narednaBoja=gemKojaJePovucena.gemColor;
 								while(brojUlanca==0&&brojac++<12){
 								do{
-								nasumicnaBoja=(GemColorEnum)((int)nasumicnaBoja+1);
-								if ((int)nasumicnaBoja>=this.brojRazlBoja){
-									nasumicnaBoja=GemColorEnum.Red;
+								narednaBoja=(GemColorEnum)((int)narednaBoja+1);
+								if ((int)narednaBoja>=this.brojRazlBoja){
+									narednaBoja=GemColorEnum.Red;
 								}
-								}while(nasumicnaBoja==gemKojaJePovucena.gemColor||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White);
+								}while(narednaBoja==gemKojaJePovucena.gemColor||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White);
 									for(int c=0; c<this.brojKolona; c++){
 										for (int cc=0; cc<this.brojVrsta; cc++){
 											if(glavnaMatrica[c,cc]!=null&&
 											   !glavnaMatrica[c,cc].markedForDestroy){
 												GemScript gemke=glavnaMatrica[c,cc];
-												if(gemke.tipLoptice.GemColor==nasumicnaBoja){
+												if(gemke.tipLoptice.GemColor==narednaBoja){
 													if(!gemke.vecProverena){
 														gemke.vecProverena=true;
 														gemke.krecemSe=true;
