@@ -19,7 +19,7 @@ public partial class InGameManager : MonoBehaviour{
 		Gem gemKojaJePovucena=glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice;
 		GemScript glp;
 		//horizontal
-		int esse1=0;
+		int redBrojUlancuA=0;
 		int poinVal=0;
 		int desni=0;
 		int levi=0;
@@ -49,7 +49,7 @@ public partial class InGameManager : MonoBehaviour{
 									glp.krecemSe=true;
 									// Chain numbers restart at 0 for each direction, so tiles in
 									// different directions can share an order number.
-									glp.redniBrojUlancu=esse1++;
+									glp.redniBrojUlancu=redBrojUlancuA++;
 									glp.lanacUspesan=true;
 									glp.vecProverena=true;
 									brojLopticaKojeSeKrecu.Add(glp);
@@ -68,9 +68,9 @@ public partial class InGameManager : MonoBehaviour{
 								if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
 									glp.superRegularDestroy=true;
 									//znaci mors da da sve te boje koje su istog tipa eksplodiraju
-									int ees=0;
+									int brojUlanca=0;
 									// Every live tile on the board with the origin's colour joins
-									// the chain, numbered with its own counter ees.
+									// the chain, numbered with its own counter brojUlanca.
 									for(int c=0; c<this.brojKolona; c++){
 										for (int cc=0; cc<this.brojVrsta; cc++){
 											if(glavnaMatrica[c,cc]!=null&&
@@ -80,7 +80,7 @@ public partial class InGameManager : MonoBehaviour{
 													if(!gemke.vecProverena){
 														gemke.vecProverena=true;
 														gemke.krecemSe=true;
-														gemke.redniBrojUlancu=ees++;
+														gemke.redniBrojUlancu=brojUlanca++;
 														gemke.lanacUspesan=true;
 														if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
 															destroyedContagious=true;
@@ -92,35 +92,35 @@ public partial class InGameManager : MonoBehaviour{
 										}
 									}
 									int brojac=0;
-									GemColorEnum nasumicnaBoja=gemKojaJePovucena.gemColor;
+									GemColorEnum narednaBoja=gemKojaJePovucena.gemColor;
 									// This runs only when no tile of the origin colour was found.
 									// It steps to the next colour index, wrapping to Red at
 									// brojRazlBoja, and skips the origin colour, Black and White.
 									// There are at most 12 attempts, and it ends as soon as one
 									// colour yields a tile.
-									while(ees==0&&brojac++<12){
+									while(brojUlanca==0&&brojac++<12){
 									// Each outer attempt moves on from the colour the last attempt
 									// tried, so no colour is retried before the cycle wraps.
 									do{
-									nasumicnaBoja=(GemColorEnum)((int)nasumicnaBoja+1);
-									if ((int)nasumicnaBoja>=this.brojRazlBoja){
-										nasumicnaBoja=GemColorEnum.Red;
+									narednaBoja=(GemColorEnum)((int)narednaBoja+1);
+									if ((int)narednaBoja>=this.brojRazlBoja){
+										narednaBoja=GemColorEnum.Red;
 									}
-									}while(nasumicnaBoja==gemKojaJePovucena.gemColor||
-									       nasumicnaBoja==GemColorEnum.Black||
-									       nasumicnaBoja==GemColorEnum.White||
-									       nasumicnaBoja==GemColorEnum.Black||
-									       nasumicnaBoja==GemColorEnum.White);
+									}while(narednaBoja==gemKojaJePovucena.gemColor||
+									       narednaBoja==GemColorEnum.Black||
+									       narednaBoja==GemColorEnum.White||
+									       narednaBoja==GemColorEnum.Black||
+									       narednaBoja==GemColorEnum.White);
 										for(int c=0; c<this.brojKolona; c++){
 											for (int cc=0; cc<this.brojVrsta; cc++){
 												if(glavnaMatrica[c,cc]!=null&&
 												   !glavnaMatrica[c,cc].markedForDestroy){
 													GemScript gemke=glavnaMatrica[c,cc];
-													if(gemke.tipLoptice.GemColor==nasumicnaBoja){
+													if(gemke.tipLoptice.GemColor==narednaBoja){
 														if(!gemke.vecProverena){
 															gemke.vecProverena=true;
 															gemke.krecemSe=true;
-															gemke.redniBrojUlancu=ees++;
+															gemke.redniBrojUlancu=brojUlanca++;
 															gemke.lanacUspesan=true;
 															brojLopticaKojeSeKrecu.Add(gemke);
 														}
@@ -141,7 +141,7 @@ public partial class InGameManager : MonoBehaviour{
 			}
 		}
 		// The left pass reuses the same counter, reset so its chain also starts at 0.
-		esse1=0;
+		redBrojUlancuA=0;
 		// Starting at the origin and skipping it by the a!=x test still sets levi; with no break,
 		// levi ends at 0.
 		for (int a=(int)pozition.x; a>=0; a--)
@@ -163,7 +163,7 @@ public partial class InGameManager : MonoBehaviour{
 								glp.dontNotifyNeighbours=true;
 								poinVal=poinVal+glp.pointValue;
 								glp.krecemSe=true;
-								glp.redniBrojUlancu=esse1++;
+								glp.redniBrojUlancu=redBrojUlancuA++;
 								glp.lanacUspesan=true;
 								brojLopticaKojeSeKrecu.Add(glp);
 								if(glp.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
@@ -176,7 +176,7 @@ public partial class InGameManager : MonoBehaviour{
 							if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
 								glp.superRegularDestroy=true;
 								//znaci mors da da sve te boje koje su istog tipa eksplodiraju
-								int ees=0;
+								int brojUlanca=0;
 								for(int c=0; c<this.brojKolona; c++){
 									for (int cc=0; cc<this.brojVrsta; cc++){
 										if(glavnaMatrica[c,cc]!=null&&
@@ -186,7 +186,7 @@ public partial class InGameManager : MonoBehaviour{
 												if(!gemke.vecProverena){
 													gemke.vecProverena=true;
 													gemke.krecemSe=true;
-													gemke.redniBrojUlancu=ees++;
+													gemke.redniBrojUlancu=brojUlanca++;
 													gemke.lanacUspesan=true;
 													brojLopticaKojeSeKrecu.Add(gemke);
 													if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
@@ -198,28 +198,28 @@ public partial class InGameManager : MonoBehaviour{
 									}
 								}
 								int brojac=0;
-								GemColorEnum nasumicnaBoja=gemKojaJePovucena.gemColor;
-								while(ees==0&&brojac++<12){
+								GemColorEnum narednaBoja=gemKojaJePovucena.gemColor;
+								while(brojUlanca==0&&brojac++<12){
 								do{
-								nasumicnaBoja=(GemColorEnum)((int)nasumicnaBoja+1);
-								if ((int)nasumicnaBoja>=this.brojRazlBoja){
-									nasumicnaBoja=GemColorEnum.Red;
+								narednaBoja=(GemColorEnum)((int)narednaBoja+1);
+								if ((int)narednaBoja>=this.brojRazlBoja){
+									narednaBoja=GemColorEnum.Red;
 								}
-								}while(nasumicnaBoja==gemKojaJePovucena.gemColor||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White);
+								}while(narednaBoja==gemKojaJePovucena.gemColor||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White);
 									for(int c=0; c<this.brojKolona; c++){
 										for (int cc=0; cc<this.brojVrsta; cc++){
 											if(glavnaMatrica[c,cc]!=null&&
 											   !glavnaMatrica[c,cc].markedForDestroy){
 												GemScript gemke=glavnaMatrica[c,cc];
-												if(gemke.tipLoptice.GemColor==nasumicnaBoja){
+												if(gemke.tipLoptice.GemColor==narednaBoja){
 													if(!gemke.vecProverena){
 														gemke.vecProverena=true;
 														gemke.krecemSe=true;
-														gemke.redniBrojUlancu=ees++;
+														gemke.redniBrojUlancu=brojUlanca++;
 														gemke.lanacUspesan=true;
 														brojLopticaKojeSeKrecu.Add(gemke);
 													}
@@ -248,7 +248,7 @@ public partial class InGameManager : MonoBehaviour{
 		gemKojaJePovucena=glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice;
 		// All scan state is cleared so the column extent and points count only column tiles.
 		poinVal=0;
-		esse1=0;
+		redBrojUlancuA=0;
 		desni=0;
 		levi=0;
 		for (int a=(int)pozition.y; a<this.brojVrsta; a++)
@@ -270,7 +270,7 @@ public partial class InGameManager : MonoBehaviour{
 								glp.dontNotifyNeighbours=true;
 								poinVal=poinVal+glp.pointValue;
 								glp.krecemSe=true;
-								glp.redniBrojUlancu=esse1++;
+								glp.redniBrojUlancu=redBrojUlancuA++;
 								glp.lanacUspesan=true;
 								brojLopticaKojeSeKrecu.Add(glp);
 								if(glp.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
@@ -283,7 +283,7 @@ public partial class InGameManager : MonoBehaviour{
 							if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
 								glp.superRegularDestroy=true;
 								//znaci mors da da sve te boje koje su istog tipa eksplodiraju
-								int ees=0;
+								int brojUlanca=0;
 								for(int c=0; c<this.brojKolona; c++){
 									for (int cc=0; cc<this.brojVrsta; cc++){
 										if(glavnaMatrica[c,cc]!=null&&
@@ -294,7 +294,7 @@ public partial class InGameManager : MonoBehaviour{
 													gemke.vecProverena=true;
 													glp.dontNotifyNeighbours=true;
 													gemke.krecemSe=true;
-													gemke.redniBrojUlancu=ees++;
+													gemke.redniBrojUlancu=brojUlanca++;
 													gemke.lanacUspesan=true;
 													brojLopticaKojeSeKrecu.Add(gemke);
 													if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
@@ -306,28 +306,28 @@ public partial class InGameManager : MonoBehaviour{
 									}
 								}
 								int brojac=0;
-								GemColorEnum nasumicnaBoja=gemKojaJePovucena.gemColor;
-								while(ees==0&&brojac++<12){
+								GemColorEnum narednaBoja=gemKojaJePovucena.gemColor;
+								while(brojUlanca==0&&brojac++<12){
 								do{
-								nasumicnaBoja=(GemColorEnum)((int)nasumicnaBoja+1);
-								if ((int)nasumicnaBoja>=this.brojRazlBoja){
-									nasumicnaBoja=GemColorEnum.Red;
+								narednaBoja=(GemColorEnum)((int)narednaBoja+1);
+								if ((int)narednaBoja>=this.brojRazlBoja){
+									narednaBoja=GemColorEnum.Red;
 								}
-								}while(nasumicnaBoja==gemKojaJePovucena.gemColor||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White);
+								}while(narednaBoja==gemKojaJePovucena.gemColor||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White);
 									for(int c=0; c<this.brojKolona; c++){
 										for (int cc=0; cc<this.brojVrsta; cc++){
 											if(glavnaMatrica[c,cc]!=null&&
 											   !glavnaMatrica[c,cc].markedForDestroy){
 												GemScript gemke=glavnaMatrica[c,cc];
-												if(gemke.tipLoptice.GemColor==nasumicnaBoja){
+												if(gemke.tipLoptice.GemColor==narednaBoja){
 													if(!gemke.vecProverena){
 														gemke.vecProverena=true;
 														gemke.krecemSe=true;
-														gemke.redniBrojUlancu=ees++;
+														gemke.redniBrojUlancu=brojUlanca++;
 														gemke.lanacUspesan=true;
 														brojLopticaKojeSeKrecu.Add(gemke);
 													}
@@ -346,7 +346,7 @@ public partial class InGameManager : MonoBehaviour{
 				}
 			}
 		}
-		esse1=0;
+		redBrojUlancuA=0;
 		for (int a=(int)pozition.y; a>=0; a--)
 		{
 			levi=a;
@@ -367,7 +367,7 @@ public partial class InGameManager : MonoBehaviour{
 								glp.vecProverena=true;
 								poinVal=poinVal+glp.pointValue;
 								glp.krecemSe=true;
-								glp.redniBrojUlancu=esse1++;
+								glp.redniBrojUlancu=redBrojUlancuA++;
 								glp.lanacUspesan=true;
 								brojLopticaKojeSeKrecu.Add(glp);
 								if(glp.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
@@ -380,7 +380,7 @@ public partial class InGameManager : MonoBehaviour{
 							if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
 								glp.superRegularDestroy=true;
 								//znaci mors da da sve te boje koje su istog tipa eksplodiraju
-								int ees=0;
+								int brojUlanca=0;
 								for(int c=0; c<this.brojKolona; c++){
 									for (int cc=0; cc<this.brojVrsta; cc++){
 										if(glavnaMatrica[c,cc]!=null&&
@@ -391,7 +391,7 @@ public partial class InGameManager : MonoBehaviour{
 													gemke.vecProverena=true;
 													glp.dontNotifyNeighbours=true;
 													gemke.krecemSe=true;
-													gemke.redniBrojUlancu=ees++;
+													gemke.redniBrojUlancu=brojUlanca++;
 													gemke.lanacUspesan=true;
 													if(gemke.tipLoptice.GemType==GemTypeEnum.Contagious){
 														destroyedContagious=true;
@@ -403,28 +403,28 @@ public partial class InGameManager : MonoBehaviour{
 									}
 								}
 								int brojac=0;
-								GemColorEnum nasumicnaBoja=gemKojaJePovucena.gemColor;
-								while(ees==0&&brojac++<12){
+								GemColorEnum narednaBoja=gemKojaJePovucena.gemColor;
+								while(brojUlanca==0&&brojac++<12){
 								do{
-								nasumicnaBoja=(GemColorEnum)((int)nasumicnaBoja+1);
-								if ((int)nasumicnaBoja>=this.brojRazlBoja){
-									nasumicnaBoja=GemColorEnum.Red;
+								narednaBoja=(GemColorEnum)((int)narednaBoja+1);
+								if ((int)narednaBoja>=this.brojRazlBoja){
+									narednaBoja=GemColorEnum.Red;
 								}
-								}while(nasumicnaBoja==gemKojaJePovucena.gemColor||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White||
-								       nasumicnaBoja==GemColorEnum.Black||
-								       nasumicnaBoja==GemColorEnum.White);
+								}while(narednaBoja==gemKojaJePovucena.gemColor||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White||
+								       narednaBoja==GemColorEnum.Black||
+								       narednaBoja==GemColorEnum.White);
 									for(int c=0; c<this.brojKolona; c++){
 										for (int cc=0; cc<this.brojVrsta; cc++){
 											if(glavnaMatrica[c,cc]!=null&&
 											   !glavnaMatrica[c,cc].markedForDestroy){
 												GemScript gemke=glavnaMatrica[c,cc];
-												if(gemke.tipLoptice.GemColor==nasumicnaBoja){
+												if(gemke.tipLoptice.GemColor==narednaBoja){
 													if(!gemke.vecProverena){
 														gemke.vecProverena=true;
 														gemke.krecemSe=true;
-														gemke.redniBrojUlancu=ees++;
+														gemke.redniBrojUlancu=brojUlanca++;
 														gemke.lanacUspesan=true;
 														brojLopticaKojeSeKrecu.Add(gemke);
 													}
@@ -471,7 +471,7 @@ public partial class InGameManager : MonoBehaviour{
 				// This is the fraction cleared, scaled to 0.6. Example: startJelly 10 and
 				// totalJelly 4 give a=0.36, so the holder's y scale is 0.76. The scale runs from
 				// 0.4 when nothing is cleared to 1.0 when everything is.
-				float a=0.6f*(((float)(this.startJelly-totalJelly))/(float)(this.startJelly));
+				float a=0.6f*((float)(this.startJelly-totalJelly)/this.startJelly);
 				GameObject.Find("holder jelly").transform.localScale=new Vector2(1f,0.4f+a);
 				GameObject.Find("JELLY").GetComponent<Animation>().Play();
 				// The win check runs only once the count reaches zero or below, before the jelly
