@@ -7,12 +7,12 @@ public class IntroAnimationManager : MonoBehaviour
 
 	private void Start()
 	{
-		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
-		if (!base.name.Contains("Intro2"))
+		DontDestroyOnLoad(gameObject);
+		if (!name.Contains("Intro2"))
 		{
-			base.name = "Intro 1";
+			name = "Intro 1";
 		}
-		base.GetComponent<Renderer>().material.renderQueue = 3000;
+		GetComponent<Renderer>().material.renderQueue = 3000;
 	}
 
 	private void funkOdlazi()
@@ -21,13 +21,13 @@ public class IntroAnimationManager : MonoBehaviour
 		{
 			// Every tenth counted transition shows the rating prompt instead of loading, unless a
 			// "Rate" key is saved; the counter then restarts at zero.
-			if (IntroAnimationManager.brojac >= 10 && !PlayerPrefs.HasKey("Rate"))
+			if (brojac >= 10 && !PlayerPrefs.HasKey("Rate"))
 			{
 				GameObject.Find("RateScreen").Animator().Play("Inapp izlazi");
-				IntroAnimationManager.brojac = 0;
+				brojac = 0;
 				return;
 			}
-			IntroAnimationManager.brojac++;
+			brojac++;
 			InGameManager.NextLevel = true;
 			Application.LoadLevel("GameScene");
 		}
