@@ -512,17 +512,17 @@ public partial class InGameManager : MonoBehaviour
                 AnimateButton(clickedOn, 2);
             }
 
-            GameObject obj1 = RaycastFunct(Input.mousePosition);
+            GameObject releasedOn = RaycastFunct(Input.mousePosition);
 
-            if (obj1 != null)
+            if (releasedOn != null)
             {
-                if (obj1.name == "Loptica(Clone)")
+                if (releasedOn.name == "Loptica(Clone)")
                 {
                     if (clickedOn != null && clickedOn.name == "Loptica(Clone)")
                     {
                         clickedOn.SendMessage("MouseUpClick");
 
-                        if (killSwitch && clickedOn == obj1 && clickedOn.GetComponent<GemScript>().tipLoptice.GemType != GemTypeEnum.Dead &&
+                        if (killSwitch && clickedOn == releasedOn && clickedOn.GetComponent<GemScript>().tipLoptice.GemType != GemTypeEnum.Dead &&
                                   clickedOn.GetComponent<GemScript>().tipLoptice.GemType != GemTypeEnum.DeadMoveThrough
                                   && clickedOn.GetComponent<GemScript>().tipLoptice.GemType != GemTypeEnum.DropDown)
                         {
@@ -609,11 +609,11 @@ public partial class InGameManager : MonoBehaviour
             if (clickedOn != null && clickedOn.name == "Loptica(Clone)")
                 clickedOn.SendMessage("MouseUpClick");
 
-            if (obj1 == clickedOn && obj1 != null) // ovo je paznja oko dugmica
+            if (releasedOn == clickedOn && releasedOn != null) // ovo je paznja oko dugmica
             {
                 if (!tutorijalActive)
                 {
-                    if (obj1.name == "ShuffleButton")
+                    if (releasedOn.name == "ShuffleButton")
                     {
                         Debug.Log(!shuffleInThisMove + "&&" + !endOfGame + "&&" + !killSwitch + "&& " + !shuffling + "&&" + potezDozvoljen);
 
@@ -642,7 +642,7 @@ public partial class InGameManager : MonoBehaviour
 
                     }
 
-                    if (obj1.name == "KillOneButton")
+                    if (releasedOn.name == "KillOneButton")
                     {
                         if (!shuffling && potezDozvoljen && !killSwitch && !endOfGame)
                         {
@@ -682,7 +682,7 @@ public partial class InGameManager : MonoBehaviour
 
                     }
 
-                    if (obj1.name == "MakeButton")
+                    if (releasedOn.name == "MakeButton")
                     {
                         if (!shuffling && potezDozvoljen && !endOfGame && !killSwitch)
                         {
@@ -767,7 +767,7 @@ public partial class InGameManager : MonoBehaviour
                         }
                     }
 
-                    if (obj1.name == "addLife")
+                    if (releasedOn.name == "addLife")
                     {
                         if (LifeManager.lifeLeft < 5 && !killSwitch)
                         {
@@ -796,7 +796,7 @@ public partial class InGameManager : MonoBehaviour
                         }
                     }
 
-                    if (obj1.name == "buyLife" && LifeManager.lifeLeft < 5)
+                    if (releasedOn.name == "buyLife" && LifeManager.lifeLeft < 5)
                     {
                         if (CoinManager.ReduceCoins(LifeManager.lifePrice))
                         {
@@ -828,7 +828,7 @@ public partial class InGameManager : MonoBehaviour
 
                     }
 
-                    if (obj1.name == "AddCoins")
+                    if (releasedOn.name == "AddCoins")
                     {
                         if (!PlayerPrefs.HasKey("fistAppOpen"))
                         {
@@ -854,9 +854,9 @@ public partial class InGameManager : MonoBehaviour
 
                     }
 
-                    if (obj1.name == "cancel")
+                    if (releasedOn.name == "cancel")
                     {
-                        if (obj1.transform.parent.name.Contains("Rate"))
+                        if (releasedOn.transform.parent.name.Contains("Rate"))
                         {
                             GameObject.Find("RateScreen").Animator().Play("Inapp izlazi 0");
                             if (SoundManager.soundOn)
@@ -873,14 +873,14 @@ public partial class InGameManager : MonoBehaviour
 
                     }
 
-                    if (obj1.name == "cancelLife")
+                    if (releasedOn.name == "cancelLife")
                     {
                         GameObject.Find("ConfirmScreen").GetComponent<Animation>()["CoinsbuY"].speed = -1;
                         GameObject.Find("ConfirmScreen").GetComponent<Animation>()["CoinsbuY"].normalizedTime = 1;
                         GameObject.Find("ConfirmScreen").GetComponent<Animation>().Play("CoinsbuY");
                     }
 
-                    if (obj1.name == "ButtonConfirm")
+                    if (releasedOn.name == "ButtonConfirm")
                     {
                         GameObject.Find("LifeManager").SendMessage("AddLife");
                         GameObject.Find("ConfirmScreen").GetComponent<Animation>()["CoinsbuY"].speed = -1;
@@ -888,7 +888,7 @@ public partial class InGameManager : MonoBehaviour
                         GameObject.Find("ConfirmScreen").GetComponent<Animation>().Play("CoinsbuY");
                     }
 
-                    if (obj1.name == "small")
+                    if (releasedOn.name == "small")
                     {
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
                         inAppOut = false;
@@ -896,7 +896,7 @@ public partial class InGameManager : MonoBehaviour
                         OpenIABGoogleInappManager.activeObject.MakePurchase(600);
                     }
 
-                    if (obj1.name == "medium")
+                    if (releasedOn.name == "medium")
                     {
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
                         inAppOut = false;
@@ -904,7 +904,7 @@ public partial class InGameManager : MonoBehaviour
                         OpenIABGoogleInappManager.activeObject.MakePurchase(1800);
                     }
 
-                    if (obj1.name == "large")
+                    if (releasedOn.name == "large")
                     {
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
                         inAppOut = false;
@@ -912,21 +912,21 @@ public partial class InGameManager : MonoBehaviour
                         OpenIABGoogleInappManager.activeObject.MakePurchase(4200);
                     }
 
-                    if (obj1.name == "mega")
+                    if (releasedOn.name == "mega")
                     {
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
                         inAppOut = false;
 
                         OpenIABGoogleInappManager.activeObject.MakePurchase(8500);
                     }
-                    if (obj1.name == "giga")
+                    if (releasedOn.name == "giga")
                     {
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
                         inAppOut = false;
 
                         OpenIABGoogleInappManager.activeObject.MakePurchase(23000);
                     }
-                    if (obj1.name == "tera")
+                    if (releasedOn.name == "tera")
                     {
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
                         inAppOut = false;
@@ -934,7 +934,7 @@ public partial class InGameManager : MonoBehaviour
                         OpenIABGoogleInappManager.activeObject.MakePurchase(46500);
                     }
 
-                    if (obj1.name == "SponsorPayCoins")
+                    if (releasedOn.name == "SponsorPayCoins")
                     {
 						ZenvirixBinding.FlurryAnalyticsEvent("OpenFreeCoins", new string[]{"Method"}, new string[]{"SponsorPay"});
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
@@ -945,7 +945,7 @@ public partial class InGameManager : MonoBehaviour
                         AndroidExtension.CallMethod("SponsorPay");
                     }
 
-                    if (obj1.name == "fortumoAndroid")
+                    if (releasedOn.name == "fortumoAndroid")
                     {
                         PaymentRequest paymentRequest = new PaymentRequest();
                         paymentRequest.serviceId = FortumoAndroidScript.serviceId;
@@ -958,7 +958,7 @@ public partial class InGameManager : MonoBehaviour
                         MpUtils.MakePayment(paymentRequest);
                     }
 
-                    if (obj1.name == "getJarCoins")
+                    if (releasedOn.name == "getJarCoins")
                     {
 						ZenvirixBinding.FlurryAnalyticsEvent("OpenFreeCoins", new string[]{"Method"}, new string[]{"GetJar"});
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
@@ -969,7 +969,7 @@ public partial class InGameManager : MonoBehaviour
                         ServerManager.activeObject.checkForConnectionAndCallAndroid("GetJar");
                     }
 
-                    if (obj1.name == "tapJoyCoins")
+                    if (releasedOn.name == "tapJoyCoins")
                     {
 						ZenvirixBinding.FlurryAnalyticsEvent("OpenFreeCoins", new string[]{"Method"}, new string[]{"TapJoy"});
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
@@ -981,7 +981,7 @@ public partial class InGameManager : MonoBehaviour
                         TapjoyPlugin.ShowOffers();
 
                     }
-                    if (obj1.name == "freeCoinsCms")
+                    if (releasedOn.name == "freeCoinsCms")
                     {
 						ZenvirixBinding.FlurryAnalyticsEvent("OpenFreeCoins", new string[]{"Method"}, new string[]{"CmsWall"});
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
@@ -992,7 +992,7 @@ public partial class InGameManager : MonoBehaviour
                         ServerManager.activeObject.checkForConnectionAndCallAndroid("GetZenvirixFreeCoins", 70);
                     }
 
-                    if (obj1.name == "ButtonRestore")
+                    if (releasedOn.name == "ButtonRestore")
                     {
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
                         inAppOut = false;
@@ -1004,7 +1004,7 @@ public partial class InGameManager : MonoBehaviour
                     }
 
                     //ios
-                    if (obj1.name == "Buttonremoveads")
+                    if (releasedOn.name == "Buttonremoveads")
                     {
                         GameObject.Find("inAppScreen").Animator().Play("Inapp izlazi 0");
                         inAppOut = false;
@@ -1016,7 +1016,7 @@ public partial class InGameManager : MonoBehaviour
                     }
 
                     //za sve
-                    if (obj1.name == "collectDaily")
+                    if (releasedOn.name == "collectDaily")
                     {
                         GameObject.Find("DailyScreen").Animator().Play("Inapp izlazi 0");
                         if (SoundManager.soundOn)
@@ -1024,20 +1024,20 @@ public partial class InGameManager : MonoBehaviour
 
                         int coinsAmount = 20;
 
-                        if (obj1.transform.parent.name.Contains("2"))
+                        if (releasedOn.transform.parent.name.Contains("2"))
                         {
                             coinsAmount = 40;
                         }
 
-                        if (obj1.transform.parent.name.Contains("3"))
+                        if (releasedOn.transform.parent.name.Contains("3"))
                         {
                             coinsAmount = 60;
                         }
-                        if (obj1.transform.parent.name.Contains("4"))
+                        if (releasedOn.transform.parent.name.Contains("4"))
                         {
                             coinsAmount = 80;
                         }
-                        if (obj1.transform.parent.name.Contains("5"))
+                        if (releasedOn.transform.parent.name.Contains("5"))
                         {
                             coinsAmount = 100;
                         }
@@ -1047,7 +1047,7 @@ public partial class InGameManager : MonoBehaviour
                     }
                 }
 
-                if (obj1.name == "ButtonPause" && !endOfGame && !tutorijalActive)
+                if (releasedOn.name == "ButtonPause" && !endOfGame && !tutorijalActive)
                 {
 
                     GameObject.Find("Interfejs Gameplay_pauza").transform.FindChild("ButtonRestart").GetComponent<Collider>().enabled = true;
@@ -1085,7 +1085,7 @@ public partial class InGameManager : MonoBehaviour
                 }
 
 
-                if (obj1.name == "ButtonCancel")
+                if (releasedOn.name == "ButtonCancel")
                 {
                     if (SoundManager.soundOn)
                         GameObject.Find("soundClick").GetComponent<AudioSource>().Play();
@@ -1097,7 +1097,7 @@ public partial class InGameManager : MonoBehaviour
                     pauzaHolder.GetComponent<Animation>().Play("Izlazi Pauza gameplay");
                 }
 
-                if (obj1.name == "EndButton")
+                if (releasedOn.name == "EndButton")
                 {
                     if (SoundManager.soundOn)
                         GameObject.Find("soundEndGame").GetComponent<AudioSource>().Play();
@@ -1121,7 +1121,7 @@ public partial class InGameManager : MonoBehaviour
                     GameObject.Find("Kasica prasica").GetComponent<Animation>().Play();
                 }
 
-                if (obj1.name == "ContinueButton" && brojLopticaKojeSeKrecu.Count == 0)
+                if (releasedOn.name == "ContinueButton" && brojLopticaKojeSeKrecu.Count == 0)
                 {
                     if (CoinManager.ReduceCoins(100))
                     {
@@ -1276,7 +1276,7 @@ public partial class InGameManager : MonoBehaviour
 
                 }
 
-                if (obj1.name == "RateButton")
+                if (releasedOn.name == "RateButton")
                 {
                     Application.OpenURL("https://play.google.com/store/apps/details?id=com.Sweets.Mania.Space.Quest");
                     GameObject.Find("RateScreen").Animator().Play("Inapp izlazi 0");
@@ -1285,15 +1285,15 @@ public partial class InGameManager : MonoBehaviour
                     Invoke("ContinueLoading", 1.2f);
                 }
 
-                if (obj1.name == "ButtonMenu")
+                if (releasedOn.name == "ButtonMenu")
                 {
 
-                    obj1.transform.parent.FindChild("ButtonRestart").GetComponent<Collider>().enabled = false;
-                    obj1.transform.parent.FindChild("ButtonMenu").GetComponent<Collider>().enabled = false;
-                    if (obj1.transform.parent.FindChild("ButtonNext") != null)
-                        obj1.transform.parent.FindChild("ButtonNext").GetComponent<Collider>().enabled = false;
-                    if (obj1.transform.parent.FindChild("ButtonNextStar") != null)
-                        obj1.transform.parent.FindChild("ButtonNextStar").GetComponent<Collider>().enabled = false;
+                    releasedOn.transform.parent.FindChild("ButtonRestart").GetComponent<Collider>().enabled = false;
+                    releasedOn.transform.parent.FindChild("ButtonMenu").GetComponent<Collider>().enabled = false;
+                    if (releasedOn.transform.parent.FindChild("ButtonNext") != null)
+                        releasedOn.transform.parent.FindChild("ButtonNext").GetComponent<Collider>().enabled = false;
+                    if (releasedOn.transform.parent.FindChild("ButtonNextStar") != null)
+                        releasedOn.transform.parent.FindChild("ButtonNextStar").GetComponent<Collider>().enabled = false;
 
                     startStars = -1;
                     NextLevel = false;
@@ -1310,14 +1310,14 @@ public partial class InGameManager : MonoBehaviour
                                 PlayerPrefs.SetInt("world" + LoadWorld + "UnlockedMoreStars", 2);
                             PlayerPrefs.Save();
                             StartCoroutine("LoadingAnimacijaPojavljivanje", 1);
-                            obj1.GetComponent<Collider>().enabled = false;
+                            releasedOn.GetComponent<Collider>().enabled = false;
                         }
                         else
                         {
                             paused = false;
                             LevelSelectionScript.loadSvetUcitavanje = LoadWorld;
                             StartCoroutine("LoadingAnimacijaPojavljivanje", 1);
-                            obj1.GetComponent<Collider>().enabled = false;
+                            releasedOn.GetComponent<Collider>().enabled = false;
                         }
                     }
                     else
@@ -1337,10 +1337,10 @@ public partial class InGameManager : MonoBehaviour
                         paused = false;
                         LevelSelectionScript.loadSvetUcitavanje = LoadWorld;
                         StartCoroutine("LoadingAnimacijaPojavljivanje", 1);
-                        obj1.GetComponent<Collider>().enabled = false;
+                        releasedOn.GetComponent<Collider>().enabled = false;
                     }
                 }
-                if (obj1.name == "ButtonPlay")
+                if (releasedOn.name == "ButtonPlay")
                 {
                     if (SoundManager.soundOn)
                         GameObject.Find("soundClick").GetComponent<AudioSource>().Play();
@@ -1351,16 +1351,16 @@ public partial class InGameManager : MonoBehaviour
                     GameObject.Find("Interfejs Mapa_0").GetComponent<Animation>()["izlazi win"].speed = -1;
                     GameObject.Find("Interfejs Mapa_0").GetComponent<Animation>().Play("izlazi win");
                 }
-                if (obj1.name == "ButtonRestart")
+                if (releasedOn.name == "ButtonRestart")
                 {
                     firsClick = false;
                     LevelSelectionScript.onPauseExit = false;
-                    obj1.transform.parent.FindChild("ButtonRestart").GetComponent<Collider>().enabled = false;
-                    obj1.transform.parent.FindChild("ButtonMenu").GetComponent<Collider>().enabled = false;
-                    if (obj1.transform.parent.FindChild("ButtonNext") != null)
-                        obj1.transform.parent.FindChild("ButtonNext").GetComponent<Collider>().enabled = false;
-                    if (obj1.transform.parent.FindChild("ButtonNextStar") != null)
-                        obj1.transform.parent.FindChild("ButtonNextStar").GetComponent<Collider>().enabled = false;
+                    releasedOn.transform.parent.FindChild("ButtonRestart").GetComponent<Collider>().enabled = false;
+                    releasedOn.transform.parent.FindChild("ButtonMenu").GetComponent<Collider>().enabled = false;
+                    if (releasedOn.transform.parent.FindChild("ButtonNext") != null)
+                        releasedOn.transform.parent.FindChild("ButtonNext").GetComponent<Collider>().enabled = false;
+                    if (releasedOn.transform.parent.FindChild("ButtonNextStar") != null)
+                        releasedOn.transform.parent.FindChild("ButtonNextStar").GetComponent<Collider>().enabled = false;
                     if (SoundManager.soundOn)
                         GameObject.Find("soundClick").GetComponent<AudioSource>().Play();
 
@@ -1463,17 +1463,17 @@ public partial class InGameManager : MonoBehaviour
                     }
 
                 }
-                if (obj1.name == "ButtonNextStar")
+                if (releasedOn.name == "ButtonNextStar")
                 {
                     if (SoundManager.soundOn)
                         GameObject.Find("soundClick").GetComponent<AudioSource>().Play();
 
-                    obj1.transform.parent.FindChild("ButtonRestart").GetComponent<Collider>().enabled = false;
-                    obj1.transform.parent.FindChild("ButtonMenu").GetComponent<Collider>().enabled = false;
-                    if (obj1.transform.parent.FindChild("ButtonNext") != null)
-                        obj1.transform.parent.FindChild("ButtonNext").GetComponent<Collider>().enabled = false;
-                    if (obj1.transform.parent.FindChild("ButtonNextStar") != null)
-                        obj1.transform.parent.FindChild("ButtonNextStar").GetComponent<Collider>().enabled = false;
+                    releasedOn.transform.parent.FindChild("ButtonRestart").GetComponent<Collider>().enabled = false;
+                    releasedOn.transform.parent.FindChild("ButtonMenu").GetComponent<Collider>().enabled = false;
+                    if (releasedOn.transform.parent.FindChild("ButtonNext") != null)
+                        releasedOn.transform.parent.FindChild("ButtonNext").GetComponent<Collider>().enabled = false;
+                    if (releasedOn.transform.parent.FindChild("ButtonNextStar") != null)
+                        releasedOn.transform.parent.FindChild("ButtonNextStar").GetComponent<Collider>().enabled = false;
 
                     paused = false;
                     LevelSelectionScript.onPauseExit = true;
@@ -1486,14 +1486,14 @@ public partial class InGameManager : MonoBehaviour
                     ZenvirixCMS.Instance.StartCMSAction("Level");
                     LevelSelectionScript.onPauseExit = true;
                 }
-                if (obj1.name == "ButtonNext")
+                if (releasedOn.name == "ButtonNext")
                 {
-                    obj1.transform.parent.FindChild("ButtonRestart").GetComponent<Collider>().enabled = false;
-                    obj1.transform.parent.FindChild("ButtonMenu").GetComponent<Collider>().enabled = false;
-                    if (obj1.transform.parent.FindChild("ButtonNext") != null)
-                        obj1.transform.parent.FindChild("ButtonNext").GetComponent<Collider>().enabled = false;
-                    if (obj1.transform.parent.FindChild("ButtonNextStar") != null)
-                        obj1.transform.parent.FindChild("ButtonNextStar").GetComponent<Collider>().enabled = false;
+                    releasedOn.transform.parent.FindChild("ButtonRestart").GetComponent<Collider>().enabled = false;
+                    releasedOn.transform.parent.FindChild("ButtonMenu").GetComponent<Collider>().enabled = false;
+                    if (releasedOn.transform.parent.FindChild("ButtonNext") != null)
+                        releasedOn.transform.parent.FindChild("ButtonNext").GetComponent<Collider>().enabled = false;
+                    if (releasedOn.transform.parent.FindChild("ButtonNextStar") != null)
+                        releasedOn.transform.parent.FindChild("ButtonNextStar").GetComponent<Collider>().enabled = false;
                     if (SoundManager.soundOn)
                         GameObject.Find("soundClick").GetComponent<AudioSource>().Play();
 
@@ -1530,7 +1530,7 @@ public partial class InGameManager : MonoBehaviour
 
                 }
 
-                if (obj1.name == "ButtonMusic")
+                if (releasedOn.name == "ButtonMusic")
                 {
                     SoundManager.musicOn = !SoundManager.musicOn;
                     if (SoundManager.soundOn)
@@ -1556,7 +1556,7 @@ public partial class InGameManager : MonoBehaviour
                     }
                 }
 
-                if (obj1.name == "ButtonSound")
+                if (releasedOn.name == "ButtonSound")
                 {
                     SoundManager.soundOn = !SoundManager.soundOn;
                     if (SoundManager.soundOn)
@@ -1577,15 +1577,15 @@ public partial class InGameManager : MonoBehaviour
         {
             if (clickedOn.name == "Loptica(Clone)")
             {
-                GameObject obj1 = RaycastFunct(Input.mousePosition);
+                GameObject draggedOver = RaycastFunct(Input.mousePosition);
 
-                if (obj1 != null)
+                if (draggedOver != null)
                 {
-                    if (obj1.name == "Loptica(Clone)")
+                    if (draggedOver.name == "Loptica(Clone)")
                     {
-                        if (obj1.name == clickedOn.name && obj1 != clickedOn && !killSwitch)
+                        if (draggedOver.name == clickedOn.name && draggedOver != clickedOn && !killSwitch)
                         {
-                            obj1.SendMessage("MouseEnterClick");
+                            draggedOver.SendMessage("MouseEnterClick");
                         }
                     }
                     else
