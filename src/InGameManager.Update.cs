@@ -1603,21 +1603,21 @@ public partial class InGameManager : MonoBehaviour
             if (killSwitchDrag)
             {
                 float cameraPomeraj = ( startPomeraj +
-                                       UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(Input.mousePosition.x, Input.mousePosition.y, 1)).x);
+                                       Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 1)).x);
                 cameraPomeraj = (cameraPomeraj - killSwitchStart) > (1.2f ) ? (killSwitchStart + 1.2f ) : ((cameraPomeraj - killSwitchStart) < 0 ? killSwitchStart : cameraPomeraj);
                 GameObject.Find("KillOneButton").transform.position = new Vector3(cameraPomeraj, GameObject.Find("KillOneButton").transform.position.y, GameObject.Find("KillOneButton").transform.position.z);
             }
             if (makeSpecialDrag)
             {
                 float cameraPomeraj = (startPomeraj +
-                                       UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(Input.mousePosition.x, Input.mousePosition.y, 1)).x);
+                                       Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 1)).x);
                 cameraPomeraj = (cameraPomeraj - makeSpecialStart) > 1.2f ? makeSpecialStart + 1.2f : ((cameraPomeraj - makeSpecialStart) < 0 ? makeSpecialStart : cameraPomeraj);
                 GameObject.Find("MakeButton").transform.position = new Vector3(cameraPomeraj, GameObject.Find("MakeButton").transform.position.y, GameObject.Find("MakeButton").transform.position.z);
             }
             if (shuffleDrag)
             {
                 float cameraPomeraj = (startPomeraj +
-                	UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(Input.mousePosition.x, Input.mousePosition.y, 1)).x);
+                	Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 1)).x);
                 cameraPomeraj = (cameraPomeraj - shuffleStart) > 1.2f ? shuffleStart + 1.2f : ((cameraPomeraj - shuffleStart) < 0 ? shuffleStart : cameraPomeraj);
                 GameObject.Find("ShuffleButton").transform.position = new Vector3(cameraPomeraj, GameObject.Find("ShuffleButton").transform.position.y, GameObject.Find("ShuffleButton").transform.position.z);
             }
