@@ -454,12 +454,12 @@ public partial class InGameManager : MonoBehaviour {
 		// last marker is the only one.
 		string[] tpDelim = str.Split(new string[]{"|teleport|"},StringSplitOptions.None);
 		if(tpDelim.Length == 2){//Moze se naci samo 1 ili 2 teleporta!!!
-			string[] executedLoc = tpDelim[0].Split(new char[]{'|'});
-			string[] exitLoc = tpDelim[1].Split(new char[]{'|'});
+			string[] executedLoc = tpDelim[0].Split('|');
+			string[] exitLoc = tpDelim[1].Split('|');
 			// Each cell reads as "a:b", and only the part before the colon is compared. For
 			// "3:2|4:2|teleport|6:2" the cells are 4 and 6, and 4 < 6 gives true. Equal or falling
 			// values give false.
-			if(int.Parse(executedLoc[executedLoc.Length-1].Split(new char[]{':'})[0]) < int.Parse(exitLoc[0].Split(new char[]{':'})[0])){
+			if(int.Parse(executedLoc[executedLoc.Length-1].Split(':')[0]) < int.Parse(exitLoc[0].Split(':')[0])){
 				return true;
 			}else{
 				return false;
@@ -467,9 +467,9 @@ public partial class InGameManager : MonoBehaviour {
 		}else{
 			// With more than two pieces, the last two are used, so earlier teleports never change
 			// the result.
-			string[] executedLoc = tpDelim[tpDelim.Length-2].Split(new char[]{'|'});
-			string[] exitLoc = tpDelim[tpDelim.Length-1].Split(new char[]{'|'});
-			if(int.Parse(executedLoc[executedLoc.Length-1].Split(new char[]{':'})[0]) < int.Parse(exitLoc[0].Split(new char[]{':'})[0])){
+			string[] executedLoc = tpDelim[tpDelim.Length-2].Split('|');
+			string[] exitLoc = tpDelim[tpDelim.Length-1].Split('|');
+			if(int.Parse(executedLoc[executedLoc.Length-1].Split(':')[0]) < int.Parse(exitLoc[0].Split(':')[0])){
 				return true;
 			}else{
 				return false;
