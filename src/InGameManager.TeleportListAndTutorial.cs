@@ -308,7 +308,7 @@ public partial class InGameManager : MonoBehaviour {
 		
 		// Three or more moving gems is taken as the sign that the player's rotation has begun.
 		// Moves are closed again right after, so only one swipe gets through.
-		while(InGameManager.brojLopticaKojeSeKrecu.Count<3){
+		while(brojLopticaKojeSeKrecu.Count<3){
 			yield return null;
 			yield return null;
 		}
@@ -410,7 +410,7 @@ public partial class InGameManager : MonoBehaviour {
 			}
 			//Waiting for second rotation to begin, should be set accordingly to rotation timers in GemScript.
 			potezDozvoljen = true;
-			while(InGameManager.brojLopticaKojeSeKrecu.Count<3){
+			while(brojLopticaKojeSeKrecu.Count<3){
 				yield return null;
 				yield return null;
 			}
