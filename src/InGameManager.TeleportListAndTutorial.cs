@@ -350,7 +350,6 @@ public partial class InGameManager : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);//Wait for reaction of the gems.
 		//Start second tutorial :D.
 		if(LoadLevel == 1 && LoadWorld == 1){
-			#region promeni na final skriptu
 			GameObject.Find("Tamni lejer6").GetComponent<Collider>().enabled = false;
 			GameObject.Find("Tamni lejer3").GetComponent<Collider>().enabled = false;
 			GameObject.Find("tutText").TextMesh().text = LanguageManager.swipeUDText;
@@ -360,7 +359,6 @@ public partial class InGameManager : MonoBehaviour {
 			GameObject.Find("Tutorial mali holder").transform.localPosition = new Vector3(-16.24966f, -6.664328f,-21.98979f);
 			GameObject.Find("Interfejs dodaci_1").GetComponent<Animation>().Play("Tutorial mali dolazi");
 			GameObject.Find("Interfejs dodaci_1").GetComponent<Animation>().PlayQueued("Tutorial mali vertikala");
-			#endregion
 		}else if(LoadLevel == 2 && LoadWorld == 1){
 			GameObject.Find("Tamni lejer6").GetComponent<Collider>().enabled = false;
 			GameObject.Find("Tamni lejer3").GetComponent<Collider>().enabled = false;
