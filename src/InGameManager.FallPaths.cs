@@ -331,8 +331,7 @@ public partial class InGameManager : MonoBehaviour
             {
                 if(glavnaMatrica[indKol, vrstaIznad].tipLoptice.gemType == GemTypeEnum.DeadMoveThrough)
                 {
-                    string trr = FindPathToFall2(indKol, vrstaIznad + 1, pathN);
-                    return trr;
+                    return FindPathToFall2(indKol, vrstaIznad + 1, pathN);
                 }
                 else
                 {
