@@ -48,14 +48,14 @@ public partial class InGameManager : MonoBehaviour
                         // with no separator. Column 3 and row 4 give the key "34".
                         if (teleporteri.ContainsKey(indKol + "" + (vrstaIznad - 1)))
                         {
-                            StringBuilder res2 = FindPathToFallRecursion(teleporteri[indKol + "" + (vrstaIznad - 1)].x1, teleporteri[indKol + "" + (vrstaIznad - 1)].y1, false, ++total);
+                            StringBuilder resExit = FindPathToFallRecursion(teleporteri[indKol + "" + (vrstaIznad - 1)].x1, teleporteri[indKol + "" + (vrstaIznad - 1)].y1, false, ++total);
                             // If the path from the exit already passes this same teleporter
                             // segment, the route has come back through it and counts as a dead
                             // end.
-                            if(!res2.ToString().Contains("|teleport|"+indKol + ":" + (vrstaIznad - 1)))
+                            if(!resExit.ToString().Contains("|teleport|"+indKol + ":" + (vrstaIznad - 1)))
                             {
-                                res2.Append("|teleport").Append("|").Append(indKol + ":" + (vrstaIznad - 1));
-                                return res2;
+                                resExit.Append("|teleport").Append("|").Append(indKol + ":" + (vrstaIznad - 1));
+                                return resExit;
                             }
                             else return new StringBuilder("DEADEND");
                         }
@@ -66,29 +66,29 @@ public partial class InGameManager : MonoBehaviour
                                 if (indKol + 1 < this.brojKolona)
                                 {
                                     // The higher column is tried before the lower one.
-                                    var res4 = FindPathToFallRecursion(indKol + 1, vrstaIznad, true, ++total);
-                                    if (!res4.ToString().Contains("DEADEND"))
+                                    var resRight = FindPathToFallRecursion(indKol + 1, vrstaIznad, true, ++total);
+                                    if (!resRight.ToString().Contains("DEADEND"))
                                     {
-                                        if (res4.ToString().Contains("|teleport"))
+                                        if (resRight.ToString().Contains("|teleport"))
                                         {
                                             // When the right-hand route went through a teleporter,
                                             // CheckDirection on that route decides whether the
                                             // left side is tried. The right route stays the
                                             // fallback if left fails.
-                                            bool dd = CheckDirection(res4.ToString());
-                                            if (dd && indKol - 1 >= 0)
+                                            bool tryLeft = CheckDirection(resRight.ToString());
+                                            if (tryLeft && indKol - 1 >= 0)
                                             {
-                                                var resN = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
-                                                if (!resN.ToString().Contains("DEADEND")) { return resN.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
+                                                var resLeft = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
+                                                if (!resLeft.ToString().Contains("DEADEND")) { return resLeft.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
                                             }
                                         }
-                                        return res4.Append("|").Append(indKol).Append(":").Append(vrstaIznad);
+                                        return resRight.Append("|").Append(indKol).Append(":").Append(vrstaIznad);
                                     }
                                 }
                                 if (indKol - 1 >= 0)
                                 {
-                                    var res3 = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
-                                    if (!res3.ToString().Contains("DEADEND")) { return res3.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
+                                    var resLeft = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
+                                    if (!resLeft.ToString().Contains("DEADEND")) { return resLeft.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
                                 }
                                 return new StringBuilder("DEADEND");
                             }
@@ -104,25 +104,25 @@ public partial class InGameManager : MonoBehaviour
                         {
                             if (indKol + 1 < this.brojKolona)
                             {
-                                var res4 = FindPathToFallRecursion(indKol + 1, vrstaIznad, true, ++total);
-                                if (!res4.ToString().Contains("DEADEND"))
+                                var resRight = FindPathToFallRecursion(indKol + 1, vrstaIznad, true, ++total);
+                                if (!resRight.ToString().Contains("DEADEND"))
                                 {
-                                    if (res4.ToString().Contains("|teleport"))
+                                    if (resRight.ToString().Contains("|teleport"))
                                     {
-                                        bool dd = CheckDirection(res4.ToString());
-                                        if (dd && indKol - 1 >= 0)
+                                        bool tryLeft = CheckDirection(resRight.ToString());
+                                        if (tryLeft && indKol - 1 >= 0)
                                         {
-                                            var resN = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
-                                            if (!resN.ToString().Contains("DEADEND")) { return resN.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
+                                            var resLeft = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
+                                            if (!resLeft.ToString().Contains("DEADEND")) { return resLeft.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
                                         }
                                     }
-                                    return res4.Append("|").Append(indKol).Append(":").Append(vrstaIznad);
+                                    return resRight.Append("|").Append(indKol).Append(":").Append(vrstaIznad);
                                 }
                             }
                             if (indKol - 1 >= 0)
                             {
-                                var res3 = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
-                                if (!res3.ToString().Contains("DEADEND")) { return res3.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
+                                var resLeft = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
+                                if (!resLeft.ToString().Contains("DEADEND")) { return resLeft.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
                             }
                             return new StringBuilder("DEADEND");
                         }
@@ -166,11 +166,11 @@ public partial class InGameManager : MonoBehaviour
                                     {
                                         if (res.ToString().Contains("|teleport"))
                                         {
-                                            bool dd = CheckDirection(res.ToString());
-                                            if (dd && indKol - 1 >= 0)
+                                            bool tryLeft = CheckDirection(res.ToString());
+                                            if (tryLeft && indKol - 1 >= 0)
                                             {
-                                                var resN = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
-                                                if (!resN.ToString().Contains("DEADEND")) { return resN.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
+                                                var resLeft = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
+                                                if (!resLeft.ToString().Contains("DEADEND")) { return resLeft.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
                                             }
                                         }
                                         return res.Append("|").Append(indKol).Append(":").Append(vrstaIznad);
@@ -199,11 +199,11 @@ public partial class InGameManager : MonoBehaviour
                                 {
                                     if (res.ToString().Contains("|teleport"))
                                     {
-                                        bool dd = CheckDirection(res.ToString());
-                                        if (dd && indKol - 1 >= 0)
+                                        bool tryLeft = CheckDirection(res.ToString());
+                                        if (tryLeft && indKol - 1 >= 0)
                                         {
-                                            var resN = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
-                                            if (!resN.ToString().Contains("DEADEND")) { return resN.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
+                                            var resLeft = FindPathToFallRecursion(indKol - 1, vrstaIznad, true, ++total);
+                                            if (!resLeft.ToString().Contains("DEADEND")) { return resLeft.Append("|").Append(indKol).Append(":").Append(vrstaIznad); }
                                         }
                                     }
                                     return res.Append("|").Append(indKol).Append(":").Append(vrstaIznad);
