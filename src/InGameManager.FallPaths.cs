@@ -411,14 +411,14 @@ public partial class InGameManager : MonoBehaviour
     private string testRemoveDuplicate(string putanja)
     {
         StringBuilder stringBuilder = new StringBuilder();
-        string[] cv = putanja.Split('|');
-        stringBuilder.Append(cv[0]).Append("|");
-        for (int m = 1; m < cv.Length - 1; m++)
+        string[] segmenti = putanja.Split('|');
+        stringBuilder.Append(segmenti[0]).Append("|");
+        for (int m = 1; m < segmenti.Length - 1; m++)
         {
-            if (cv[m - 1].Split(':')[0] != cv[m].Split(':')[0])
-                stringBuilder.Append(cv[m]).Append("|");
+            if (segmenti[m - 1].Split(':')[0] != segmenti[m].Split(':')[0])
+                stringBuilder.Append(segmenti[m]).Append("|");
         }
-        stringBuilder.Append(cv[cv.Length-1]);
+        stringBuilder.Append(segmenti[segmenti.Length-1]);
         return stringBuilder.ToString();
     }
     /// <summary>
