@@ -170,7 +170,7 @@ public partial class InGameManager : MonoBehaviour {
 		void EndOfmoveRocket(){
 
 			if(rocketRate!=0 && setRocket){
-				int sad=0;
+				int postavljeno=0;
 				Vector2 skip=new Vector2(-1,9);
 				rocketTurnHelper=!rocketTurnHelper;
 				// Rockets speed up every turn: after about 10 turns speedUpRocket passes 1 and
@@ -188,7 +188,7 @@ public partial class InGameManager : MonoBehaviour {
 				// The fractional part of rocketRate is added only on alternate turns. With a rate
 				// of 1.5 the limit alternates between 1 and 1.5, so turns place 1 and then 2
 				// rockets.
-				while(sad<Mathf.FloorToInt(rocketRate) + (rocketTurnHelper==true?0:rocketRate-Mathf.FloorToInt(rocketRate))){
+				while(postavljeno<Mathf.FloorToInt(rocketRate) + (rocketTurnHelper==true?0:rocketRate-Mathf.FloorToInt(rocketRate))){
 					// The number of attempts is capped at the number of positions plus one, so the
 					// loop cannot run forever.
 					if(brojac>rocketPositions.Length){
@@ -198,25 +198,25 @@ public partial class InGameManager : MonoBehaviour {
 						break;
 					}
 					brojac++;
-					int sd=UnityEngine.Random.Range(0,pomLista.Count);
+					int izbor=UnityEngine.Random.Range(0,pomLista.Count);
 					// Entries equal to (-1, 9), entries with a -1 coordinate, empty cells and
 					// cells already marked for destruction are dropped and never count toward the
 					// limit.
-					if(pomLista[sd]==skip || pomLista[sd].x==-1 || pomLista[sd].y==-1 || glavnaMatrica[((int)pomLista[sd].x),(int)(pomLista[sd].y)]==null || (glavnaMatrica[((int)pomLista[sd].x),(int)(pomLista[sd].y)]!=null && glavnaMatrica[((int)pomLista[sd].x),(int)(pomLista[sd].y)].markedForDestroy)){
-						pomLista.RemoveAt(sd);
+					if(pomLista[izbor]==skip || pomLista[izbor].x==-1 || pomLista[izbor].y==-1 || glavnaMatrica[((int)pomLista[izbor].x),(int)(pomLista[izbor].y)]==null || (glavnaMatrica[((int)pomLista[izbor].x),(int)(pomLista[izbor].y)]!=null && glavnaMatrica[((int)pomLista[izbor].x),(int)(pomLista[izbor].y)].markedForDestroy)){
+						pomLista.RemoveAt(izbor);
 						continue;
 					}
 					else {
 						// Only Basic gems become rockets. Any other gem is removed from the
 						// candidates without counting.
-						if(glavnaMatrica[((int)pomLista[sd].x),(int)(pomLista[sd].y)].tipLoptice.gemType==GemTypeEnum.Basic){
+						if(glavnaMatrica[((int)pomLista[izbor].x),(int)(pomLista[izbor].y)].tipLoptice.gemType==GemTypeEnum.Basic){
 
-							glavnaMatrica[((int)pomLista[sd].x),(int)(pomLista[sd].y)].SwitchToRocket();
-							pomLista.RemoveAt(sd);
-							sad++;
+							glavnaMatrica[((int)pomLista[izbor].x),(int)(pomLista[izbor].y)].SwitchToRocket();
+							pomLista.RemoveAt(izbor);
+							postavljeno++;
 						}
 						else{
-							pomLista.RemoveAt(sd);
+							pomLista.RemoveAt(izbor);
 						}
 						continue;
 					}
