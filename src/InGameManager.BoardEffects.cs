@@ -80,11 +80,11 @@ public partial class InGameManager : MonoBehaviour {
 					// A bottom edge piece is only added when the cell directly above, in row 0, is
 					// not dead, so edges appear only where a dead area begins.
 					if(!glavnaMatrica[i3,0].tipLoptice.IsDead()){
-						GameObject ne = Instantiate(donjaIvice,new Vector3(i3,0,2),Quaternion.identity) as GameObject;
-						ne.transform.parent=iviceDonjeParent;
+						GameObject ivica = Instantiate(donjaIvice,new Vector3(i3,0,2),Quaternion.identity) as GameObject;
+						ivica.transform.parent=iviceDonjeParent;
 						// The name follows the "ivica" + column + row pattern that AnimirajMrtvu
 						// searches for and renames.
-						ne.name="ivica"+i3+""+(-1);
+						ivica.name="ivica"+i3+""+(-1);
 					}
 				}
 				novaL.MoveFieldUp();
