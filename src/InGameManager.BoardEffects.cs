@@ -51,11 +51,11 @@ public partial class InGameManager : MonoBehaviour {
 			// reuses template 0.
 			string representingPrefab=digPrefabs[digRepetition];
 			digRepetition=(digRepetition+1)%brojVrsta;
-			for(int i3=0;i3<brojKolona;i3++){
-				GemScript novaL=(Instantiate(lopticaObjekat,new Vector3(i3,-1,0),Quaternion.identity) as GameObject).GetComponent<GemScript>();
+			for(int i=0;i<brojKolona;i++){
+				GemScript novaL=(Instantiate(lopticaObjekat,new Vector3(i,-1,0),Quaternion.identity) as GameObject).GetComponent<GemScript>();
 				novaL.transform.parent=lopticeHolder;
-				novaL.polozajUmatrici=new Vector2(i3,-1);
-				novaL.targetPolozajUmatrici=new Vector2(i3,-1);
+				novaL.polozajUmatrici=new Vector2(i,-1);
+				novaL.targetPolozajUmatrici=new Vector2(i,-1);
 				novaL.cuSeKrecem=novaL.krecemSe=false;
 				novaL.brzinaKretanja=brzinaPada;
 				novaL.smerKretanja=new Vector2(0,-1);
@@ -63,11 +63,11 @@ public partial class InGameManager : MonoBehaviour {
 				int vrednost=(int)Gem.RandomEnum<GemColorEnum>(0,brojRazlBoja);
 				// Each column takes three characters of the template: a type character, then two
 				// digits used as a bomb counter. Column 2 reads characters 6, 7 and 8.
-				novaL.OfarbajSe(vrednost,representingPrefab[i3*3].ToString());
+				novaL.OfarbajSe(vrednost,representingPrefab[i*3].ToString());
 				if(novaL.tipLoptice.gemType==GemTypeEnum.FrozenKillerBomb || novaL.tipLoptice.gemType==GemTypeEnum.KillerBomb){
 					// The two digits are joined before parsing, so "0" and "7" give a counter of
 					// 7.
-					novaL.ActivateBomb(int.Parse(representingPrefab[i3*3+1].ToString()+representingPrefab[i3*3+2].ToString()));
+					novaL.ActivateBomb(int.Parse(representingPrefab[i*3+1].ToString()+representingPrefab[i*3+2].ToString()));
 				}
 				if(novaL.tipLoptice.gemType == GemTypeEnum.Chameleon){
 					novaL.ActivateChameleon();
@@ -75,16 +75,16 @@ public partial class InGameManager : MonoBehaviour {
 				if(rotateDeadDig && novaL.tipLoptice.IsDead()){
 					// Dead holders are named by i + j*9, so row -1 maps to i - 9. This holder
 					// stays hidden until AnimirajMrtvu shows it again after a short delay.
-					GameObject.Find("DeadHolder"+(i3-9).ToString()).GetComponent<Renderer>().enabled=false;
-					StartCoroutine(AnimirajMrtvu(i3,-1));
+					GameObject.Find("DeadHolder"+(i-9).ToString()).GetComponent<Renderer>().enabled=false;
+					StartCoroutine(AnimirajMrtvu(i,-1));
 					// A bottom edge piece is only added when the cell directly above, in row 0, is
 					// not dead, so edges appear only where a dead area begins.
-					if(!glavnaMatrica[i3,0].tipLoptice.IsDead()){
-						GameObject ivica = Instantiate(donjaIvice,new Vector3(i3,0,2),Quaternion.identity) as GameObject;
+					if(!glavnaMatrica[i,0].tipLoptice.IsDead()){
+						GameObject ivica = Instantiate(donjaIvice,new Vector3(i,0,2),Quaternion.identity) as GameObject;
 						ivica.transform.parent=iviceDonjeParent;
 						// The name follows the "ivica" + column + row pattern that AnimirajMrtvu
 						// searches for and renames.
-						ivica.name="ivica"+i3+""+(-1);
+						ivica.name="ivica"+i+""+(-1);
 					}
 				}
 				novaL.MoveFieldUp();
