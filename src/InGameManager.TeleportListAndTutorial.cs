@@ -17,16 +17,16 @@ public partial class InGameManager : MonoBehaviour {
 	bool IsInColumn(List<Vector2> vec){
 		if(vec.Count != brojKolona)
 			return false;
-		int consRow=-1;
+		int consCol=-1;
 		int counter=-1;
 		foreach(Vector2 v in vec){
-			if(consRow != -1){
-				if((int)v.x == consRow){
+			if(consCol != -1){
+				if((int)v.x == consCol){
 				}else{
 					return false;
 				}
 			}else{
-				consRow = (int)v.x;
+				consCol = (int)v.x;
 			}
 			if(counter+1 == (int)v.y)
 				counter++;
