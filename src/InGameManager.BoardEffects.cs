@@ -117,14 +117,14 @@ public partial class InGameManager : MonoBehaviour {
 
 		IEnumerator AnimirajMrtvu(int i,int j){
 			yield return null;
-			Vector3 stPoz2=Vector3.zero;
+			Vector3 stPozIvice=Vector3.zero;
 			// The holder index assumes 9 columns per row, which matches the naming in
 			// NapraviNovRed.
 			GameObject ddHldr=GameObject.Find("DeadHolder"+(i+j*9).ToString());
 			GameObject ivicHlp=GameObject.Find("ivica"+i+""+j);
 			Vector3 stPoz=ddHldr.transform.position;
 			if(ivicHlp){
-				stPoz2=ivicHlp.transform.position;
+				stPozIvice=ivicHlp.transform.position;
 			}
 
 			float moveBy=1;
@@ -155,7 +155,7 @@ public partial class InGameManager : MonoBehaviour {
 			if(ivicHlp){
 				// The edge piece ends exactly one unit higher and is renamed to its new row, so
 				// later searches find it there.
-				ivicHlp.transform.position=stPoz2+Vector3.up;
+				ivicHlp.transform.position=stPozIvice+Vector3.up;
 			}
 			// Nothing is shown above the top row, because no holder exists there.
 			if(j<brojVrsta-1){
