@@ -5,7 +5,7 @@ using System;
 
 public partial class InGameManager : MonoBehaviour {
 
-	int returnListIndex(List<Vector2> vec){
+	int PathColumn(List<Vector2> vec){
 		return (int)vec[0].x;
 	}
 
@@ -60,7 +60,7 @@ public partial class InGameManager : MonoBehaviour {
 		// change their relative order.
 		for(int i=0;i<sameCol.Count-1;i++){
 			for(int j=1+i;j<sameCol.Count;j++){
-				if(returnListIndex(sameCol[i]) > returnListIndex(sameCol[j])){
+				if(PathColumn(sameCol[i]) > PathColumn(sameCol[j])){
 					List<Vector2> corSame = sameCol[i];
 					sameCol[i] = sameCol[j];
 					sameCol[j] = corSame;
