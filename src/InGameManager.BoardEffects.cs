@@ -51,11 +51,11 @@ public partial class InGameManager : MonoBehaviour {
 			// reuses template 0.
 			string representingPrefab=digPrefabs[digRepetition];
 			digRepetition=(digRepetition+1)%brojVrsta;
-			for(int i3=0;i3<brojKolona;i3++){
-				GemScript novaL=(Instantiate(lopticaObjekat,new Vector3(i3,-1,0),Quaternion.identity) as GameObject).GetComponent<GemScript>();
+			for(int i=0;i<brojKolona;i++){
+				GemScript novaL=(Instantiate(lopticaObjekat,new Vector3(i,-1,0),Quaternion.identity) as GameObject).GetComponent<GemScript>();
 				novaL.transform.parent=lopticeHolder;
-				novaL.polozajUmatrici=new Vector2(i3,-1);
-				novaL.targetPolozajUmatrici=new Vector2(i3,-1);
+				novaL.polozajUmatrici=new Vector2(i,-1);
+				novaL.targetPolozajUmatrici=new Vector2(i,-1);
 				novaL.cuSeKrecem=novaL.krecemSe=false;
 				novaL.brzinaKretanja=brzinaPada;
 				novaL.smerKretanja=new Vector2(0,-1);
@@ -63,11 +63,11 @@ public partial class InGameManager : MonoBehaviour {
 				int vrednost=(int)Gem.RandomEnum<GemColorEnum>(0,brojRazlBoja);
 				// Each column takes three characters of the template: a type character, then two
 				// digits used as a bomb counter. Column 2 reads characters 6, 7 and 8.
-				novaL.OfarbajSe(vrednost,representingPrefab[i3*3].ToString());
+				novaL.OfarbajSe(vrednost,representingPrefab[i*3].ToString());
 				if(novaL.tipLoptice.gemType==GemTypeEnum.FrozenKillerBomb || novaL.tipLoptice.gemType==GemTypeEnum.KillerBomb){
 					// The two digits are joined before parsing, so "0" and "7" give a counter of
 					// 7.
-					novaL.ActivateBomb(int.Parse(representingPrefab[i3*3+1].ToString()+representingPrefab[i3*3+2].ToString()));
+					novaL.ActivateBomb(int.Parse(representingPrefab[i*3+1].ToString()+representingPrefab[i*3+2].ToString()));
 				}
 				if(novaL.tipLoptice.gemType == GemTypeEnum.Chameleon){
 					novaL.ActivateChameleon();
@@ -75,16 +75,16 @@ public partial class InGameManager : MonoBehaviour {
 				if(rotateDeadDig && novaL.tipLoptice.IsDead()){
 					// Dead holders are named by i + j*9, so row -1 maps to i - 9. This holder
 					// stays hidden until AnimirajMrtvu shows it again after a short delay.
-					GameObject.Find("DeadHolder"+(i3-9).ToString()).GetComponent<Renderer>().enabled=false;
-					StartCoroutine(AnimirajMrtvu(i3,-1));
+					GameObject.Find("DeadHolder"+(i-9).ToString()).GetComponent<Renderer>().enabled=false;
+					StartCoroutine(AnimirajMrtvu(i,-1));
 					// A bottom edge piece is only added when the cell directly above, in row 0, is
 					// not dead, so edges appear only where a dead area begins.
-					if(!glavnaMatrica[i3,0].tipLoptice.IsDead()){
-						GameObject ne = Instantiate(donjaIvice,new Vector3(i3,0,2),Quaternion.identity) as GameObject;
-						ne.transform.parent=iviceDonjeParent;
+					if(!glavnaMatrica[i,0].tipLoptice.IsDead()){
+						GameObject ivica = Instantiate(donjaIvice,new Vector3(i,0,2),Quaternion.identity) as GameObject;
+						ivica.transform.parent=iviceDonjeParent;
 						// The name follows the "ivica" + column + row pattern that AnimirajMrtvu
 						// searches for and renames.
-						ne.name="ivica"+i3+""+(-1);
+						ivica.name="ivica"+i+""+(-1);
 					}
 				}
 				novaL.MoveFieldUp();
@@ -117,14 +117,14 @@ public partial class InGameManager : MonoBehaviour {
 
 		IEnumerator AnimirajMrtvu(int i,int j){
 			yield return null;
-			Vector3 stPoz2=Vector3.zero;
+			Vector3 stPozIvice=Vector3.zero;
 			// The holder index assumes 9 columns per row, which matches the naming in
 			// NapraviNovRed.
 			GameObject ddHldr=GameObject.Find("DeadHolder"+(i+j*9).ToString());
 			GameObject ivicHlp=GameObject.Find("ivica"+i+""+j);
 			Vector3 stPoz=ddHldr.transform.position;
 			if(ivicHlp){
-				stPoz2=ivicHlp.transform.position;
+				stPozIvice=ivicHlp.transform.position;
 			}
 
 			float moveBy=1;
@@ -155,7 +155,7 @@ public partial class InGameManager : MonoBehaviour {
 			if(ivicHlp){
 				// The edge piece ends exactly one unit higher and is renamed to its new row, so
 				// later searches find it there.
-				ivicHlp.transform.position=stPoz2+Vector3.up;
+				ivicHlp.transform.position=stPozIvice+Vector3.up;
 			}
 			// Nothing is shown above the top row, because no holder exists there.
 			if(j<brojVrsta-1){
@@ -170,7 +170,7 @@ public partial class InGameManager : MonoBehaviour {
 		void EndOfmoveRocket(){
 
 			if(rocketRate!=0 && setRocket){
-				int sad=0;
+				int postavljeno=0;
 				Vector2 skip=new Vector2(-1,9);
 				rocketTurnHelper=!rocketTurnHelper;
 				// Rockets speed up every turn: after about 10 turns speedUpRocket passes 1 and
@@ -188,7 +188,7 @@ public partial class InGameManager : MonoBehaviour {
 				// The fractional part of rocketRate is added only on alternate turns. With a rate
 				// of 1.5 the limit alternates between 1 and 1.5, so turns place 1 and then 2
 				// rockets.
-				while(sad<Mathf.FloorToInt(rocketRate) + (rocketTurnHelper==true?0:rocketRate-Mathf.FloorToInt(rocketRate))){
+				while(postavljeno<Mathf.FloorToInt(rocketRate) + (rocketTurnHelper==true?0:rocketRate-Mathf.FloorToInt(rocketRate))){
 					// The number of attempts is capped at the number of positions plus one, so the
 					// loop cannot run forever.
 					if(brojac>rocketPositions.Length){
@@ -198,25 +198,25 @@ public partial class InGameManager : MonoBehaviour {
 						break;
 					}
 					brojac++;
-					int sd=UnityEngine.Random.Range(0,pomLista.Count);
+					int izbor=UnityEngine.Random.Range(0,pomLista.Count);
 					// Entries equal to (-1, 9), entries with a -1 coordinate, empty cells and
 					// cells already marked for destruction are dropped and never count toward the
 					// limit.
-					if(pomLista[sd]==skip || pomLista[sd].x==-1 || pomLista[sd].y==-1 || glavnaMatrica[((int)pomLista[sd].x),(int)(pomLista[sd].y)]==null || (glavnaMatrica[((int)pomLista[sd].x),(int)(pomLista[sd].y)]!=null && glavnaMatrica[((int)pomLista[sd].x),(int)(pomLista[sd].y)].markedForDestroy)){
-						pomLista.RemoveAt(sd);
+					if(pomLista[izbor]==skip || pomLista[izbor].x==-1 || pomLista[izbor].y==-1 || glavnaMatrica[((int)pomLista[izbor].x),(int)(pomLista[izbor].y)]==null || (glavnaMatrica[((int)pomLista[izbor].x),(int)(pomLista[izbor].y)]!=null && glavnaMatrica[((int)pomLista[izbor].x),(int)(pomLista[izbor].y)].markedForDestroy)){
+						pomLista.RemoveAt(izbor);
 						continue;
 					}
 					else {
 						// Only Basic gems become rockets. Any other gem is removed from the
 						// candidates without counting.
-						if(glavnaMatrica[((int)pomLista[sd].x),(int)(pomLista[sd].y)].tipLoptice.gemType==GemTypeEnum.Basic){
+						if(glavnaMatrica[((int)pomLista[izbor].x),(int)(pomLista[izbor].y)].tipLoptice.gemType==GemTypeEnum.Basic){
 
-							glavnaMatrica[((int)pomLista[sd].x),(int)(pomLista[sd].y)].SwitchToRocket();
-							pomLista.RemoveAt(sd);
-							sad++;
+							glavnaMatrica[((int)pomLista[izbor].x),(int)(pomLista[izbor].y)].SwitchToRocket();
+							pomLista.RemoveAt(izbor);
+							postavljeno++;
 						}
 						else{
-							pomLista.RemoveAt(sd);
+							pomLista.RemoveAt(izbor);
 						}
 						continue;
 					}

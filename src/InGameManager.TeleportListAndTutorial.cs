@@ -5,7 +5,7 @@ using System;
 
 public partial class InGameManager : MonoBehaviour {
 
-	int returnListIndex(List<Vector2> vec){
+	int PathColumn(List<Vector2> vec){
 		return (int)vec[0].x;
 	}
 
@@ -17,16 +17,16 @@ public partial class InGameManager : MonoBehaviour {
 	bool IsInColumn(List<Vector2> vec){
 		if(vec.Count != brojKolona)
 			return false;
-		int consRow=-1;
+		int consCol=-1;
 		int counter=-1;
 		foreach(Vector2 v in vec){
-			if(consRow != -1){
-				if((int)v.x == consRow){
+			if(consCol != -1){
+				if((int)v.x == consCol){
 				}else{
 					return false;
 				}
 			}else{
-				consRow = (int)v.x;
+				consCol = (int)v.x;
 			}
 			if(counter+1 == (int)v.y)
 				counter++;
@@ -60,7 +60,7 @@ public partial class InGameManager : MonoBehaviour {
 		// change their relative order.
 		for(int i=0;i<sameCol.Count-1;i++){
 			for(int j=1+i;j<sameCol.Count;j++){
-				if(returnListIndex(sameCol[i]) > returnListIndex(sameCol[j])){
+				if(PathColumn(sameCol[i]) > PathColumn(sameCol[j])){
 					List<Vector2> corSame = sameCol[i];
 					sameCol[i] = sameCol[j];
 					sameCol[j] = corSame;
@@ -308,7 +308,7 @@ public partial class InGameManager : MonoBehaviour {
 		
 		// Three or more moving gems is taken as the sign that the player's rotation has begun.
 		// Moves are closed again right after, so only one swipe gets through.
-		while(InGameManager.brojLopticaKojeSeKrecu.Count<3){
+		while(brojLopticaKojeSeKrecu.Count<3){
 			yield return null;
 			yield return null;
 		}
@@ -350,7 +350,6 @@ public partial class InGameManager : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);//Wait for reaction of the gems.
 		//Start second tutorial :D.
 		if(LoadLevel == 1 && LoadWorld == 1){
-			#region promeni na final skriptu
 			GameObject.Find("Tamni lejer6").GetComponent<Collider>().enabled = false;
 			GameObject.Find("Tamni lejer3").GetComponent<Collider>().enabled = false;
 			GameObject.Find("tutText").TextMesh().text = LanguageManager.swipeUDText;
@@ -360,7 +359,6 @@ public partial class InGameManager : MonoBehaviour {
 			GameObject.Find("Tutorial mali holder").transform.localPosition = new Vector3(-16.24966f, -6.664328f,-21.98979f);
 			GameObject.Find("Interfejs dodaci_1").GetComponent<Animation>().Play("Tutorial mali dolazi");
 			GameObject.Find("Interfejs dodaci_1").GetComponent<Animation>().PlayQueued("Tutorial mali vertikala");
-			#endregion
 		}else if(LoadLevel == 2 && LoadWorld == 1){
 			GameObject.Find("Tamni lejer6").GetComponent<Collider>().enabled = false;
 			GameObject.Find("Tamni lejer3").GetComponent<Collider>().enabled = false;
@@ -410,7 +408,7 @@ public partial class InGameManager : MonoBehaviour {
 			}
 			//Waiting for second rotation to begin, should be set accordingly to rotation timers in GemScript.
 			potezDozvoljen = true;
-			while(InGameManager.brojLopticaKojeSeKrecu.Count<3){
+			while(brojLopticaKojeSeKrecu.Count<3){
 				yield return null;
 				yield return null;
 			}
@@ -454,12 +452,12 @@ public partial class InGameManager : MonoBehaviour {
 		// last marker is the only one.
 		string[] tpDelim = str.Split(new string[]{"|teleport|"},StringSplitOptions.None);
 		if(tpDelim.Length == 2){//Moze se naci samo 1 ili 2 teleporta!!!
-			string[] executedLoc = tpDelim[0].Split(new char[]{'|'});
-			string[] exitLoc = tpDelim[1].Split(new char[]{'|'});
+			string[] executedLoc = tpDelim[0].Split('|');
+			string[] exitLoc = tpDelim[1].Split('|');
 			// Each cell reads as "a:b", and only the part before the colon is compared. For
 			// "3:2|4:2|teleport|6:2" the cells are 4 and 6, and 4 < 6 gives true. Equal or falling
 			// values give false.
-			if(int.Parse(executedLoc[executedLoc.Length-1].Split(new char[]{':'})[0]) < int.Parse(exitLoc[0].Split(new char[]{':'})[0])){
+			if(int.Parse(executedLoc[executedLoc.Length-1].Split(':')[0]) < int.Parse(exitLoc[0].Split(':')[0])){
 				return true;
 			}else{
 				return false;
@@ -467,9 +465,9 @@ public partial class InGameManager : MonoBehaviour {
 		}else{
 			// With more than two pieces, the last two are used, so earlier teleports never change
 			// the result.
-			string[] executedLoc = tpDelim[tpDelim.Length-2].Split(new char[]{'|'});
-			string[] exitLoc = tpDelim[tpDelim.Length-1].Split(new char[]{'|'});
-			if(int.Parse(executedLoc[executedLoc.Length-1].Split(new char[]{':'})[0]) < int.Parse(exitLoc[0].Split(new char[]{':'})[0])){
+			string[] executedLoc = tpDelim[tpDelim.Length-2].Split('|');
+			string[] exitLoc = tpDelim[tpDelim.Length-1].Split('|');
+			if(int.Parse(executedLoc[executedLoc.Length-1].Split(':')[0]) < int.Parse(exitLoc[0].Split(':')[0])){
 				return true;
 			}else{
 				return false;
