@@ -17,7 +17,7 @@ public partial class InGameManager : MonoBehaviour{
 		// The origin tile's type is captured before the scans, so SpecialSuper colour matching
 		// uses this colour.
 		Gem gemKojaJePovucena=glavnaMatrica[(int)pozition.x, (int)pozition.y].tipLoptice;
-		GemScript glp;
+		GemScript susedniGS;
 		//horizontal
 		int redBrojUlancuA=0;
 		int poinVal=0;
@@ -30,43 +30,43 @@ public partial class InGameManager : MonoBehaviour{
 			if(a!=(int)pozition.x &&
 			   glavnaMatrica[a, (int)pozition.y]!=null && 
 			   !glavnaMatrica[a, (int)pozition.y].markedForDestroy){
-				glp=glavnaMatrica[a, (int)pozition.y];
-				if(!glp.vecProverena &&
-				   !glp.dontDestroyThisTurn &&
-				   !glp.tipLoptice.IsDead()){
-					if(glp.tipLoptice.Destroyable()){
-						if(!glp.vecProverena){
+				susedniGS=glavnaMatrica[a, (int)pozition.y];
+				if(!susedniGS.vecProverena &&
+				   !susedniGS.dontDestroyThisTurn &&
+				   !susedniGS.tipLoptice.IsDead()){
+					if(susedniGS.tipLoptice.Destroyable()){
+						if(!susedniGS.vecProverena){
 
 							// Stones are broken in place and not queued, so they add no points and
 							// get no chain number.
-							if(glp.tipLoptice.IsStone()){
-								glp.BreakStone();
+							if(susedniGS.tipLoptice.IsStone()){
+								susedniGS.BreakStone();
 							}else{
-								if(!glp.vecProverena){
-									glp.vecProverena=true;
-									glp.dontNotifyNeighbours=true;
-									poinVal=poinVal+glp.pointValue;
-									glp.krecemSe=true;
+								if(!susedniGS.vecProverena){
+									susedniGS.vecProverena=true;
+									susedniGS.dontNotifyNeighbours=true;
+									poinVal=poinVal+susedniGS.pointValue;
+									susedniGS.krecemSe=true;
 									// Chain numbers restart at 0 for each direction, so tiles in
 									// different directions can share an order number.
-									glp.redniBrojUlancu=redBrojUlancuA++;
-									glp.lanacUspesan=true;
-									glp.vecProverena=true;
-									brojLopticaKojeSeKrecu.Add(glp);
+									susedniGS.redniBrojUlancu=redBrojUlancuA++;
+									susedniGS.lanacUspesan=true;
+									susedniGS.vecProverena=true;
+									brojLopticaKojeSeKrecu.Add(susedniGS);
 									// The MagicBreaker is queued first and then the scan in this
 									// direction stops. Tiles beyond it are untouched and desni
 									// stays at its column.
-									if(glp.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
+									if(susedniGS.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
 										break;
 									}
-									if(glp.tipLoptice.GemType==GemTypeEnum.Contagious){
+									if(susedniGS.tipLoptice.GemType==GemTypeEnum.Contagious){
 										destroyedContagious=true;
 									}
 								}
 								// This check sits outside the vecProverena block, so it also runs
 								// for a SpecialSuper that was marked just above.
-								if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
-									glp.superRegularDestroy=true;
+								if(susedniGS.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
+									susedniGS.superRegularDestroy=true;
 									//znaci mors da da sve te boje koje su istog tipa eksplodiraju
 									int brojUlanca=0;
 									// Every live tile on the board with the origin's colour joins
@@ -132,10 +132,10 @@ public partial class InGameManager : MonoBehaviour{
 								}
 							}
 						}
-					}else if(glp.tipLoptice.GemType==GemTypeEnum.Frozen){
-						glp.UnFreeze();
-					}else if(glp.tipLoptice.GemType==GemTypeEnum.FrozenKillerBomb){
-						glp.UnFreezeBomb();
+					}else if(susedniGS.tipLoptice.GemType==GemTypeEnum.Frozen){
+						susedniGS.UnFreeze();
+					}else if(susedniGS.tipLoptice.GemType==GemTypeEnum.FrozenKillerBomb){
+						susedniGS.UnFreezeBomb();
 					}
 				}
 			}
@@ -150,31 +150,31 @@ public partial class InGameManager : MonoBehaviour{
 			if(a!=(int)pozition.x &&
 			   glavnaMatrica[a, (int)pozition.y]!=null &&
 			   !glavnaMatrica[a, (int)pozition.y].markedForDestroy){
-				glp=glavnaMatrica[a, (int)pozition.y];
-				if(!glp.vecProverena &&
-				   !glp.dontDestroyThisTurn &&
-				   !glp.tipLoptice.IsDead()){
-					if(glp.tipLoptice.Destroyable()){
-						if(!glp.vecProverena){
-							if(glp.tipLoptice.IsStone()){
-								glp.BreakStone();
-							}else if(!glp.vecProverena){
-								glp.vecProverena=true;
-								glp.dontNotifyNeighbours=true;
-								poinVal=poinVal+glp.pointValue;
-								glp.krecemSe=true;
-								glp.redniBrojUlancu=redBrojUlancuA++;
-								glp.lanacUspesan=true;
-								brojLopticaKojeSeKrecu.Add(glp);
-								if(glp.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
+				susedniGS=glavnaMatrica[a, (int)pozition.y];
+				if(!susedniGS.vecProverena &&
+				   !susedniGS.dontDestroyThisTurn &&
+				   !susedniGS.tipLoptice.IsDead()){
+					if(susedniGS.tipLoptice.Destroyable()){
+						if(!susedniGS.vecProverena){
+							if(susedniGS.tipLoptice.IsStone()){
+								susedniGS.BreakStone();
+							}else if(!susedniGS.vecProverena){
+								susedniGS.vecProverena=true;
+								susedniGS.dontNotifyNeighbours=true;
+								poinVal=poinVal+susedniGS.pointValue;
+								susedniGS.krecemSe=true;
+								susedniGS.redniBrojUlancu=redBrojUlancuA++;
+								susedniGS.lanacUspesan=true;
+								brojLopticaKojeSeKrecu.Add(susedniGS);
+								if(susedniGS.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
 									break;
 								}
-								if(glp.tipLoptice.GemType==GemTypeEnum.Contagious){
+								if(susedniGS.tipLoptice.GemType==GemTypeEnum.Contagious){
 									destroyedContagious=true;
 								}
 							}
-							if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
-								glp.superRegularDestroy=true;
+							if(susedniGS.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
+								susedniGS.superRegularDestroy=true;
 								//znaci mors da da sve te boje koje su istog tipa eksplodiraju
 								int brojUlanca=0;
 								for(int c=0; c<this.brojKolona; c++){
@@ -230,10 +230,10 @@ public partial class InGameManager : MonoBehaviour{
 								}
 							}
 						}
-					}else if(glp.tipLoptice.GemType==GemTypeEnum.Frozen){
-						glp.UnFreeze();
-					}else if(glp.tipLoptice.GemType==GemTypeEnum.FrozenKillerBomb){
-						glp.UnFreezeBomb();
+					}else if(susedniGS.tipLoptice.GemType==GemTypeEnum.Frozen){
+						susedniGS.UnFreeze();
+					}else if(susedniGS.tipLoptice.GemType==GemTypeEnum.FrozenKillerBomb){
+						susedniGS.UnFreezeBomb();
 					}
 				}
 			}
@@ -257,31 +257,31 @@ public partial class InGameManager : MonoBehaviour{
 			if(a!=(int)pozition.y &&
 			   glavnaMatrica[(int)pozition.x, a]!=null &&
 			   !glavnaMatrica[(int)pozition.x, a].markedForDestroy){
-				glp=glavnaMatrica[(int)pozition.x, a];
-				if(!glp.vecProverena &&
-				   !glp.dontDestroyThisTurn &&
-				   !glp.tipLoptice.IsDead()){
-					if(glp.tipLoptice.Destroyable()){
-						if(!glp.vecProverena){
-							if(glp.tipLoptice.IsStone()){
-								glp.BreakStone();
-							}else if(!glp.vecProverena){
-								glp.vecProverena=true;
-								glp.dontNotifyNeighbours=true;
-								poinVal=poinVal+glp.pointValue;
-								glp.krecemSe=true;
-								glp.redniBrojUlancu=redBrojUlancuA++;
-								glp.lanacUspesan=true;
-								brojLopticaKojeSeKrecu.Add(glp);
-								if(glp.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
+				susedniGS=glavnaMatrica[(int)pozition.x, a];
+				if(!susedniGS.vecProverena &&
+				   !susedniGS.dontDestroyThisTurn &&
+				   !susedniGS.tipLoptice.IsDead()){
+					if(susedniGS.tipLoptice.Destroyable()){
+						if(!susedniGS.vecProverena){
+							if(susedniGS.tipLoptice.IsStone()){
+								susedniGS.BreakStone();
+							}else if(!susedniGS.vecProverena){
+								susedniGS.vecProverena=true;
+								susedniGS.dontNotifyNeighbours=true;
+								poinVal=poinVal+susedniGS.pointValue;
+								susedniGS.krecemSe=true;
+								susedniGS.redniBrojUlancu=redBrojUlancuA++;
+								susedniGS.lanacUspesan=true;
+								brojLopticaKojeSeKrecu.Add(susedniGS);
+								if(susedniGS.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
 									break;
 								}
-								if(glp.tipLoptice.GemType==GemTypeEnum.Contagious){
+								if(susedniGS.tipLoptice.GemType==GemTypeEnum.Contagious){
 									destroyedContagious=true;
 								}
 							}
-							if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
-								glp.superRegularDestroy=true;
+							if(susedniGS.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
+								susedniGS.superRegularDestroy=true;
 								//znaci mors da da sve te boje koje su istog tipa eksplodiraju
 								int brojUlanca=0;
 								for(int c=0; c<this.brojKolona; c++){
@@ -292,7 +292,7 @@ public partial class InGameManager : MonoBehaviour{
 											if(gemke.tipLoptice.GemColor==gemKojaJePovucena.GemColor){
 												if(!gemke.vecProverena){
 													gemke.vecProverena=true;
-													glp.dontNotifyNeighbours=true;
+													susedniGS.dontNotifyNeighbours=true;
 													gemke.krecemSe=true;
 													gemke.redniBrojUlancu=brojUlanca++;
 													gemke.lanacUspesan=true;
@@ -338,10 +338,10 @@ public partial class InGameManager : MonoBehaviour{
 								}
 							}
 						}
-					}else if(glp.tipLoptice.GemType==GemTypeEnum.Frozen){
-						glp.UnFreeze();
-					}else if(glp.tipLoptice.GemType==GemTypeEnum.FrozenKillerBomb){
-						glp.UnFreezeBomb();
+					}else if(susedniGS.tipLoptice.GemType==GemTypeEnum.Frozen){
+						susedniGS.UnFreeze();
+					}else if(susedniGS.tipLoptice.GemType==GemTypeEnum.FrozenKillerBomb){
+						susedniGS.UnFreezeBomb();
 					}
 				}
 			}
@@ -353,32 +353,32 @@ public partial class InGameManager : MonoBehaviour{
 			if(a!=(int)pozition.y && 
 			   glavnaMatrica[(int)pozition.x, a]!=null && 
 			   !glavnaMatrica[(int)pozition.x, a].markedForDestroy){
-				glp=glavnaMatrica[(int)pozition.x, a];
-				if(!glp.vecProverena && 
-				   !glp.dontDestroyThisTurn && 
-				   !glp.tipLoptice.IsDead()){
-					if(glp.tipLoptice.Destroyable()){
-						if(!glp.vecProverena){
-							if(glp.tipLoptice.IsStone()){
-								glp.BreakStone();
-							}else if(!glp.vecProverena){
-								glp.vecProverena=true;
-								glp.dontNotifyNeighbours=true;
-								glp.vecProverena=true;
-								poinVal=poinVal+glp.pointValue;
-								glp.krecemSe=true;
-								glp.redniBrojUlancu=redBrojUlancuA++;
-								glp.lanacUspesan=true;
-								brojLopticaKojeSeKrecu.Add(glp);
-								if(glp.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
+				susedniGS=glavnaMatrica[(int)pozition.x, a];
+				if(!susedniGS.vecProverena && 
+				   !susedniGS.dontDestroyThisTurn && 
+				   !susedniGS.tipLoptice.IsDead()){
+					if(susedniGS.tipLoptice.Destroyable()){
+						if(!susedniGS.vecProverena){
+							if(susedniGS.tipLoptice.IsStone()){
+								susedniGS.BreakStone();
+							}else if(!susedniGS.vecProverena){
+								susedniGS.vecProverena=true;
+								susedniGS.dontNotifyNeighbours=true;
+								susedniGS.vecProverena=true;
+								poinVal=poinVal+susedniGS.pointValue;
+								susedniGS.krecemSe=true;
+								susedniGS.redniBrojUlancu=redBrojUlancuA++;
+								susedniGS.lanacUspesan=true;
+								brojLopticaKojeSeKrecu.Add(susedniGS);
+								if(susedniGS.tipLoptice.GemType==GemTypeEnum.MagicBreaker){
 									break;
 								}
-								if(glp.tipLoptice.GemType==GemTypeEnum.Contagious){
+								if(susedniGS.tipLoptice.GemType==GemTypeEnum.Contagious){
 									destroyedContagious=true;
 								}
 							}
-							if(glp.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
-								glp.superRegularDestroy=true;
+							if(susedniGS.tipLoptice.GemType==GemTypeEnum.SpecialSuper){
+								susedniGS.superRegularDestroy=true;
 								//znaci mors da da sve te boje koje su istog tipa eksplodiraju
 								int brojUlanca=0;
 								for(int c=0; c<this.brojKolona; c++){
@@ -389,7 +389,7 @@ public partial class InGameManager : MonoBehaviour{
 											if(gemke.tipLoptice.GemColor==gemKojaJePovucena.GemColor){
 												if(!gemke.vecProverena){
 													gemke.vecProverena=true;
-													glp.dontNotifyNeighbours=true;
+													susedniGS.dontNotifyNeighbours=true;
 													gemke.krecemSe=true;
 													gemke.redniBrojUlancu=brojUlanca++;
 													gemke.lanacUspesan=true;
@@ -435,10 +435,10 @@ public partial class InGameManager : MonoBehaviour{
 								}
 							}
 						}
-					}else if(glp.tipLoptice.GemType==GemTypeEnum.Frozen){
-						glp.UnFreeze();
-					}else if(glp.tipLoptice.GemType==GemTypeEnum.FrozenKillerBomb){
-						glp.UnFreezeBomb();
+					}else if(susedniGS.tipLoptice.GemType==GemTypeEnum.Frozen){
+						susedniGS.UnFreeze();
+					}else if(susedniGS.tipLoptice.GemType==GemTypeEnum.FrozenKillerBomb){
+						susedniGS.UnFreezeBomb();
 					}
 				}
 			}
