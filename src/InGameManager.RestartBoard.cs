@@ -544,20 +544,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						// For a group of more than four, the line breaks after the third item. For
 						// a group of three or four, it breaks after the second item. Smaller
 						// groups stay on one line.
@@ -577,20 +564,7 @@ public partial class InGameManager : MonoBehaviour {
 					timeSoFar.text += "\n";
 					for (int i = 0; i < collectCandy2.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy2[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy2[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip) + " y=" + ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip) + " width=" + ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip) + " height=" + ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip) + " /> ";
 						if (collectCandy2.Length > 4)
 						{
 							if (i == 2)
@@ -678,20 +652,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (collectCandy.Length > 4)
 						{
 							if (i == 2)
@@ -707,20 +668,7 @@ public partial class InGameManager : MonoBehaviour {
 					timeSoFar.text += "\n";
 					for (int i = 0; i < collectCandy2.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy2[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy2[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip) + " y=" + ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip) + " width=" + ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip) + " height=" + ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip) + " /> ";
 						if (collectCandy2.Length > 4)
 						{
 							if (i == 2)
@@ -780,20 +728,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						// With three or four goals, the line breaks after the second item. With
 						// one or two, there is no break.
 						if (i == 1 && i + 1 < collectCandy.Length)
@@ -825,20 +760,7 @@ public partial class InGameManager : MonoBehaviour {
 					timeSoFar.text = string.Empty;
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (i == 1 && i + 1 < collectCandy.Length)
 						{
 							timeSoFar.text += "\n";
@@ -884,20 +806,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (i == 1 && i + 1 < collectCandy.Length)
 						{
 							timeSoFar.text += "\n";
@@ -920,20 +829,7 @@ public partial class InGameManager : MonoBehaviour {
 					timeSoFar.text = string.Empty;
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (i == 1 && i + 1 < collectCandy.Length)
 						{
 							timeSoFar.text += "\n";
@@ -1096,20 +992,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (collectCandy.Length > 4)
 						{
 							if (i == 2)
@@ -1125,20 +1008,7 @@ public partial class InGameManager : MonoBehaviour {
 					timeSoFar.text += "\n";
 					for (int i = 0; i < collectCandy2.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy2[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy2[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip) + " y=" + ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip) + " width=" + ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip) + " height=" + ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip) + " /> ";
 						if (collectCandy2.Length > 4)
 						{
 							if (i == 2)
@@ -1226,20 +1096,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (collectCandy.Length > 4)
 						{
 							if (i == 2)
@@ -1255,20 +1112,7 @@ public partial class InGameManager : MonoBehaviour {
 					timeSoFar.text += "\n";
 					for (int i = 0; i < collectCandy2.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy2[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy2[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip) + " y=" + ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip) + " width=" + ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip) + " height=" + ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip) + " /> ";
 						if (collectCandy2.Length > 4)
 						{
 							if (i == 2)
@@ -1356,20 +1200,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (i == 1 && i + 1 < collectCandy.Length)
 						{
 							timeSoFar.text += "\n";
@@ -1413,20 +1244,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (i == 1 && i + 1 < collectCandy.Length)
 						{
 							timeSoFar.text += "\n";
@@ -1470,20 +1288,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (i == 1 && i + 1 < collectCandy.Length)
 						{
 							timeSoFar.text += "\n";
@@ -1522,20 +1327,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (i == 1 && i + 1 < collectCandy.Length)
 						{
 							timeSoFar.text += "\n";
@@ -1667,20 +1459,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (collectCandy.Length > 4)
 						{
 							if (i == 2)
@@ -1696,20 +1475,7 @@ public partial class InGameManager : MonoBehaviour {
 					timeSoFar.text += "\n";
 					for (int i = 0; i < collectCandy2.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy2[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy2[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip) + " y=" + ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip) + " width=" + ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip) + " height=" + ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip) + " /> ";
 						if (collectCandy2.Length > 4)
 						{
 							if (i == 2)
@@ -1795,20 +1561,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (collectCandy.Length > 4)
 						{
 							if (i == 2)
@@ -1824,20 +1577,7 @@ public partial class InGameManager : MonoBehaviour {
 					timeSoFar.text += "\n";
 					for (int i = 0; i < collectCandy2.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy2[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy2[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy2[i].boja, collectCandy2[i].tip) + " y=" + ColorNumbersY(collectCandy2[i].boja, collectCandy2[i].tip) + " width=" + ColorNumbersWidth(collectCandy2[i].boja, collectCandy2[i].tip) + " height=" + ColorNumbersHeight(collectCandy2[i].boja, collectCandy2[i].tip) + " /> ";
 						if (collectCandy2.Length > 4)
 						{
 							if (i == 2)
@@ -1956,20 +1696,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (i == 1 && i + 1 < collectCandy.Length)
 						{
 							timeSoFar.text += "\n";
@@ -2013,20 +1740,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (i == 1 && i + 1 < collectCandy.Length)
 						{
 							timeSoFar.text += "\n";
@@ -2070,20 +1784,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (i == 1 && i + 1 < collectCandy.Length)
 						{
 							timeSoFar.text += "\n";
@@ -2122,20 +1823,7 @@ public partial class InGameManager : MonoBehaviour {
 					}
 					for (int i = 0; i < collectCandy.Length; i++)
 					{
-						timeSoFar.text = string.Concat(new object[]
-						{
-							timeSoFar.text,
-							collectCandy[i].number,
-							"<quad material=1 size=60 x=",
-							ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip),
-							" y=",
-							ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip),
-							" width=",
-							ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip),
-							" height=",
-							ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip),
-							" /> "
-						});
+						timeSoFar.text += collectCandy[i].number + "<quad material=1 size=60 x=" + ColorNumbersX(collectCandy[i].boja, collectCandy[i].tip) + " y=" + ColorNumbersY(collectCandy[i].boja, collectCandy[i].tip) + " width=" + ColorNumbersWidth(collectCandy[i].boja, collectCandy[i].tip) + " height=" + ColorNumbersHeight(collectCandy[i].boja, collectCandy[i].tip) + " /> ";
 						if (i == 1 && i + 1 < collectCandy.Length)
 						{
 							timeSoFar.text += "\n";
