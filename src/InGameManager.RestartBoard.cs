@@ -38,15 +38,15 @@ public partial class InGameManager : MonoBehaviour {
 		// backwards from the end, so it shrinks away instead of vanishing at once.
 		if (GameObject.Find("KaBOOM").transform.localScale != Vector3.zero)
 		{
-			GameObject.Find("KaBOOM").GetComponent<UnityEngine.Animation>()["Kaboom"].normalizedTime = 1f;
-			GameObject.Find("KaBOOM").GetComponent<UnityEngine.Animation>()["Kaboom"].speed = -1f;
-			GameObject.Find("KaBOOM").GetComponent<UnityEngine.Animation>().Play("Kaboom");
+			GameObject.Find("KaBOOM").GetComponent<Animation>()["Kaboom"].normalizedTime = 1f;
+			GameObject.Find("KaBOOM").GetComponent<Animation>()["Kaboom"].speed = -1f;
+			GameObject.Find("KaBOOM").GetComponent<Animation>().Play("Kaboom");
 		}
 		if (GameObject.Find("FijUUUU").transform.localScale != Vector3.zero)
 		{
-			GameObject.Find("FijUUUU").GetComponent<UnityEngine.Animation>()["Kaboom"].normalizedTime = 1f;
-			GameObject.Find("FijUUUU").GetComponent<UnityEngine.Animation>()["Kaboom"].speed = -1f;
-			GameObject.Find("FijUUUU").GetComponent<UnityEngine.Animation>().Play("Kaboom");
+			GameObject.Find("FijUUUU").GetComponent<Animation>()["Kaboom"].normalizedTime = 1f;
+			GameObject.Find("FijUUUU").GetComponent<Animation>()["Kaboom"].speed = -1f;
+			GameObject.Find("FijUUUU").GetComponent<Animation>().Play("Kaboom");
 		}
 		digRepetition = 0;
 		potezDozvoljen = false;
@@ -480,10 +480,10 @@ public partial class InGameManager : MonoBehaviour {
 						// tutorial runs only once per device.
 						if (!int.TryParse(first[i], out collectCandy[i].number))
 						{
-							UnityEngine.Debug.Log(333333333);
+							Debug.Log(333333333);
 							if (!PlayerPrefs.HasKey("tutorijalSpecijalne"))
 							{
-								UnityEngine.Debug.Log(333333333);
+								Debug.Log(333333333);
 								tutorijalNededOverride = 1;
 								PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
 								TutorialHandler2();
@@ -496,10 +496,10 @@ public partial class InGameManager : MonoBehaviour {
 						collectCandy2[i].tip = CollectTypeEnum.All;
 						if (!int.TryParse(second[i], out collectCandy2[i].number))
 						{
-							UnityEngine.Debug.Log(333333333);
+							Debug.Log(333333333);
 							if (!PlayerPrefs.HasKey("tutorijalSpecijalne"))
 							{
-								UnityEngine.Debug.Log(333333333);
+								Debug.Log(333333333);
 								tutorijalNededOverride = 1;
 								PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
 								TutorialHandler2();
@@ -583,7 +583,7 @@ public partial class InGameManager : MonoBehaviour {
 					string[] parts = lines[lineIndex++].Split('/');
 					if (numberOfMissions < 2)
 					{
-						UnityEngine.Debug.Log(lines[lineIndex - 1]);
+						Debug.Log(lines[lineIndex - 1]);
 					}
 					string[] first = parts[0].Split(';');
 					string[] second = parts[1].Split(';');
@@ -592,10 +592,10 @@ public partial class InGameManager : MonoBehaviour {
 						collectCandy[i].tip = CollectTypeEnum.All;
 						if (!int.TryParse(first[i], out collectCandy[i].number))
 						{
-							UnityEngine.Debug.Log(333333333);
+							Debug.Log(333333333);
 							if (!PlayerPrefs.HasKey("tutorijalSpecijalne"))
 							{
-								UnityEngine.Debug.Log(333333333);
+								Debug.Log(333333333);
 								tutorijalNededOverride = 1;
 								PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
 								TutorialHandler2();
@@ -608,10 +608,10 @@ public partial class InGameManager : MonoBehaviour {
 						collectCandy2[i].tip = CollectTypeEnum.All;
 						if (!int.TryParse(second[i], out collectCandy2[i].number))
 						{
-							UnityEngine.Debug.Log(333333333);
+							Debug.Log(333333333);
 							if (!PlayerPrefs.HasKey("tutorijalSpecijalne"))
 							{
-								UnityEngine.Debug.Log(333333333);
+								Debug.Log(333333333);
 								tutorijalNededOverride = 1;
 								PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
 								TutorialHandler2();
@@ -681,7 +681,7 @@ public partial class InGameManager : MonoBehaviour {
 							timeSoFar.text += "\n";
 						}
 					}
-					UnityEngine.Debug.Log(timeSoFar.text);
+					Debug.Log(timeSoFar.text);
 				}
 				if (type == GameTypes.CollectTurns)
 				{
@@ -935,10 +935,10 @@ public partial class InGameManager : MonoBehaviour {
 						collectCandy[i].tip = CollectTypeEnum.All;
 						if (!int.TryParse(first[i], out collectCandy[i].number))
 						{
-							UnityEngine.Debug.Log(333333333);
+							Debug.Log(333333333);
 							if (!PlayerPrefs.HasKey("tutorijalSpecijalne"))
 							{
-								UnityEngine.Debug.Log(333333333);
+								Debug.Log(333333333);
 								tutorijalNededOverride = 1;
 								PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
 								TutorialHandler2();
@@ -1028,7 +1028,7 @@ public partial class InGameManager : MonoBehaviour {
 					string[] parts = lines[lineIndex++].Split('/');
 					if (numberOfMissions < 2)
 					{
-						UnityEngine.Debug.Log(lines[lineIndex - 1]);
+						Debug.Log(lines[lineIndex - 1]);
 					}
 					string[] first = parts[0].Split(';');
 					string[] second = parts[1].Split(';');
@@ -1037,10 +1037,10 @@ public partial class InGameManager : MonoBehaviour {
 						collectCandy[i].tip = CollectTypeEnum.All;
 						if (!int.TryParse(first[i], out collectCandy[i].number))
 						{
-							UnityEngine.Debug.Log(333333333);
+							Debug.Log(333333333);
 							if (!PlayerPrefs.HasKey("tutorijalSpecijalne"))
 							{
-								UnityEngine.Debug.Log(333333333);
+								Debug.Log(333333333);
 								tutorijalNededOverride = 1;
 								PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
 								TutorialHandler2();
@@ -1053,10 +1053,10 @@ public partial class InGameManager : MonoBehaviour {
 						collectCandy2[i].tip = CollectTypeEnum.All;
 						if (!int.TryParse(second[i], out collectCandy2[i].number))
 						{
-							UnityEngine.Debug.Log(333333333);
+							Debug.Log(333333333);
 							if (!PlayerPrefs.HasKey("tutorijalSpecijalne"))
 							{
-								UnityEngine.Debug.Log(333333333);
+								Debug.Log(333333333);
 								tutorijalNededOverride = 1;
 								PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
 								TutorialHandler2();
@@ -1125,7 +1125,7 @@ public partial class InGameManager : MonoBehaviour {
 							timeSoFar.text += "\n";
 						}
 					}
-					UnityEngine.Debug.Log(timeSoFar.text);
+					Debug.Log(timeSoFar.text);
 				}
 				if (type == GameTypes.BringDownTime)
 				{
@@ -1399,10 +1399,10 @@ public partial class InGameManager : MonoBehaviour {
 						collectCandy[i].tip = CollectTypeEnum.All;
 						if (!int.TryParse(first[i], out collectCandy[i].number))
 						{
-							UnityEngine.Debug.Log(333333333);
+							Debug.Log(333333333);
 							if (!PlayerPrefs.HasKey("tutorijalSpecijalne"))
 							{
-								UnityEngine.Debug.Log(333333333);
+								Debug.Log(333333333);
 								tutorijalNededOverride = 1;
 								PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
 								TutorialHandler2();
@@ -1415,10 +1415,10 @@ public partial class InGameManager : MonoBehaviour {
 						collectCandy2[i].tip = CollectTypeEnum.All;
 						if (!int.TryParse(second[i], out collectCandy2[i].number))
 						{
-							UnityEngine.Debug.Log(333333333);
+							Debug.Log(333333333);
 							if (!PlayerPrefs.HasKey("tutorijalSpecijalne"))
 							{
-								UnityEngine.Debug.Log(333333333);
+								Debug.Log(333333333);
 								tutorijalNededOverride = 1;
 								PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
 								TutorialHandler2();
@@ -1496,7 +1496,7 @@ public partial class InGameManager : MonoBehaviour {
 					string[] parts = lines[lineIndex++].Split('/');
 					if (numberOfMissions < 2)
 					{
-						UnityEngine.Debug.Log(lines[lineIndex - 1]);
+						Debug.Log(lines[lineIndex - 1]);
 					}
 					string[] first = parts[0].Split(';');
 					string[] second = parts[1].Split(';');
@@ -1519,10 +1519,10 @@ public partial class InGameManager : MonoBehaviour {
 						collectCandy2[i].tip = CollectTypeEnum.All;
 						if (!int.TryParse(second[i], out collectCandy2[i].number))
 						{
-							UnityEngine.Debug.Log(333333333);
+							Debug.Log(333333333);
 							if (!PlayerPrefs.HasKey("tutorijalSpecijalne"))
 							{
-								UnityEngine.Debug.Log(333333333);
+								Debug.Log(333333333);
 								tutorijalNededOverride = 1;
 								PlayerPrefs.SetInt("tutorijalSpecijalne", 1);
 								TutorialHandler2();
@@ -1590,7 +1590,7 @@ public partial class InGameManager : MonoBehaviour {
 							timeSoFar.text += "\n";
 						}
 					}
-					UnityEngine.Debug.Log(timeSoFar.text);
+					Debug.Log(timeSoFar.text);
 				}
 				if (type == GameTypes.PointsTurns)
 				{
@@ -1901,7 +1901,7 @@ public partial class InGameManager : MonoBehaviour {
 						timeSoFar.text = totalJelly.ToString() + "<quad material=1 size=60 x=0.7 y=0.7 width=0.33 height=0.33 />";
 					}
 					GameObject.Find("holder jelly").transform.localScale = new Vector2(1f, 0.4f);
-					GameObject.Find("JELLY").GetComponent<UnityEngine.Animation>().Play();
+					GameObject.Find("JELLY").GetComponent<Animation>().Play();
 				}
 			}
 			if (type == GameTypes.BringDownTurns || type == GameTypes.BringDownTime)
@@ -1947,7 +1947,7 @@ public partial class InGameManager : MonoBehaviour {
 					restarting = false;
 					potezDozvoljen = true;
 					endOfGame = false;
-					UnityEngine.Debug.Log(1111112222);
+					Debug.Log(1111112222);
 					yield break;
 				}
 				if (lines.Length > lineIndex)
@@ -1958,7 +1958,7 @@ public partial class InGameManager : MonoBehaviour {
 						restarting = false;
 						potezDozvoljen = true;
 						endOfGame = false;
-						UnityEngine.Debug.Log(1111112222);
+						Debug.Log(1111112222);
 						yield break;
 					}
 					if (lines.Length > lineIndex)
